@@ -9,7 +9,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data.SQLite;
 using System.Globalization;
-using Coord;
+using static cs.Coord;
 using System.Reflection;
 
 namespace cs

@@ -7,7 +7,7 @@ using System.IO;
 using System.Text;
 using System.Web;
 using System.Windows.Forms;
-using Coord;
+using static cs.Coord;
 
 namespace cs
 {

@@ -38,7 +38,7 @@ namespace cs
     private bool LoadInProgress = false;
     private List<string> Arbeitsliste = null;
     private List<string> Ausschlussliste = null;
-    private List<WPListNameEntry> Listennamen = null;
+    private List<NameIdRecord> Listennamen = null;
     private List<ObjectToLoad> ObjToLoad = null;
     private string[] ExcludeRemotePicURLs = null;
 
@@ -1256,7 +1256,7 @@ namespace cs
       Arbeitsliste = LoadWaypointlist("FK_WPListnames=1");
       if (Global.OpenDB())
       {
-        Listennamen = new List<WPListNameEntry>();
+        Listennamen = new List<NameIdRecord>();
         SQLiteCommand cmd = new SQLiteCommand("SELECT ID_WPListNames, ListName FROM WPListNames WHERE ID_WPListNames != 1 ORDER BY ListName", Global.DBCONN);
         SQLiteDataReader rdr = null;
         try
@@ -1264,15 +1264,15 @@ namespace cs
           rdr = cmd.ExecuteReader();
           while (rdr.Read())
           {
-            WPListNameEntry wpln = new WPListNameEntry(rdr.GetString(1), rdr.GetInt32(0));
+            NameIdRecord wpln = new NameIdRecord(rdr.GetInt32(0), rdr.GetString(1));
             Listennamen.Add(wpln);
           }
         }
         catch { }
         finally { if (rdr != null) rdr.Close(); }
         clbLists.Items.Clear();
-        foreach (WPListNameEntry wpln in Listennamen)
-          clbLists.Items.Add(wpln.Name);
+        foreach (NameIdRecord wpln in Listennamen)
+          clbLists.Items.Add(wpln.ListName);
       }
     }
 
@@ -1314,7 +1314,7 @@ namespace cs
           for (int j = 0; j < clbLists.CheckedIndices.Count; j++)
           {
             int i = clbLists.CheckedIndices[j];
-            wl = wl + "," + Listennamen[i].ID.ToString();
+            wl = wl + "," + Listennamen[i].IDList.ToString();
           }
           wl = wl + ")";
           step = 5;

@@ -15,7 +15,7 @@ namespace cs {
       private List<PersonRec> AvailablePersons = null;
       private List<PersonRec> NewPersons = null;
       private int MinPersonID = 0;
-      private List<WPListNameEntry> WorkList = null;
+      private List<NameIdRecord> WorkList = null;
       #endregion fields
       #region constructors and initialization
       public frmLoadInetDB() {
@@ -225,12 +225,12 @@ namespace cs {
                                                + "WHERE P.ParamName LIKE 'InetDatabaseLoadCountry%' "
                                                + "AND P.ParamValue = C.ID_Country "
                                                + "ORDER BY C.Country ", Global.DBCONN);
-         WorkList = new List<WPListNameEntry>();
+         WorkList = new List<NameIdRecord>();
          SQLiteDataReader reader = null;
          try {
             reader = dbcmd.ExecuteReader();
             while(reader.Read()) {
-               WorkList.Add(new WPListNameEntry(reader.GetString(2), reader.GetInt32(0)));
+               WorkList.Add(new NameIdRecord(reader.GetInt32(0), reader.GetString(2)));
             }
          } finally {
             if(reader != null)
@@ -271,10 +271,10 @@ namespace cs {
          gbLoad.Enabled = false;
          string base_url = Params.GetString("InetDatabaseURL", "http://downloads.example/db/");
          for(int i = 0; i < WorkList.Count; i++) {
-            if(rbConf2.Checked || Global.YesNoWindow("'" + WorkList[i].Name + "' laden und verarbeiten?")) {
+            if(rbConf2.Checked || Global.YesNoWindow("'" + WorkList[i].ListName + "' laden und verarbeiten?")) {
                if(rbLoad1.Checked) {
-                  string url = base_url + WorkList[i].Name;
-                  string target = Global.GetTempDir() + "\\" + WorkList[i].Name;
+                  string url = base_url + WorkList[i].ListName;
+                  string target = Global.GetTempDir() + "\\" + WorkList[i].ListName;
                   frmLoadInet fmLoadInet = new frmLoadInet(url, target, true);
                   fmLoadInet.ShowDialog();
                   if(fmLoadInet.LoadResult != 2) {
@@ -287,16 +287,16 @@ namespace cs {
                         case 5: result = "Userabbruch und Fehler beim Laden aufgetreten:\r\n" + fmLoadInet.LoadError; break;
                         default: result = "Anderer, nicht näher definierbarer Fehler"; break;
                      }
-                     Global.ErrorMessage(result + "\r\n\r\nDie Datei " + WorkList[i].Name + " wird nicht verarbeitet.");
+                     Global.ErrorMessage(result + "\r\n\r\nDie Datei " + WorkList[i].ListName + " wird nicht verarbeitet.");
                      if(rbConf2.Checked && i < WorkList.Count - 1)
                         if(!Global.YesNoWindow("Soll der Ladevorgang mit dem nächsten Land fortgesetzt werden?"))
                            return;
                   } else {
-                     ProcessFile(WorkList[i].ID, target);
+                     ProcessFile(WorkList[i].IDList, target);
                   }
                   Global.InfoWindow(url);
                } else {
-                  ProcessFile(WorkList[i].ID, sourceDir + "\\" + WorkList[i].Name);
+                  ProcessFile(WorkList[i].IDList, sourceDir + "\\" + WorkList[i].ListName);
                }
             }
          }

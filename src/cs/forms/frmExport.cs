@@ -4,9 +4,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using MCManager;
 using System.IO;
-using Utils;
 using System.Data.SQLite;
 using System.Diagnostics;
 using System.Web;
@@ -17,7 +15,7 @@ namespace cs
   {
     private IContainer components = null;
 
-    List<ListNamesRecord> WPListen = null;
+    List<NameIdRecord> WPListen = null;
     List<string> ChosenList = null;
     List<Template> TemplateList = null;
     List<string> outputDirWaypoints = null;
@@ -85,23 +83,22 @@ namespace cs
     void ReadAllHomes()
     {
       if (!Global.OpenDB()) return;
-      WPListen = new List<ListNamesRecord>();
-      ListNamesRecord tmp;
+      WPListen = new List<NameIdRecord>();
+      NameIdRecord tmp;
 
       SQLiteCommand cmd = new SQLiteCommand(Global.DBCONN);
       cmd.CommandText = "SELECT ID_WPListNames, ListName FROM WPListNames ORDER BY 1";
       SQLiteDataReader RdBackup = cmd.ExecuteReader();
       while (RdBackup.Read())
       {
-        tmp.index = RdBackup.GetInt32(0);
-        tmp.name = RdBackup.GetString(1);
+        tmp = new NameIdRecord(RdBackup.GetInt32(0), RdBackup.GetString(1));
         WPListen.Add(tmp);
       }
       RdBackup.Close();
 
       cbHomes.Items.Clear();
-      foreach (ListNamesRecord listname in WPListen)
-        cbHomes.Items.Add(listname.name);
+      foreach (NameIdRecord listname in WPListen)
+        cbHomes.Items.Add(listname.ListName);
       cbHomes.SelectedIndex = 0;
     } // ReadAllHomes()
 
@@ -126,8 +123,8 @@ namespace cs
 
     int GetListNamePK(string txt)
     {
-      foreach (ListNamesRecord rec in WPListen)
-        if (rec.name == txt) return rec.index;
+      foreach (NameIdRecord rec in WPListen)
+        if (rec.ListName == txt) return rec.IDList;
       return -1;
     } // GetListNamePK()
 

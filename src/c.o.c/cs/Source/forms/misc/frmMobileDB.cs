@@ -10,7 +10,7 @@ using System.IO;
 
 namespace cs
 {
-    public class frmMobileDB : System.Windows.Forms.Form
+    public partial class frmMobileDB : System.Windows.Forms.Form
     {
         #region Variablen
 
