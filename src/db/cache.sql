@@ -1,0 +1,1 @@
+CREATE TABLE Params (ParamName TEXT, ParamValue TEXT);

@@ -1,0 +1,61 @@
+using System;
+using System.Data.SQLite;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using cs;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace CSnet.Tests
+{
+    // Eine frische cache.db aus dem ausgelieferten Schema in einem eigenen Temp-Verzeichnis;
+    // Global.DBCONN zeigt darauf, Arbeits- und Ausgabeverzeichnis liegen darin.
+    public class TestDb : IDisposable
+    {
+        public static readonly string BinDir = Path.GetDirectoryName(typeof(TestDb).Assembly.Location);
+        public readonly string Dir;
+        public readonly string WorkDir;
+        public readonly string OutDir;
+
+        public TestDb()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            Dir = Path.Combine(Path.GetTempPath(), "csnet-test-" + Guid.NewGuid().ToString("N"));
+            WorkDir = Path.Combine(Dir, "work");
+            OutDir = Path.Combine(Dir, "out");
+            Directory.CreateDirectory(WorkDir);
+            Directory.CreateDirectory(OutDir);
+            string dbFile = Path.Combine(Dir, "cache.db");
+            Global.CloseDB();
+            Global.DBCONN = new SQLiteConnection("Data Source=" + dbFile);
+            Global.DBCONN.Open();
+            using (SQLiteCommand cmd = new SQLiteCommand(File.ReadAllText(Path.Combine(BinDir, "cache.sql")), Global.DBCONN))
+                cmd.ExecuteNonQuery();
+            Params.Set("WorkingDir", WorkDir);
+            Params.Set("OutputDir", OutDir);
+            Params.Set("ShowInfoDialogs", false);
+            Global.SHOW_DIALOGS = false;
+        }
+
+        public static string Data(string name)
+        {
+            return Path.Combine(BinDir, "data", name);
+        }
+
+        public object Scalar(string sql)
+        {
+            using (SQLiteCommand cmd = new SQLiteCommand(sql, Global.DBCONN))
+                return cmd.ExecuteScalar();
+        }
+
+        public void Dispose()
+        {
+            Global.CloseDB();
+            Global.DBCONN = null;
+            SQLiteConnection.ClearAllPools();
+            try { Directory.Delete(Dir, true); } catch { }
+        }
+    }
+}
