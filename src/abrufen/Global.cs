@@ -104,7 +104,7 @@ namespace cs
             try 
 			{
 	            DBCONN = new SQLiteConnection();
-	            DBCONN.ConnectionString = "Data Source=" + Global.DBPATH + "\\cache.db;FailIfMissing=True";
+	            DBCONN.ConnectionString = "Data Source=" + Global.DBFILENAME + ";FailIfMissing=True";
 				DBCONN.Open();
 				DBERROR = "";
 				return true;
@@ -366,7 +366,7 @@ namespace cs
 		
 		public static string GetOutputDir()
 		{
-			return Params.GetString("OutputDir", FileFunctions.GetExeDir() + "\\out");
+			return Params.GetString("OutputDir", Path.Combine(FileFunctions.GetExeDir(), "out"));
 		}
 		
 		public static string GetTempDir()
@@ -376,7 +376,7 @@ namespace cs
 			{
 				bool tempExists = CheckTempDir();
 				if (tempExists)
-					return wDir + "\\temp";
+					return Path.Combine(wDir, "temp");
 				else
 					return "";
 			}
@@ -418,7 +418,7 @@ namespace cs
 
 		public static bool CheckTempDir() 
 		{
-			string tmpDir = Global.GetWorkingDir() + "\\temp";
+			string tmpDir = Path.Combine(Global.GetWorkingDir(), "temp");
 			if (!Directory.Exists(tmpDir)) {
 				try
 				{

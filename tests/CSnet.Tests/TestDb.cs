@@ -2,6 +2,7 @@ using System;
 using System.Data.SQLite;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using cs;
 using Xunit;
@@ -28,11 +29,16 @@ namespace CSnet.Tests
             Directory.CreateDirectory(WorkDir);
             Directory.CreateDirectory(OutDir);
             string dbFile = Path.Combine(Dir, "cache.db");
+            using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + dbFile))
+            {
+                conn.Open();
+                using (SQLiteCommand cmd = new SQLiteCommand(File.ReadAllText(Path.Combine(BinDir, "cache.sql")), conn))
+                    cmd.ExecuteNonQuery();
+            }
+            // Global.DBPATH auf das Temp-Verzeichnis setzen, dann öffnet das Programm selbst
             Global.CloseDB();
-            Global.DBCONN = new SQLiteConnection("Data Source=" + dbFile);
-            Global.DBCONN.Open();
-            using (SQLiteCommand cmd = new SQLiteCommand(File.ReadAllText(Path.Combine(BinDir, "cache.sql")), Global.DBCONN))
-                cmd.ExecuteNonQuery();
+            typeof(Global).GetField("_DBPATH", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Dir);
+            Assert.True(Global.OpenDB(), Global.DBERROR);
             Params.Set("WorkingDir", WorkDir);
             Params.Set("OutputDir", OutDir);
             Params.Set("ShowInfoDialogs", false);
