@@ -131,12 +131,12 @@ namespace cs
                 if (b1 > 0)
                     y1 = (double)Deg2Rad(90f - b1);
                 else
-                    y1 = (double)Deg2Rad(b1);
+                    y1 = (double)Deg2Rad(90f - b1);
 
                 if (b2 > 0)
                     y2 = (double)Deg2Rad(90f - b2);
                 else
-                    y2 = (double)Deg2Rad(b2);
+                    y2 = (double)Deg2Rad(90f - b2);
 
                 double diffLon = (double)Deg2Rad((double)System.Math.Abs(l2 - l1));
                 double c = (double)System.Math.Acos(System.Math.Cos(y1) * System.Math.Cos(y2) + System.Math.Sin(y1) * System.Math.Sin(y2) * System.Math.Cos(diffLon));
@@ -185,12 +185,12 @@ namespace cs
                 if (b1 > 0)
                     y1 = (double)Deg2Rad(90f - b1);
                 else
-                    y1 = (double)Deg2Rad(b1);
+                    y1 = (double)Deg2Rad(90f - b1);
 
                 if (b2 > 0)
                     y2 = (double)Deg2Rad(90f - b2);
                 else
-                    y2 = (double)Deg2Rad(b2);
+                    y2 = (double)Deg2Rad(90f - b2);
 
                 double diffLon = (double)Deg2Rad((double)System.Math.Abs(l2 - l1));
                 double c = (double)System.Math.Acos(System.Math.Cos(y1) * System.Math.Cos(y2) + System.Math.Sin(y1) * System.Math.Sin(y2) * System.Math.Cos(diffLon));
@@ -228,7 +228,7 @@ namespace cs
                 if (lat >= 0)
                     lat2 = (double)(90.0 - lat) * Math.PI / 180.0;
                 else
-                    lat2 = (double)(lat) * Math.PI / 180.0;
+                    lat2 = (double)(90.0 - lat) * Math.PI / 180.0;
                 double omega1 = (360.0 - angle) * Math.PI / 180.0;
 
                 double a = (double)(Math.Acos(Math.Cos(omega1)
@@ -430,7 +430,7 @@ namespace cs
             double e1 = (1 - System.Math.Sqrt(1 - eccSquared)) / (1 + System.Math.Sqrt(1 - eccSquared));
 
             double UTMEasting1 = (double)(UTMEasting - 500000.0);	//remove 500,000 meter offset for longitude
-            double UTMNorthing1 = (double)UTMNorthing;
+            double UTMNorthing1 = (double)UTMNorthing - (string.CompareOrdinal(UTMZone.ToUpper(), "N") < 0 ? 10000000.0 : 0.0);	//Südhalbkugel: 10.000.000 m Offset abziehen
 
             double UTMScaleFactor = 0.9996;
 
