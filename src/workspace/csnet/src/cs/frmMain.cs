@@ -192,7 +192,7 @@ namespace cs
 					{
 						foreach (string subDir in subDirs)
 						{
-							string dirName = subDir.Substring(subDir.LastIndexOf('\\') + 1, subDir.Length - subDir.LastIndexOf('\\') - 1);
+							string dirName = subDir.Substring(subDir.LastIndexOf(Path.DirectorySeparatorChar) + 1, subDir.Length - subDir.LastIndexOf(Path.DirectorySeparatorChar) - 1);
 							TreeNode node = new TreeNode(dirName);
 							node.Tag = subDir;
 							node.ToolTipText = subDir;
@@ -428,7 +428,7 @@ namespace cs
 		{
 			if (lvCaches.SelectedItems.Count == 0)
 				return;
-			string path2desc = ActiveOutputDir.Replace(" ", "%20") + "\\" + lvCaches.SelectedItems[0].Text + "_converted.html";
+			string path2desc = ActiveOutputDir.Replace(" ", "%20") + Path.DirectorySeparatorChar + lvCaches.SelectedItems[0].Text + "_converted.html";
 
 			CacheRec cr = new CacheRec(lvCaches.SelectedItems[0].Text, true);
 			frmCacheDisplay f = new frmCacheDisplay(cr);
@@ -562,8 +562,8 @@ namespace cs
 			var dirContent = GetFileListFromWaypointList(WPList, sourceDir);
 
 			// Backslash dranbaceln
-			sourceDir += "\\";
-			destDir += "\\";
+			sourceDir += Path.DirectorySeparatorChar;
+			destDir += Path.DirectorySeparatorChar;
 			
 			toolStripProgressBar1.Visible = true;
 			toolStripProgressBar1.Minimum = 0;
@@ -1132,7 +1132,7 @@ namespace cs
 		{
 			if (lvCaches.SelectedItems.Count == 0)
 				return;
-			string path2desc = ActiveOutputDir + "\\" + lvCaches.SelectedItems[0].Text + "_converted.html";
+			string path2desc = ActiveOutputDir + Path.DirectorySeparatorChar + lvCaches.SelectedItems[0].Text + "_converted.html";
 			Clipboard.SetData(DataFormats.Text, path2desc);
 		}
 
@@ -1173,8 +1173,8 @@ namespace cs
 		{
 			if (lvCaches.SelectedItems.Count == 0)
 				return;
-			string path2desc = ActiveOutputDir + "\\" + lvCaches.SelectedItems[0].Text + "_converted.html";
-			path2desc = "file:///" + path2desc.Replace('\\', '/').Replace(':', '|');
+			string path2desc = ActiveOutputDir + Path.DirectorySeparatorChar + lvCaches.SelectedItems[0].Text + "_converted.html";
+			path2desc = "file:///" + path2desc.Replace('\\', '/').Replace(':', '|').TrimStart('/');
 			Global.ShowURL(path2desc);
 		}
 		private void mnuCL_ShowInGoogleMaps_Click(object sender, EventArgs e)
