@@ -81,8 +81,8 @@ namespace cs
         {
             if (multiSelect || e.NewValue != CheckState.Checked)
                 return;
-            foreach (int i in clbItems.CheckedIndices)
-                if (i != e.Index)
+            for (int i = 0; i < clbItems.Items.Count; i++)
+                if (i != e.Index && clbItems.GetItemChecked(i))
                     clbItems.SetItemChecked(i, false);
         }
 
