@@ -46,7 +46,7 @@ namespace cs
                 "Versteckt von: " + cr.PlacedBy + " am " + cr.Datehidden.ToShortDateString() + "\r\n" +
                 "Koordinaten: " + Coord.CoordString(cr.Lat, cr.Lon) + "\r\n" +
                 (cr.CoordsCorrected ? "Korrigiert: " + Coord.CoordString(cr.LatKorr, cr.LonKorr) + "\r\n" : "") +
-                "Land: " + cr.Country + (cr.State != "" ? ", " + cr.State : "");
+                "Land: " + cr.Country + (String.IsNullOrEmpty(cr.State) ? "" : ", " + cr.State);
             lblDistance.Location = new Point(12, 138);
             lblDistance.Size = new Size(400, 18);
             label1.Location = new Point(12, 166);
