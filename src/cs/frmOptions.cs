@@ -347,7 +347,7 @@ public class frmOptions : Form
 		// Paths and directories
 		FileInfo fi = new FileInfo(Assembly.GetEntryAssembly().Location);
 		tbWorkingDir.Text = Params.GetString("WorkingDir", fi.DirectoryName);
-		tbOutputDir.Text = Params.GetString("OutputDir", fi.DirectoryName+@"\out");
+		tbOutputDir.Text = Params.GetString("OutputDir", Path.Combine(fi.DirectoryName, "out"));
 		
 		// "Program" tab
 		i = Params.GetInt("GoogleMapsZoom", 9);

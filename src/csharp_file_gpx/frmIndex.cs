@@ -101,7 +101,7 @@ namespace cs
 
             if (rb1.Checked || rb3.Checked)
             {
-                fileName = outputPath + "\\index_w.html";
+                fileName = Path.Combine(outputPath, "index_w.html");
                 try
                 {
                     sw = new System.IO.StreamWriter(fileName, false, System.Text.Encoding.GetEncoding("utf-8"));
@@ -123,7 +123,7 @@ namespace cs
             }
             if (rb2.Checked || rb3.Checked)
             {
-                fileName = outputPath + "\\index_n.html";
+                fileName = Path.Combine(outputPath, "index_n.html");
                 try
                 {
                     sw = new System.IO.StreamWriter(fileName, false, System.Text.Encoding.GetEncoding("utf-8"));

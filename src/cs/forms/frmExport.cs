@@ -33,7 +33,7 @@ namespace cs
 
       // read out 'WorkingDir' parameter of database
       workingDir = Params.GetString("WorkingDir",
-                                    FileFunctions.GetExeDir() + "\\out");
+                                    Path.Combine(FileFunctions.GetExeDir(), "out"));
 
       ReadAllHomes();
       ReadAllTemplates();

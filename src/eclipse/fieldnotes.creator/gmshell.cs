@@ -116,7 +116,7 @@ namespace cs
             bool ok = true;
             try
             {
-                writer = new StreamWriter(dir + @"\caches.xml", false, Encoding.ASCII);
+                writer = new StreamWriter(Path.Combine(dir, "caches.xml"), false, Encoding.UTF8);
                 // elements for the xml-file
                 writer.WriteLine(@"<markers>");
                 foreach (CacheRec rec in cacheList)
@@ -193,7 +193,7 @@ namespace cs
             try
             {
                 fileOperation = @"Fehler beim Lesen der Template-Datei " + dir + @"\gmtemplate.html";
-                reader = new StreamReader(dir + @"\gmtemplate.html", Encoding.GetEncoding("windows-1252"));
+                reader = new StreamReader(Path.Combine(dir, "gmtemplate.html"), Encoding.GetEncoding("windows-1252"));
                 string line;
                 while ((line = reader.ReadLine()) != null) sb.AppendLine(line);
                 reader.Close();
@@ -210,11 +210,11 @@ namespace cs
                     Replace("#GMAPTYPE#", maptype);
 
                 fileOperation = @"Fehler beim Schreiben der Datei " + dir + @"\gmshow.html";
-                writer = new StreamWriter(dir + @"\gmshow.html", false, Encoding.ASCII);
+                writer = new StreamWriter(Path.Combine(dir, "gmshow.html"), false, Encoding.UTF8);
                 writer.WriteLine(infoTemplate);
                 writer.Close();
                 writer = null;
-                Global.ShowURL(dir + @"\gmshow.html");
+                Global.ShowURL(Path.Combine(dir, "gmshow.html"));
             }
             catch (Exception e)
             {
@@ -355,7 +355,7 @@ namespace cs
             try
             {
                 fileOperation = @"Fehler beim Lesen der Template-Datei " + dir + @"\gmgpxtemplate.html";
-                reader = new StreamReader(dir + @"\gmgpxtemplate.html", Encoding.GetEncoding("windows-1252"));
+                reader = new StreamReader(Path.Combine(dir, "gmgpxtemplate.html"), Encoding.GetEncoding("windows-1252"));
                 string line;
                 while ((line = reader.ReadLine()) != null) sb.AppendLine(line);
                 reader.Close();
@@ -373,11 +373,11 @@ namespace cs
                     Replace("#MAPOBJECTLIST#", mapObjects);
 
                 fileOperation = @"Fehler beim Schreiben der Datei " + dir + @"\gmgpxshow.html";
-                writer = new StreamWriter(dir + @"\gmgpxshow.html", false, Encoding.ASCII);
+                writer = new StreamWriter(Path.Combine(dir, "gmgpxshow.html"), false, Encoding.UTF8);
                 writer.WriteLine(infoTemplate);
                 writer.Close();
                 writer = null;
-                Global.ShowURL(dir + @"\gmgpxshow.html");
+                Global.ShowURL(Path.Combine(dir, "gmgpxshow.html"));
             }
             catch (Exception e)
             {

@@ -67,8 +67,8 @@ namespace cs
         {
             InitializeComponent();
 
-            MobileDBPath = Global.GetWorkingDir() + "\\mobile";
-            MobileCacheOutputDir = MobileDBPath + "\\caches";
+            MobileDBPath = Path.Combine(Global.GetWorkingDir(), "mobile");
+            MobileCacheOutputDir = Path.Combine(MobileDBPath, "caches");
 
             try
             {
@@ -80,8 +80,8 @@ namespace cs
             catch
             { }
             
-            MobileDBPathAndFilename = MobileDBPath + "\\mobile.db";
-            MobileDBPathAndDescName = MobileDBPath + "\\descr.db";
+            MobileDBPathAndFilename = Path.Combine(MobileDBPath, "mobile.db");
+            MobileDBPathAndDescName = Path.Combine(MobileDBPath, "descr.db");
         }
         #endregion
 
@@ -345,7 +345,7 @@ namespace cs
         #region CreateEmptyDB
         private bool CreateEmptyDB()
         {
-            string MobileDBFileSource = Global.GetWorkingDir() + "\\mobile.db";
+            string MobileDBFileSource = Path.Combine(Global.GetWorkingDir(), "mobile.db");
 
             if (File.Exists(MobileDBPathAndFilename))
                 if (!Global.YesNoWindow("Achtung! Die Datei " + MobileDBPathAndFilename + " existiert bereits und wird durch den Vorgang überschrieben.\r\n\r\nVorgang fortsetzen?"))
@@ -354,7 +354,7 @@ namespace cs
             try
             {
                 File.Copy(MobileDBFileSource, MobileDBPathAndFilename, true);
-                File.Copy( Global.GetWorkingDir() + "\\descr.db", MobileDBPathAndDescName, true);
+                File.Copy( Path.Combine(Global.GetWorkingDir(), "descr.db"), MobileDBPathAndDescName, true);
                 return true;
             }
             catch (Exception ex)
@@ -1143,7 +1143,7 @@ namespace cs
                         FileCount++;
                         try
                         {
-                            File.Copy(dir + "\\" + f, MobileCacheOutputDir + "\\" + f, true);
+                            File.Copy(Path.Combine(dir, f), Path.Combine(MobileCacheOutputDir, f), true);
                         }
                         catch ( Exception ex )
                         {
@@ -1233,7 +1233,7 @@ namespace cs
                     string sFile = "";
                     try
                     {
-                        sFile = MobileCacheOutputDir + "\\" + wp + "_converted.html";
+                        sFile = Path.Combine(MobileCacheOutputDir, wp + "_converted.html");
                         sw = new StreamWriter( sFile, false, Encoding.UTF8 );
                         sw.WriteLine(tr.HTMLResult);
                         nr++;
