@@ -104,7 +104,7 @@ namespace cs
             try 
 			{
 	            DBCONN = new SQLiteConnection();
-	            DBCONN.ConnectionString = "Data Source=" + Global.DBPATH + "\\cache.db;FailIfMissing=True";
+	            DBCONN.ConnectionString = "Data Source=" + Path.Combine(Global.DBPATH, "cache.db") + ";FailIfMissing=True";
 				DBCONN.Open();
 				DBERROR = "";
 				return true;
