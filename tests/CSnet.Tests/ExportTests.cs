@@ -233,7 +233,7 @@ namespace CSnet.Tests
         }
 
         [Theory]
-        [InlineData("rbDelLog1", "11")]       // nur Found/Attended, Note/Will attend, DNF
+        [InlineData("rbDelLog1", "11,15")]    // nur Found/Attended, Note/Will attend, DNF
         [InlineData("rbDelLog3", "")]         // alle
         public void DatenbankBereinigen_Logtypen(string option, string rest)
         {
@@ -249,7 +249,6 @@ namespace CSnet.Tests
                     Call(frm, "frmDBReorg_Shown", frm, EventArgs.Empty);
                     Ctl<RadioButton>(frm, option).Checked = true;
                     Click(frm, "btnStart_Click");
-                    if (option == "rbDelLog1") rest = "11,15";
                     object left = db.Scalar("SELECT group_concat(FK_Logtypes) FROM (SELECT FK_Logtypes FROM Logs WHERE Waypoint='GC9FAR' ORDER BY 1)");
                     Assert.Equal(rest, left == DBNull.Value ? "" : left.ToString());
                     Assert.Contains("Beschreibungen wurden nicht gelöscht", dlg.Texts.Single());
