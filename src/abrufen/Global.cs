@@ -376,7 +376,7 @@ namespace cs
 			{
 				bool tempExists = CheckTempDir();
 				if (tempExists)
-					return wDir + "\\temp";
+					return Path.Combine(wDir, "temp");
 				else
 					return "";
 			}
@@ -418,7 +418,7 @@ namespace cs
 
 		public static bool CheckTempDir() 
 		{
-			string tmpDir = Global.GetWorkingDir() + "\\temp";
+			string tmpDir = Path.Combine(Global.GetWorkingDir(), "temp");
 			if (!Directory.Exists(tmpDir)) {
 				try
 				{

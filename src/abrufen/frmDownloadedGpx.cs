@@ -305,9 +305,9 @@ namespace cs
 				aw.Waypoint = aWpt.Name;
 				aw.Comment = aWpt.Cmt;
                 aw.Description = aWpt.Desc;
-                aw.WaypointTypeGC = aWpt.Type;
+                aw.WaypointTypeGC = aWpt.Sym;
                 if (!aw.FillFKWPTypeFromString()) {
-					sb.AppendLine("Unbekannter Waypointtyp: " + aWpt.Type);
+					sb.AppendLine("Unbekannter Waypointtyp: " + aWpt.Sym);
 					aw.FkWPType = 0;
 				}
     			aw.Lat = aWpt.Lat;

@@ -72,8 +72,8 @@ namespace cs {
          string result = "";
          try {
             fz.ExtractZip(zipFilename, Global.GetTempDir(), "");
-            tbProtocol.Text += "Entpackt: " + Global.GetTempDir() + "\\" + entryNames[0].ToString() + "\r\n";
-            result = Global.GetTempDir() + "\\" + entryNames[0];
+            tbProtocol.Text += "Entpackt: " + Path.Combine(Global.GetTempDir(), entryNames[0].ToString()) + "\r\n";
+            result = Path.Combine(Global.GetTempDir(), entryNames[0]);
             Application.DoEvents();
          } catch(Exception ex) {
             Global.ErrorMessage("Fehler beim Entpacken des Zip-Archivs '" + zipFilename + "':\r\n" + ex.Message);
@@ -274,7 +274,7 @@ namespace cs {
             if(rbConf2.Checked || Global.YesNoWindow("'" + WorkList[i].ListName + "' laden und verarbeiten?")) {
                if(rbLoad1.Checked) {
                   string url = base_url + WorkList[i].ListName;
-                  string target = Global.GetTempDir() + "\\" + WorkList[i].ListName;
+                  string target = Path.Combine(Global.GetTempDir(), WorkList[i].ListName);
                   frmLoadInet fmLoadInet = new frmLoadInet(url, target, true);
                   fmLoadInet.ShowDialog();
                   if(fmLoadInet.LoadResult != 2) {
@@ -296,7 +296,7 @@ namespace cs {
                   }
                   Global.InfoWindow(url);
                } else {
-                  ProcessFile(WorkList[i].IDList, sourceDir + "\\" + WorkList[i].ListName);
+                  ProcessFile(WorkList[i].IDList, Path.Combine(sourceDir, WorkList[i].ListName));
                }
             }
          }

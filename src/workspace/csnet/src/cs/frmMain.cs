@@ -691,7 +691,7 @@ namespace cs
 		{
 			// Archiv-DB herunterladen und die darin enthaltenen Caches auf 'archived' setzen in datenbank
 
-			string temp_archfilename = Global.GetTempDir() + "\\archived.wp";
+			string temp_archfilename = Path.Combine(Global.GetTempDir(), "archived.wp");
 			string archiveUrl = Params.GetString("ArchiveDbURL", "http://archive-host.example/cslist.php");
 			if (!archiveUrl.ToLower().StartsWith("http"))
 			{
