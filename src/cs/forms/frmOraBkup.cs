@@ -428,6 +428,72 @@ namespace cs {
             return true;
         }
 
+        // Kommando für G_Caches mit den Parametern aller Spalten (Reihenfolge wie in OraWriteCache)
+        private OracleCommand OraCacheCommand(string sql, OracleTransaction tran) {
+            OracleCommand cmd = new OracleCommand(sql, OraConn, tran);
+            cmd.Parameters.Add("id", OracleType.Int32);
+            cmd.Parameters.Add("wp", OracleType.VarChar);
+            cmd.Parameters.Add("lat", OracleType.Double);
+            cmd.Parameters.Add("lon", OracleType.Double);
+            cmd.Parameters.Add("nam", OracleType.VarChar);
+            cmd.Parameters.Add("nao", OracleType.VarChar);
+            cmd.Parameters.Add("plb", OracleType.VarChar);
+            cmd.Parameters.Add("dhi", OracleType.DateTime);
+            cmd.Parameters.Add("own", OracleType.Int32);
+            cmd.Parameters.Add("typ", OracleType.Int32);
+            cmd.Parameters.Add("siz", OracleType.Int32);
+            cmd.Parameters.Add("cou", OracleType.Int32);
+            cmd.Parameters.Add("sta", OracleType.Int32);
+            cmd.Parameters.Add("dif", OracleType.Double);
+            cmd.Parameters.Add("ter", OracleType.Double);
+            cmd.Parameters.Add("sde", OracleType.Clob);
+            cmd.Parameters.Add("sdh", OracleType.Int32);
+            cmd.Parameters.Add("lde", OracleType.Clob);
+            cmd.Parameters.Add("ldh", OracleType.Int32);
+            cmd.Parameters.Add("hin", OracleType.Clob);
+            cmd.Parameters.Add("stu", OracleType.Int32);
+            cmd.Parameters.Add("cre", OracleType.DateTime);
+            cmd.Parameters.Add("lup", OracleType.DateTime);
+            cmd.Parameters.Add("lak", OracleType.Double);
+            cmd.Parameters.Add("lok", OracleType.Double);
+            return cmd;
+        }
+
+        // Schreibt einen Cache mit dem Kommando aus OraCacheCommand, liefert die Anzahl geschriebener Sätze
+        private int OraWriteCache(OracleCommand cmd, LongCacheInfo l) {
+            try {
+                cmd.Parameters[0].Value = l.ID;
+                cmd.Parameters[1].Value = l.Waypoint;
+                cmd.Parameters[2].Value = l.Lat;
+                cmd.Parameters[3].Value = l.Lon;
+                cmd.Parameters[4].Value = l.Name;
+                cmd.Parameters[5].Value = l.NameAndOwner;
+                cmd.Parameters[6].Value = l.PlacedBy;
+                cmd.Parameters[7].Value = l.Datehidden;
+                cmd.Parameters[8].Value = l.FKOwner;
+                cmd.Parameters[9].Value = l.FKType;
+                cmd.Parameters[10].Value = l.FKSize;
+                cmd.Parameters[11].Value = l.FKCountry;
+                cmd.Parameters[12].Value = l.FKState;
+                cmd.Parameters[13].Value = l.Difficulty;
+                cmd.Parameters[14].Value = l.Terrain;
+                cmd.Parameters[15].Value = l.ShortDescription;
+                cmd.Parameters[16].Value = l.ShortDescriptionIsHTML;
+                cmd.Parameters[17].Value = l.LongDescription;
+                cmd.Parameters[18].Value = l.LongDescriptionIsHTML;
+                cmd.Parameters[19].Value = l.AdditionalHint;
+                cmd.Parameters[20].Value = l.Status;
+                cmd.Parameters[21].Value = l.Created;
+                cmd.Parameters[22].Value = l.LastUpdated;
+                cmd.Parameters[23].Value = l.LatKorr;
+                cmd.Parameters[24].Value = l.LonKorr;
+                return cmd.ExecuteNonQuery();
+            } catch (Exception e) {
+                AddProt("CacheID:" + l.ID.ToString() + " - " + e.Message);
+                return 0;
+            }
+        }
+
         private bool BackupCaches(int anzOracle) {
             List<ShortCacheInfo> oralocs = new List<ShortCacheInfo>();
             List<LongCacheInfo> lu = new List<LongCacheInfo>();
@@ -436,6 +502,7 @@ namespace cs {
             int count = 0;
             int cerrs = 0;
             int csame = 0;
+            int cwrite = 0;
             bool found = false;
             string msg;
 
@@ -562,23 +629,35 @@ namespace cs {
                         count = 0;
 
                         pbEinzel.Value = 0;
+                        tran = OraConn.BeginTransaction();
+                        AddProt("Schreibe Cache-Updates nach Oracle");
+                        cmd = OraCacheCommand("UPDATE G_Caches SET Waypoint=:wp, Lat=:lat, Lon=:lon, Name=:nam, NameAndOwner=:nao, PlacedBy=:plb, DateHidden=:dhi, FK_Owner=:own, FK_Type=:typ, FK_Size=:siz, FK_Country=:cou, FK_State=:sta, Difficulty=:dif, Terrain=:ter, ShortDesc=:sde, ShortDescIsHTML=:sdh, LongDesc=:lde, LongDescIsHTML=:ldh, Hints=:hin, Status=:stu, Created=:cre, LastUpdated=:lup, LatKorr=:lak, LonKorr=:lok WHERE ID_Caches=:id", tran);
+                        cwrite = 0;
                         foreach (LongCacheInfo lrec in lu) {
                             l = lrec;
+                            cwrite += OraWriteCache(cmd, l);
                             count++;
                             if (count % 100 == 0) {
                                 pbEinzel.Value = count;
                                 Application.DoEvents();
                             }
                         }
+                        AddProt(cwrite.ToString() + " Updates in G_Caches geschrieben");
 
+                        AddProt("Schreibe Cache-Inserts nach Oracle");
+                        cmd = OraCacheCommand("INSERT INTO G_Caches (ID_Caches, Waypoint, Lat, Lon, Name, NameAndOwner, PlacedBy, DateHidden, FK_Owner, FK_Type, FK_Size, FK_Country, FK_State, Difficulty, Terrain, ShortDesc, ShortDescIsHTML, LongDesc, LongDescIsHTML, Hints, Status, Created, LastUpdated, LatKorr, LonKorr) VALUES (:id, :wp, :lat, :lon, :nam, :nao, :plb, :dhi, :own, :typ, :siz, :cou, :sta, :dif, :ter, :sde, :sdh, :lde, :ldh, :hin, :stu, :cre, :lup, :lak, :lok)", tran);
+                        cwrite = 0;
                         foreach (LongCacheInfo lrec in li) {
                             l = lrec;
+                            cwrite += OraWriteCache(cmd, l);
                             count++;
                             if (count % 100 == 0) {
                                 pbEinzel.Value = count;
                                 Application.DoEvents();
                             }
                         }
+                        tran.Commit();
+                        AddProt(cwrite.ToString() + " Inserts in G_Caches geschrieben");
                     } else {
                         AddProt("Keine Echtverarbeitung gewünscht oder nichts zu tun.");
                     }
@@ -616,7 +695,7 @@ namespace cs {
                 tbProt.Text += pi.ToString() + " Persons\r\n";
                 Application.DoEvents();
                 AddTotalSteps();
-                if (BackupCaches(ci))
+                if (BackupCaches(ci) && BackupLogs(li) && BackupPersons(pi))
                     {
                         btnClose.Enabled = true;
                         CloseOracle();
