@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 
 namespace cs
 {
@@ -22,43 +23,65 @@ namespace cs
 
 		public int RemoveBody()
 		{
-			return 0;
+			return Remove(@"</?body\b[^>]*>", "");
 		}
 
 		public int RemoveStyle()
 		{
-			return 0;
+			return Remove(@"<style\b[^>]*>.*?</style\s*>", "");
 		}
 
 		public int RemoveFont()
 		{
-			return 0;
+			return Remove(@"</?font\b[^>]*>", "");
 		}
 
 		public int RemoveImg()
 		{
-			return 0;
+			return Remove(@"<img\b[^>]*>", "");
 		}
 		
 		public int RemoveColorTag()
 		{
-			return 0;
+			// Farbattribute (color, bgcolor) und Farbangaben in style-Attributen innerhalb der Tags
+			int count = 0;
+			content = Regex.Replace(content, @"<[a-z][^>]*>", delegate(Match tag)
+			{
+				string t = Regex.Replace(tag.Value, @"\s(bg)?color\s*=\s*(""[^""]*""|'[^']*'|[^\s>]+)", "", RegexOptions.IgnoreCase);
+				t = Regex.Replace(t, @"(background-)?color\s*:\s*[^;""']*;?", "", RegexOptions.IgnoreCase);
+				if (t != tag.Value) count++;
+				return t;
+			}, RegexOptions.IgnoreCase | RegexOptions.Singleline);
+			return count;
 		}
 
 		public int RemoveHyperlink()
 		{
-			return 0;
-
+			return Remove(@"</?a\b[^>]*>", "");
 		}
 
 		public int RemoveTable()
 		{
-			return 0;
+			// Zeilen- und Zellenenden als Umbruch bzw. Leerzeichen erhalten
+			return Remove(@"</tr\s*>", "<br />") + Remove(@"</t[dh]\s*>", " ")
+				+ Remove(@"</?(table|tbody|thead|tfoot|tr|td|th|caption|col|colgroup)\b[^>]*>", "");
 		}
 
 		public int RemoveAll()
 		{
-			return 0;
+			return Remove(@"<(?!br\s*/?>)[^>]*>", "");
+		}
+
+		/// <summary>
+		/// Ersetzt alle Treffer des Musters (ohne Beachtung der Groß-/Kleinschreibung)
+		/// </summary>
+		/// <returns>Anzahl der Ersetzungen</returns>
+		private int Remove(string pattern, string replacement)
+		{
+			Regex re = new Regex(pattern, RegexOptions.IgnoreCase | RegexOptions.Singleline);
+			int count = re.Matches(content).Count;
+			content = re.Replace(content, replacement);
+			return count;
 		}
 
 		#endregion

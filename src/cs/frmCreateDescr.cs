@@ -70,7 +70,7 @@ namespace cs
         public frmCreateDescr()
         {
             this.InitializeComponent();
-            this.outputDir = Params.GetString("OutputDir", FileFunctions.GetExeDir() + "\\out");
+            this.outputDir = Params.GetString("OutputDir", Path.Combine(FileFunctions.GetExeDir(), "out"));
             this.Arbeitsliste = DBFunc.LoadWaypointList("FK_WPListnames=1");
             if (this.Arbeitsliste == null)
             {
@@ -88,7 +88,7 @@ namespace cs
                 foreach (NamedCoord allHome in Global.ALL_HOMES)
                     this.cbHomes.Items.Add((object)allHome.Name);
                 this.cbHomes.SelectedIndex = 0;
-                this.outputDir = Params.GetString("OutputDir", FileFunctions.GetExeDir() + "\\out");
+                this.outputDir = Params.GetString("OutputDir", Path.Combine(FileFunctions.GetExeDir(), "out"));
                 this.workingDir = Params.GetString("WorkingDir", FileFunctions.GetExeDir());
                 this.ReadOptions();
             }
@@ -114,7 +114,7 @@ namespace cs
             this.cbMinsize.SelectedIndex = Params.GetInt("CreateDescrMinsize", 0);
             this.cbHints.SelectedIndex = Params.GetInt("CreateDescrHints", 0);
             this.cbHomes.SelectedIndex = Params.GetInt("CreateDescrHome", 0);
-            this.tbTemplate.Text = Params.GetString("CreateDescrTemplate", this.workingDir + "\\template.html");
+            this.tbTemplate.Text = Params.GetString("CreateDescrTemplate", Path.Combine(this.workingDir, "template.html"));
             int concurrent = Params.GetInt("CreateDescrConcurrent", 2);
             if (concurrent == 0)
                 this.rbUseGPX.Checked = true;
@@ -300,7 +300,7 @@ namespace cs
 
         private int HandleCache(string wp)
         {
-            string filename = this.outputDir + "\\" + wp + "_converted.html";
+            string filename = Path.Combine(this.outputDir, wp + "_converted.html");
             DescrSources descrSources;
             List<LogEntry> logList = null;
             DateTime firstFoundDate = new DateTime(2100, 12, 31);
@@ -318,11 +318,11 @@ namespace cs
             if (!cacheRec1.LoadedFromDatabase)
                 return 2;
             bool hasDbDescription = cacheRec1.ShortDescription != "" || cacheRec1.LongDescription != "";
-            bool hasFile = File.Exists(this.outputDir + "\\" + wp + ".html");
+            bool hasFile = File.Exists(Path.Combine(this.outputDir, wp + ".html"));
             DateTime sourceDate;
             if (hasDbDescription && hasFile)
             {
-                FileInfo fileInfo = new FileInfo(this.outputDir + "\\" + wp + ".html");
+                FileInfo fileInfo = new FileInfo(Path.Combine(this.outputDir, wp + ".html"));
                 if (this.rbUseGPX.Checked)
                     descrSources = DescrSources.FromDatabase;
                 else if (this.rbUseLoaded.Checked)
@@ -343,7 +343,7 @@ namespace cs
             else if (hasFile)
             {
                 descrSources = DescrSources.FromFile;
-                FileInfo fileInfo = new FileInfo(this.outputDir + "\\" + wp + ".html");
+                FileInfo fileInfo = new FileInfo(Path.Combine(this.outputDir, wp + ".html"));
                 sourceDate = fileInfo.CreationTime;
             }
             else
@@ -356,7 +356,7 @@ namespace cs
                     gcParser.MaxLogs = logLimit;
                     gcParser.CountAllLogs = this.ckCountAllLogs.Checked;
                 }
-                gcParser.LoadContent(this.outputDir + "\\" + wp + ".html", Encoding.UTF8);
+                gcParser.LoadContent(Path.Combine(this.outputDir, wp + ".html"), Encoding.UTF8);
                 int parseResult = gcParser.Parse(this.outputDir);
                 if (parseResult == 0)
                 {
@@ -558,7 +558,7 @@ namespace cs
             StreamWriter streamWriter = null;
             try
             {
-                streamWriter = new StreamWriter(this.outputDir + "\\" + wp + "_converted.html", false, Encoding.UTF8);
+                streamWriter = new StreamWriter(Path.Combine(this.outputDir, wp + "_converted.html"), false, Encoding.UTF8);
                 streamWriter.WriteLine(str1);
             }
             catch

@@ -1027,7 +1027,7 @@ namespace cs
       cbMapzoom.SelectedIndex = 3;
       cbMapsize.SelectedIndex = 0;
       Ausschlussliste = new List<string>();
-      outputDir = Params.GetString("OutputDir", FileFunctions.GetExeDir() + "\\out");
+      outputDir = Params.GetString("OutputDir", Path.Combine(FileFunctions.GetExeDir(), "out"));
       SetProxy();
       setTimerInterval();
     }
@@ -1452,7 +1452,7 @@ namespace cs
         objLoad = new ObjectToLoad();
         objLoad.Cache = Cache;
         objLoad.ObjKind = LoadObjectKind.Cache;
-        objLoad.Filename = outputDir + "\\" + wp + ".html";
+        objLoad.Filename = Path.Combine(outputDir, wp + ".html");
         ObjToLoad.Add(objLoad);
         step = "8";
         if (ckLoadMap.Checked)
@@ -1462,7 +1462,7 @@ namespace cs
           objLoad.ObjKind = LoadObjectKind.Map;
           objLoad.Mapsize = cbMapsize.SelectedIndex;
           objLoad.Mapzoom = cbMapzoom.SelectedIndex;
-          objLoad.Filename = outputDir + "\\" + wp + "_map.gif";
+          objLoad.Filename = Path.Combine(outputDir, wp + "_map.gif");
           ObjToLoad.Add(objLoad);
         }
       }
@@ -1555,7 +1555,7 @@ namespace cs
             if (ckLoadImages.Checked || ckLoadRemoteImages.Checked)
             {
               GCParser Parser = new GCParser();
-              if (Parser.LoadContent(outputDir + "\\" + o.Cache.Waypoint + ".html", Encoding.UTF8))
+              if (Parser.LoadContent(Path.Combine(outputDir, o.Cache.Waypoint + ".html"), Encoding.UTF8))
               {
                 Parser.Parse(outputDir);
                 Parser.WriteObjectsToDatabase();

@@ -742,7 +742,7 @@ namespace cs
 		public int Parse(string FilePath)
 		{
 			filepath = FilePath;
-			if (!filepath.EndsWith("\\")) filepath += "\\";
+			if (!filepath.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString())) filepath += System.IO.Path.DirectorySeparatorChar;
 			if (src == "") return -1;
 
 			int n = 0;
