@@ -302,6 +302,42 @@ namespace CSnet.Tests
             }
         }
 
+        [Fact]
+        public void CreateDescr_CacheObjects_MinSizeAndTravelBugs()
+        {
+            AddCache("GC1A2B3", "Mühlenblick", 0, "Text", 1);
+            AddToList("GC1A2B3", 1);
+            string big = Path.Combine(db.OutDir, "GC1A2B3_i1.jpg");
+            string small = Path.Combine(db.OutDir, "GC1A2B3_i2.png");
+            using (Bitmap b = new Bitmap(120, 90)) b.Save(big, System.Drawing.Imaging.ImageFormat.Png);
+            using (Bitmap b = new Bitmap(40, 20)) b.Save(small, System.Drawing.Imaging.ImageFormat.Png);
+            Sql("INSERT INTO CacheObjects (Waypoint, Filename, Name, Description, URL, ObjectType) VALUES " +
+                "('GC1A2B3', '" + big + "', 'Dose', 'Am Baum', 'http://img.geocaching.com/cache/a1b2c3.jpg', 'Image'), " +
+                "('GC1A2B3', '" + small + "', 'Fremdserverbild 1', '', 'http://fotos.example.org/bilder/Turm.png', 'RemoteImage'), " +
+                "('GC1A2B3', NULL, 'Frosch', '', 'http://www.geocaching.com/track/details.aspx?guid=5001', 'Traveller'), " +
+                "('GC1A2B3', NULL, 'Kröte', '', 'http://www.geocaching.com/track/details.aspx?guid=5002', 'Traveller')");
+            using (frmCreateDescr f = NewCreateDescr())
+            {
+                Get<CheckBox>(f, "ckImages").Checked = true;
+                Get<ComboBox>(f, "cbMinsize").SelectedIndex = 2;   // 50 Pixel
+                Click(f, "btnStart_Click");
+                string html = Converted("GC1A2B3");
+                Assert.Contains("<img src=\"GC1A2B3_i1.jpg\"><br />Dose<br />Am Baum<br />", html);
+                Assert.DoesNotContain("GC1A2B3_i2.png", html);
+                Assert.Contains("2 momentane Traveller: <a href=\"http://www.geocaching.com/track/details.aspx?guid=5001\">Frosch</a>, " +
+                    "<a href=\"http://www.geocaching.com/track/details.aspx?guid=5002\">Kröte</a>", html);
+
+                Get<ComboBox>(f, "cbMinsize").SelectedIndex = 0;   // alle
+                Click(f, "btnStart_Click");
+                Assert.Contains("<img src=\"GC1A2B3_i2.png\">", Converted("GC1A2B3"));
+
+                Get<CheckBox>(f, "ckImages").Checked = false;
+                Click(f, "btnStart_Click");
+                Assert.DoesNotContain("GC1A2B3_i1.jpg", Converted("GC1A2B3"));
+                f.Close();
+            }
+        }
+
         // Seite vom Stand-in laden, wie frmLoadDescr es tut
         private void DownloadPage(string wp)
         {
