@@ -51,7 +51,9 @@ def read_caches(gpx):
 
 
 def db_line(c):
-    """Eine Zeile im Format von frmLoadInetDB.ProcessLine (Felder durch Leerzeichen getrennt)."""
+    """Eine Zeile im Format von frmLoadInetDB.ProcessLine (Felder durch Leerzeichen getrennt):
+    ID "Name by Owner" Jahr Monat Tag Lat Lon "Typ" "Größe" Waypoint Status D T
+    (ID und Status - V/D/A - liest CS.net nicht)."""
     y, m, d = c.get('time', '2000-01-01')[:10].split('-')
     name = html.escape(c.get('name', '') + ' by ' + c.get('owner', ''), quote=True)
     status = 'A' if c['archived'] else ('D' if not c['available'] else 'V')
@@ -95,7 +97,7 @@ def main():
         sys.exit(__doc__)
     srv = ThreadingHTTPServer(('127.0.0.1', int(sys.argv[2]) if len(sys.argv) > 2 else 8402), Handler)
     srv.gpx = sys.argv[1]
-    print('Stand-in läuft auf http://127.0.0.1:%d/' % srv.server_port, flush=True)
+    print('Stand-in bereit: http://127.0.0.1:%d/' % srv.server_port, flush=True)
     srv.serve_forever()
 
 
