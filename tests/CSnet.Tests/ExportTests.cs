@@ -209,26 +209,21 @@ namespace CSnet.Tests
             using (Dialogs dlg = new Dialogs())
             {
                 Seed();
-                SetDbPath(db.Dir);
-                try
-                {
-                    frmDBReorg frm = new frmDBReorg();
-                    Call(frm, "frmDBReorg_Shown", frm, EventArgs.Empty);
-                    Assert.Equal("HOME: 20,0 km", Ctl<ListBox>(frm, "lbHomeZones").Items[0]);
-                    Ctl<CheckBox>(frm, "ckRemoveDescr").Checked = true;
-                    Ctl<RadioButton>(frm, "rbDelLog2").Checked = true; // alle außer "Published"
-                    Click(frm, "btnStart_Click");
+                frmDBReorg frm = new frmDBReorg();
+                Call(frm, "frmDBReorg_Shown", frm, EventArgs.Empty);
+                Assert.Equal("HOME: 20,0 km", Ctl<ListBox>(frm, "lbHomeZones").Items[0]);
+                Ctl<CheckBox>(frm, "ckRemoveDescr").Checked = true;
+                Ctl<RadioButton>(frm, "rbDelLog2").Checked = true; // alle außer "Published"
+                Click(frm, "btnStart_Click");
 
-                    string report = dlg.Texts.Single();
-                    Assert.Contains("Die Datenbank enthält 3 Caches.", report);
-                    Assert.Contains("Von 1 Caches wurden die Beschreibungen gelöscht.", report);
-                    Assert.Contains("2 Logs wurden gelöscht.", report);
-                    Assert.Equal(DBNull.Value, db.Scalar("SELECT LongDesc FROM Caches WHERE Waypoint='GC9FAR'"));
-                    Assert.Equal("lang & breit", db.Scalar("SELECT LongDesc FROM Caches WHERE Waypoint='GC1AAA'"));
-                    Assert.Equal("11", db.Scalar("SELECT group_concat(FK_Logtypes) FROM Logs WHERE Waypoint='GC9FAR'").ToString());
-                    Assert.Equal(2L, db.Scalar("SELECT COUNT(*) FROM Logs WHERE Waypoint='GC1AAA'"));
-                }
-                finally { SetDbPath(""); }
+                string report = dlg.Texts.Single();
+                Assert.Contains("Die Datenbank enthält 3 Caches.", report);
+                Assert.Contains("Von 1 Caches wurden die Beschreibungen gelöscht.", report);
+                Assert.Contains("2 Logs wurden gelöscht.", report);
+                Assert.Equal(DBNull.Value, db.Scalar("SELECT LongDesc FROM Caches WHERE Waypoint='GC9FAR'"));
+                Assert.Equal("lang & breit", db.Scalar("SELECT LongDesc FROM Caches WHERE Waypoint='GC1AAA'"));
+                Assert.Equal("11", db.Scalar("SELECT group_concat(FK_Logtypes) FROM Logs WHERE Waypoint='GC9FAR'").ToString());
+                Assert.Equal(2L, db.Scalar("SELECT COUNT(*) FROM Logs WHERE Waypoint='GC1AAA'"));
             }
         }
 
@@ -242,25 +237,14 @@ namespace CSnet.Tests
             {
                 Seed();
                 Sql("INSERT INTO Logs (ID_Logs, Logdate, FK_Logtypes, FK_Finder, Logtext, Waypoint) VALUES (6, '2012-06-01', 15, 8, 'Foto', 'GC9FAR')");
-                SetDbPath(db.Dir);
-                try
-                {
-                    frmDBReorg frm = new frmDBReorg();
-                    Call(frm, "frmDBReorg_Shown", frm, EventArgs.Empty);
-                    Ctl<RadioButton>(frm, option).Checked = true;
-                    Click(frm, "btnStart_Click");
-                    object left = db.Scalar("SELECT group_concat(FK_Logtypes) FROM (SELECT FK_Logtypes FROM Logs WHERE Waypoint='GC9FAR' ORDER BY 1)");
-                    Assert.Equal(rest, left == DBNull.Value ? "" : left.ToString());
-                    Assert.Contains("Beschreibungen wurden nicht gelöscht", dlg.Texts.Single());
-                }
-                finally { SetDbPath(""); }
+                frmDBReorg frm = new frmDBReorg();
+                Call(frm, "frmDBReorg_Shown", frm, EventArgs.Empty);
+                Ctl<RadioButton>(frm, option).Checked = true;
+                Click(frm, "btnStart_Click");
+                object left = db.Scalar("SELECT group_concat(FK_Logtypes) FROM (SELECT FK_Logtypes FROM Logs WHERE Waypoint='GC9FAR' ORDER BY 1)");
+                Assert.Equal(rest, left == DBNull.Value ? "" : left.ToString());
+                Assert.Contains("Beschreibungen wurden nicht gelöscht", dlg.Texts.Single());
             }
-        }
-
-        // Global.OpenDB öffnet nach CloseDB die cache.db in DBPATH
-        static void SetDbPath(string dir)
-        {
-            typeof(Global).GetField("_DBPATH", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, dir);
         }
 
         [Fact]
