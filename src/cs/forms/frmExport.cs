@@ -33,7 +33,7 @@ namespace cs
 
       // read out 'WorkingDir' parameter of database
       workingDir = Params.GetString("WorkingDir",
-                                    Path.Combine(FileFunctions.GetExeDir(), "out"));
+                                    FileFunctions.GetExeDir());
 
       ReadAllHomes();
       ReadAllTemplates();
