@@ -141,5 +141,32 @@ namespace CSnet.Tests
                 Assert.False(File.Exists(Global.OracleTNS));
             }
         }
+
+        [Fact]
+        public void MenuItemShowsWithTheSettingsAndOpensTheBackup()
+        {
+            using (TestDb db = new TestDb())
+            {
+                FieldInfo mi = typeof(frmMain).GetField("miOracleBackup", BindingFlags.Instance | BindingFlags.NonPublic);
+                using (frmMain f = new frmMain())
+                    Assert.False(((ToolStripMenuItem)mi.GetValue(f)).Available);
+                Params.Set("OracleTNS", Path.Combine(db.Dir, "ora.db"));
+                Params.Set("OracleUsername", "cs");
+                Params.Set("OraclePassword", "geheim");
+                using (frmMain f = new frmMain())
+                {
+                    ToolStripMenuItem item = (ToolStripMenuItem)mi.GetValue(f);
+                    Assert.True(item.Available);
+                    bool seen = false;
+                    Timer t = new Timer();
+                    t.Interval = 200;
+                    t.Tick += delegate { foreach (Form o in Application.OpenForms) if (o is frmOraBkup) { seen = true; o.Close(); break; } };
+                    t.Start();
+                    item.PerformClick();
+                    t.Stop();
+                    Assert.True(seen);
+                }
+            }
+        }
     }
 }
