@@ -52,7 +52,7 @@ namespace cs
             waypointList = new List<string>();
         }
 
-        private WebProxy GetProxyObject()
+        internal static WebProxy GetProxyObject()
         {
             if (Params.GetBool("UseProxyServer", false))
             {

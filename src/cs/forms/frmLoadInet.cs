@@ -61,21 +61,11 @@ namespace cs
             ResumeLayout(false);
         }
 
-        // Proxy wie in den übrigen Downloads aus den Einstellungen
-        private WebProxy GetProxyObject()
-        {
-            if (!Params.GetBool("UseProxyServer", false))
-                return null;
-            int port;
-            if (!int.TryParse(Params.GetString("ProxyServerPort", "0"), out port))
-                port = 0;
-            return new WebProxy(Params.GetString("ProxyServerAddress", ""), port);
-        }
-
         private void frmLoadInet_Shown(object sender, EventArgs e)
         {
             client = new WebClient();
-            WebProxy proxy = GetProxyObject();
+            // Proxy aus den Einstellungen wie bei den übrigen Downloads
+            WebProxy proxy = frmGCVote.GetProxyObject();
             if (proxy != null)
                 client.Proxy = proxy;
             client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(client_DownloadProgressChanged);
