@@ -85,7 +85,9 @@ def read_gpx(path):
              "type": text(gc, "type"), "size": text(gc, "container", "Not chosen"),
              "difficulty": text(gc, "difficulty", "1"), "terrain": text(gc, "terrain", "1"),
              "country": text(gc, "country"), "state": text(gc, "state"),
-             "hint": text(gc, "encoded_hints"), "logs": [], "bugs": []}
+             "hint": text(gc, "encoded_hints"), "logs": [], "bugs": [], "id": gc.get("id", "0"),
+             "available": gc.get("available", "True").lower() == "true",
+             "archived": gc.get("archived", "False").lower() == "true"}
         for part in ("short", "long"):
             d = child(gc, part + "_description")
             s = d.text or "" if d is not None else ""

@@ -18,48 +18,22 @@ Aufruf: python3 stubs/inetdb_server.py <pocketquery.gpx> [port]   (Port 0: frei 
 import html
 import io
 import sys
-import xml.etree.ElementTree as ET
 import zipfile
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
-
-def local(tag):
-    return tag.rsplit('}', 1)[-1]
-
-
-def read_caches(gpx):
-    """Caches der GPX-Datei als Liste von dicts (nur Waypoints mit groundspeak:cache)."""
-    caches = []
-    for wpt in ET.parse(gpx).getroot():
-        if local(wpt.tag) != 'wpt':
-            continue
-        c = {'lat': wpt.get('lat'), 'lon': wpt.get('lon')}
-        for e in wpt:
-            if local(e.tag) == 'name':
-                c['wp'] = (e.text or '').strip()
-            elif local(e.tag) == 'time':
-                c['time'] = (e.text or '').strip()
-            elif local(e.tag) == 'cache':
-                c['id'] = e.get('id', '0')
-                c['available'] = e.get('available', 'True').lower() == 'true'
-                c['archived'] = e.get('archived', 'False').lower() == 'true'
-                for f in e:
-                    c[local(f.tag)] = (f.text or '').strip()
-        if 'id' in c:
-            caches.append(c)
-    return caches
+from gcserver import read_gpx  # derselbe GPX-Leser wie der Stand-in für geocaching.com
 
 
 def db_line(c):
     """Eine Zeile im Format von frmLoadInetDB.ProcessLine (Felder durch Leerzeichen getrennt):
     ID "Name by Owner" Jahr Monat Tag Lat Lon "Typ" "Größe" Waypoint Status D T
     (ID und Status - V/D/A - liest CS.net nicht)."""
-    y, m, d = c.get('time', '2000-01-01')[:10].split('-')
-    name = html.escape(c.get('name', '') + ' by ' + c.get('owner', ''), quote=True)
+    d = c['hidden']
+    name = html.escape(c['name'] + ' by ' + c['owner'], quote=True)
     status = 'A' if c['archived'] else ('D' if not c['available'] else 'V')
-    return ' '.join([c['id'], '"%s"' % name, str(int(y)), str(int(m)), str(int(d)),
-                     c['lat'], c['lon'], '"%s"' % c.get('type', ''), '"%s"' % c.get('container', ''),
-                     c['wp'], status, c.get('difficulty', '1'), c.get('terrain', '1')])
+    return ' '.join([c['id'], '"%s"' % name, str(d.year), str(d.month), str(d.day),
+                     c['lat'], c['lon'], '"%s"' % c['type'], '"%s"' % c['size'],
+                     c['wp'], status, c['difficulty'], c['terrain']])
 
 
 def country_file(country):
@@ -69,10 +43,10 @@ def country_file(country):
 class Handler(BaseHTTPRequestHandler):
     def do_GET(self):
         path = self.path.split('?', 1)[0]
-        caches = read_caches(self.server.gpx)
+        caches = read_gpx(self.server.gpx).values()
         if path.endswith('.zip'):
             fname = path.rsplit('/', 1)[-1]
-            lines = [db_line(c) for c in caches if country_file(c.get('country', '')) == fname]
+            lines = [db_line(c) for c in caches if country_file(c['country']) == fname]
             buf = io.BytesIO()
             with zipfile.ZipFile(buf, 'w', zipfile.ZIP_DEFLATED) as z:
                 z.writestr(fname[:-4] + '.txt', ('\r\n'.join(lines) + '\r\n').encode('utf-8'))
