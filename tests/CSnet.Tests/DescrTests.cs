@@ -10,6 +10,7 @@ using System.Text;
 using System.Windows.Forms;
 using cs;
 using Xunit;
+using static CSnet.Tests.Reflect;
 
 namespace CSnet.Tests
 {
@@ -79,21 +80,6 @@ namespace CSnet.Tests
             Sql("INSERT OR IGNORE INTO Persons (ID_Persons, Name) VALUES (" + (100 + id) + ", '" + finder + "')");
             Sql("INSERT INTO Logs (ID_Logs, Logdate, FK_Logtypes, FK_Finder, Logtext, Waypoint) VALUES (" + id + ", '" + date +
                 " 19:00:00', " + type + ", " + (100 + id) + ", '" + text + "', '" + wp + "')");
-        }
-
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-        }
-
-        private static void Click(object o, string handler)
-        {
-            Call(o, handler, null, EventArgs.Empty);
         }
 
         private static void WaitFor(Func<bool> done, int seconds)

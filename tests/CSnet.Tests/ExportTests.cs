@@ -8,96 +8,13 @@ using System.Text;
 using System.Windows.Forms;
 using cs;
 using Xunit;
+using static CSnet.Tests.Reflect;
 
 namespace CSnet.Tests
 {
     // Grundeinstellungen, Datenbank bereinigen, Export, Indexdatei, Google-Maps-Seiten, Mobile-DB
     public class ExportTests
     {
-        // Beantwortet modale Dialoge des getesteten Pfads (MessageBox, Datei-Dialog, Koordinaten-Editor)
-        // und merkt sich die Texte der Meldungen.
-        class Dialogs : IDisposable
-        {
-            readonly Timer timer = new Timer();
-            public readonly List<string> Texts = new List<string>();
-            public DialogResult Answer = DialogResult.OK;
-            public string SaveAs = null;
-            public string Coords = null;
-
-            public Dialogs()
-            {
-                timer.Interval = 100;
-                timer.Tick += Tick;
-                timer.Start();
-            }
-
-            void Tick(object sender, EventArgs e)
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                {
-                    if (!f.Visible) continue;
-                    string typ = f.GetType().Name;
-                    if (typ == "MessageBoxForm")
-                    {
-                        FieldInfo fi = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        Texts.Add(fi == null ? f.Text : (string)fi.GetValue(f));
-                        f.DialogResult = Answer;
-                    }
-                    else if (f is frmCoordEditor && Coords != null)
-                    {
-                        All(f).OfType<TextBox>().First().Text = Coords;
-                        All(f).OfType<Button>().First(b => b.Text == "OK").PerformClick();
-                    }
-                    else if (typ == "DialogForm" && SaveAs != null)
-                    {
-                        // Monos Datei-Dialog: Feld für den Dateinamen, dann "Save"
-                        f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox)
-                                                             && c.DropDownStyle == ComboBoxStyle.DropDown).Text = SaveAs;
-                        SaveAs = null;
-                        f.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
-                    }
-                }
-            }
-
-            public void Dispose()
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
-        }
-
-        static IEnumerable<Control> All(Control c)
-        {
-            foreach (Control k in c.Controls)
-            {
-                yield return k;
-                foreach (Control kk in All(k)) yield return kk;
-            }
-        }
-
-        static object Get(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public
-                                              | BindingFlags.FlattenHierarchy).GetValue(o);
-        }
-
-        static T Ctl<T>(object o, string name)
-        {
-            return (T)Get(o, name);
-        }
-
-        static object Call(object o, string name, params object[] args)
-        {
-            MethodInfo mi = o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-            try { return mi.Invoke(o, args); }
-            catch (TargetInvocationException e) { throw e.InnerException; }
-        }
-
-        static void Click(object form, string handler)
-        {
-            Call(form, handler, form, EventArgs.Empty);
-        }
-
         static void Sql(string sql)
         {
             using (SQLiteCommand cmd = new SQLiteCommand(sql, Global.DBCONN))
@@ -139,26 +56,26 @@ namespace CSnet.Tests
                 Application.DoEvents();
 
                 // jede Seite: ein Feld ändern
-                Ctl<TextBox>(frm, "tbAccountname").Text = "Cacher";
-                Ctl<TextBox>(frm, "tbOutputDir").Text = db.OutDir + "2";
-                Ctl<TextBox>(frm, "tbMaxShowAfterRadSearch").Text = "33";
-                Ctl<CheckBox>(frm, "cbUseProxy").Checked = true;
-                Ctl<TextBox>(frm, "tbProxyServer").Text = "127.0.0.1";
-                Ctl<RadioButton>(frm, "rbBrowser2").Checked = true;
-                Ctl<TextBox>(frm, "tbBrowser").Text = "/bin/true";
-                Ctl<TextBox>(frm, "tbDBURL").Text = "http://127.0.0.1:8000/";
+                Get<TextBox>(frm, "tbAccountname").Text = "Cacher";
+                Get<TextBox>(frm, "tbOutputDir").Text = db.OutDir + "2";
+                Get<TextBox>(frm, "tbMaxShowAfterRadSearch").Text = "33";
+                Get<CheckBox>(frm, "cbUseProxy").Checked = true;
+                Get<TextBox>(frm, "tbProxyServer").Text = "127.0.0.1";
+                Get<RadioButton>(frm, "rbBrowser2").Checked = true;
+                Get<TextBox>(frm, "tbBrowser").Text = "/bin/true";
+                Get<TextBox>(frm, "tbDBURL").Text = "http://127.0.0.1:8000/";
 
                 // Standorte: zwei neue, einen umbenennen und Koordinaten geben, einen löschen
                 Click(frm, "btnNewHome_Click");
                 Click(frm, "btnNewHome_Click");
-                Ctl<TextBox>(frm, "tbStandortName").Text = "Büro";
+                Get<TextBox>(frm, "tbStandortName").Text = "Büro";
                 Click(frm, "tbStandortName_Leave");
-                Ctl<ComboBox>(frm, "cbRadSearch").SelectedIndex = 5; // 10 km
+                Get<ComboBox>(frm, "cbRadSearch").SelectedIndex = 5; // 10 km
                 dlg.Coords = "N51 30.000 E007 15.000";
                 Click(frm, "btnChangeCoords_Click");
                 Assert.Equal(3, Global.ALL_HOMES.Count);
 
-                TreeNode sto = Ctl<TreeView>(frm, "tvKat").Nodes.Cast<TreeNode>().First(n => n.Text == "Standorte");
+                TreeNode sto = Get<TreeView>(frm, "tvKat").Nodes.Cast<TreeNode>().First(n => n.Text == "Standorte");
                 Assert.Equal("Büro", sto.Nodes[2].Text);
                 Call(frm, "tvKat_NodeMouseClick", frm, new TreeNodeMouseClickEventArgs(sto.Nodes[1], MouseButtons.Left, 1, 0, 0));
                 dlg.Answer = DialogResult.Yes;
@@ -211,9 +128,9 @@ namespace CSnet.Tests
                 Seed();
                 frmDBReorg frm = new frmDBReorg();
                 Call(frm, "frmDBReorg_Shown", frm, EventArgs.Empty);
-                Assert.Equal("HOME: 20,0 km", Ctl<ListBox>(frm, "lbHomeZones").Items[0]);
-                Ctl<CheckBox>(frm, "ckRemoveDescr").Checked = true;
-                Ctl<RadioButton>(frm, "rbDelLog2").Checked = true; // alle außer "Published"
+                Assert.Equal("HOME: 20,0 km", Get<ListBox>(frm, "lbHomeZones").Items[0]);
+                Get<CheckBox>(frm, "ckRemoveDescr").Checked = true;
+                Get<RadioButton>(frm, "rbDelLog2").Checked = true; // alle außer "Published"
                 Click(frm, "btnStart_Click");
 
                 string report = dlg.Texts.Single();
@@ -239,7 +156,7 @@ namespace CSnet.Tests
                 Sql("INSERT INTO Logs (ID_Logs, Logdate, FK_Logtypes, FK_Finder, Logtext, Waypoint) VALUES (6, '2012-06-01', 15, 8, 'Foto', 'GC9FAR')");
                 frmDBReorg frm = new frmDBReorg();
                 Call(frm, "frmDBReorg_Shown", frm, EventArgs.Empty);
-                Ctl<RadioButton>(frm, option).Checked = true;
+                Get<RadioButton>(frm, option).Checked = true;
                 Click(frm, "btnStart_Click");
                 object left = db.Scalar("SELECT group_concat(FK_Logtypes) FROM (SELECT FK_Logtypes FROM Logs WHERE Waypoint='GC9FAR' ORDER BY 1)");
                 Assert.Equal(rest, left == DBNull.Value ? "" : left.ToString());
@@ -258,10 +175,10 @@ namespace CSnet.Tests
                 Sql("INSERT INTO Logs (ID_Logs, Logdate, FK_Logtypes, FK_Finder, Logtext, Waypoint) VALUES (6, '2012-06-01', 3, 8, 'Notiz', 'GC9FAR')");
                 Params.Set("ExportLogs", true); // höchstens 3 je Cache, die neuesten
                 frmExport frm = new frmExport(new List<string>());
-                Assert.Equal("GPX-Datei (Groundspeak)", Ctl<ComboBox>(frm, "cbTemplate").Text);
-                Ctl<ComboBox>(frm, "cbHomes").SelectedIndex = 0; // Arbeitsliste
+                Assert.Equal("GPX-Datei (Groundspeak)", Get<ComboBox>(frm, "cbTemplate").Text);
+                Get<ComboBox>(frm, "cbHomes").SelectedIndex = 0; // Arbeitsliste
                 string file = Path.Combine(db.Dir, "export.gpx");
-                dlg.SaveAs = file;
+                dlg.FileName = file;
                 frm.Show();
                 Click(frm, "btnStart_Click");
 
@@ -290,7 +207,7 @@ namespace CSnet.Tests
                 Seed();
                 File.Copy(Path.Combine(TestDb.BinDir, "gpx.xtp"), Path.Combine(db.WorkDir, "gpx.xtp"));
                 frmExport frm = new frmExport(new List<string>());
-                Ctl<ComboBox>(frm, "cbHomes").SelectedIndex = 2; // Ignoreliste, leer
+                Get<ComboBox>(frm, "cbHomes").SelectedIndex = 2; // Ignoreliste, leer
                 Click(frm, "btnStart_Click");
                 Assert.Equal("Die gewählte Liste enthält keine Caches.", dlg.Texts.Single());
             }
@@ -305,10 +222,10 @@ namespace CSnet.Tests
                 Seed();
                 File.Copy(Path.Combine(TestDb.BinDir, "gpx.xtp"), Path.Combine(db.WorkDir, "gpx.xtp"));
                 frmExport frm = new frmExport(new List<string> { "GC1BBB" });
-                Ctl<RadioButton>(frm, "rbExportDir").Checked = true;
-                Ctl<CheckBox>(frm, "ckExpLogs").Checked = false;
+                Get<RadioButton>(frm, "rbExportDir").Checked = true;
+                Get<CheckBox>(frm, "ckExpLogs").Checked = false;
                 string file = Path.Combine(db.Dir, "dir.gpx");
-                dlg.SaveAs = file;
+                dlg.FileName = file;
                 frm.Show();
                 Click(frm, "btnStart_Click");
                 string gpx = File.ReadAllText(file, Encoding.UTF8);
@@ -423,15 +340,15 @@ namespace CSnet.Tests
                 File.WriteAllText(rec, "GC1AAA; 3\r\nGC1BBB\r\nGC9FAR\r\n");
 
                 Form frm = NewMobileForm(db);
-                Ctl<RadioButton>(frm, "rbKopf0").Checked = true;
-                Ctl<TextBox>(frm, "tbDistance").Text = "10";
-                Ctl<RadioButton>(frm, "rbZiel0").Checked = true;
-                Ctl<CheckBox>(frm, "ckCopyExistingDescr").Checked = true;
-                Ctl<CheckBox>(frm, "ckCreateMissingFromGPX").Checked = true;
-                Ctl<TextBox>(frm, "tbTemplate").Text = Path.Combine(TestDb.BinDir, "template.html");
-                Ctl<TextBox>(frm, "tbAnzLogs").Text = "1";
-                Ctl<CheckBox>(frm, "ckRecommend").Checked = true;
-                Ctl<TextBox>(frm, "tbRecommendationFile").Text = rec;
+                Get<RadioButton>(frm, "rbKopf0").Checked = true;
+                Get<TextBox>(frm, "tbDistance").Text = "10";
+                Get<RadioButton>(frm, "rbZiel0").Checked = true;
+                Get<CheckBox>(frm, "ckCopyExistingDescr").Checked = true;
+                Get<CheckBox>(frm, "ckCreateMissingFromGPX").Checked = true;
+                Get<TextBox>(frm, "tbTemplate").Text = Path.Combine(TestDb.BinDir, "template.html");
+                Get<TextBox>(frm, "tbAnzLogs").Text = "1";
+                Get<CheckBox>(frm, "ckRecommend").Checked = true;
+                Get<TextBox>(frm, "tbRecommendationFile").Text = rec;
                 Click(frm, "btnStart_Click");
 
                 string prot = dlg.Texts.Single();
@@ -467,22 +384,22 @@ namespace CSnet.Tests
                 Seed();
                 Form frm = NewMobileForm(db);
                 // zuerst neu aus der Arbeitsliste
-                Ctl<RadioButton>(frm, "rbKopf2").Checked = true;
-                Ctl<ComboBox>(frm, "cbLists").SelectedIndex = 0;
-                Ctl<RadioButton>(frm, "rbZiel0").Checked = true;
-                Ctl<CheckBox>(frm, "ckCopyExistingDescr").Checked = false;
-                Ctl<CheckBox>(frm, "ckCreateMissingFromGPX").Checked = false;
-                Ctl<CheckBox>(frm, "ckRecommend").Checked = false;
+                Get<RadioButton>(frm, "rbKopf2").Checked = true;
+                Get<ComboBox>(frm, "cbLists").SelectedIndex = 0;
+                Get<RadioButton>(frm, "rbZiel0").Checked = true;
+                Get<CheckBox>(frm, "ckCopyExistingDescr").Checked = false;
+                Get<CheckBox>(frm, "ckCreateMissingFromGPX").Checked = false;
+                Get<CheckBox>(frm, "ckRecommend").Checked = false;
                 Click(frm, "btnStart_Click");
                 Assert.Equal("GC1AAA,GC9FAR", MobileScalar(db, "mobile.db", "SELECT group_concat(Waypoint) FROM (SELECT Waypoint FROM Caches ORDER BY 1)"));
 
                 // dann die ganze DB dazu, Notizen überschreiben
                 Sql("UPDATE PersonalNotes SET Note='neu'");
                 frm = NewMobileFormKeep(db);
-                Ctl<RadioButton>(frm, "rbKopf1").Checked = true;
-                Ctl<RadioButton>(frm, "rbZiel1").Checked = true;
-                Ctl<CheckBox>(frm, "ckDeleteExisting").Checked = true;
-                Ctl<CheckBox>(frm, "ckCreateMissingFromGPX").Checked = false;
+                Get<RadioButton>(frm, "rbKopf1").Checked = true;
+                Get<RadioButton>(frm, "rbZiel1").Checked = true;
+                Get<CheckBox>(frm, "ckDeleteExisting").Checked = true;
+                Get<CheckBox>(frm, "ckCreateMissingFromGPX").Checked = false;
                 Click(frm, "btnStart_Click");
                 Assert.Equal(3L, MobileScalar(db, "mobile.db", "SELECT COUNT(*) FROM Caches"));
                 Assert.Equal("neu", MobileScalar(db, "mobile.db", "SELECT Info FROM PersInfo WHERE Waypoint='GC1AAA'"));
@@ -491,8 +408,8 @@ namespace CSnet.Tests
                 // leere Liste (Ignoreliste ist nicht wählbar, Funde nach Löschen leer)
                 Sql("DELETE FROM WPList WHERE FK_WPListNames=2");
                 frm = NewMobileFormKeep(db);
-                Ctl<RadioButton>(frm, "rbKopf2").Checked = true;
-                Ctl<ComboBox>(frm, "cbLists").SelectedIndex = 1;
+                Get<RadioButton>(frm, "rbKopf2").Checked = true;
+                Get<ComboBox>(frm, "cbLists").SelectedIndex = 1;
                 Click(frm, "btnStart_Click");
                 Assert.Equal("Die ausgewählte Liste \"Funde\" enthält keine Einträge.", dlg.Texts.Last());
             }

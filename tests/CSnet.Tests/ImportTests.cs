@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using cs;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
+using static CSnet.Tests.Reflect;
 
 namespace CSnet.Tests
 {
@@ -21,65 +22,6 @@ namespace CSnet.Tests
             DBFunc.LogList = null;
             DBFunc.PersonList = null;
             DBFunc.WaypointList = null;
-        }
-
-        // Beantwortet modale Dialoge aus einem Timer (läuft in deren Nachrichtenschleife):
-        // MessageBoxen werden mitgeschrieben und mit Ja bzw. OK geschlossen, die Dateiauswahl bekommt FileToOpen.
-        class Dialogs : IDisposable
-        {
-            public readonly List<string> Texts = new List<string>();
-            public string FileToOpen = "";
-            readonly Timer timer = new Timer();
-
-            public Dialogs()
-            {
-                timer.Interval = 50;
-                timer.Tick += Tick;
-                timer.Start();
-            }
-
-            void Tick(object sender, EventArgs e)
-            {
-                foreach (Form f in new ArrayList(Application.OpenForms))
-                {
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        Texts.Add((string)Field(f, "msgbox_text"));
-                        f.DialogResult = (MessageBoxButtons)Field(f, "msgbox_buttons") == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK;
-                    }
-                    else if (f.GetType().Name == "DialogForm")
-                    {
-                        object dlg = Field(f, "owner");
-                        ((ComboBox)Field(dlg, "fileNameComboBox")).Text = FileToOpen;
-                        ((Button)Field(dlg, "openSaveButton")).PerformClick();
-                    }
-                }
-            }
-
-            public string All { get { return string.Join("\n", Texts); } }
-
-            public void Dispose()
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
-        }
-
-        static object Field(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (fi != null)
-                    return fi.GetValue(o);
-            }
-            throw new MissingFieldException(o.GetType().Name, name);
-        }
-
-        static void Click(object form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                .Invoke(form, new object[] { null, EventArgs.Empty });
         }
 
         // Zeigt das Formular nicht-modal und wartet, bis sein Shown-Ereignis gelaufen ist
@@ -154,7 +96,7 @@ namespace CSnet.Tests
                 SetBerlinHome();
                 frmReadGPX2DB f;
                 ImportPocketQuery(db, out f);
-                string prot = ((TextBox)Field(f, "tbProt")).Text;
+                string prot = ((TextBox)Get<object>(f, "tbProt")).Text;
                 f.Close();
 
                 Assert.Contains("3 Definitionen im XML-File", prot);
@@ -191,7 +133,7 @@ namespace CSnet.Tests
                 dlg.Texts.Clear();
 
                 ImportPocketQuery(db, out f);
-                string prot = ((TextBox)Field(f, "tbProt")).Text;
+                string prot = ((TextBox)Get<object>(f, "tbProt")).Text;
                 f.Close();
 
                 Assert.Contains("0 caches inserted, 3 caches updated.", prot);
@@ -225,9 +167,9 @@ namespace CSnet.Tests
             {
                 frmDownloadedGpx f = new frmDownloadedGpx(Copy(db, "GC4A005.gpx"));
                 ShowAndWait(f);
-                Assert.Equal("1 Cache (Tor zur Stadt)", ((Label)Field(f, "lblCaches")).Text);
-                Assert.Equal("1 Log", ((Label)Field(f, "lblLogs")).Text);
-                Assert.Equal("1 Waypoint", ((Label)Field(f, "lblWP")).Text);
+                Assert.Equal("1 Cache (Tor zur Stadt)", ((Label)Get<object>(f, "lblCaches")).Text);
+                Assert.Equal("1 Log", ((Label)Get<object>(f, "lblLogs")).Text);
+                Assert.Equal("1 Waypoint", ((Label)Get<object>(f, "lblWP")).Text);
                 Click(f, "btnSave_Click");
 
                 Assert.Contains("Caches: 1 neu, 0 überschrieben, 0 Fehler.", dlg.All);
@@ -276,9 +218,9 @@ namespace CSnet.Tests
             using (StandIn s = new StandIn())
             {
                 frmLoadInetDB f = OpenInetDB(s.Url + "/db/");
-                Assert.Equal("1 Land ist zum Laden vorgesehen.", ((Label)Field(f, "lblCountriesToLoad")).Text);
+                Assert.Equal("1 Land ist zum Laden vorgesehen.", ((Label)Get<object>(f, "lblCountriesToLoad")).Text);
                 Click(f, "btnLoadStart_Click");
-                string prot = ((TextBox)Field(f, "tbProtocol")).Text;
+                string prot = ((TextBox)Get<object>(f, "tbProtocol")).Text;
                 f.Close();
 
                 Assert.Equal(s.Url + "/db/germany.zip", dlg.All);
@@ -322,14 +264,14 @@ namespace CSnet.Tests
                 string src = Path.Combine(db.Dir, "src");
                 Directory.CreateDirectory(src);
                 File.Copy(TestDb.Data("germany.txt"), Path.Combine(src, "germany.txt"));
-                dlg.FileToOpen = Path.Combine(db.WorkDir, "germany.zip");
-                new FastZip().CreateZip(dlg.FileToOpen, src, false, "");
+                dlg.FileName = Path.Combine(db.WorkDir, "germany.zip");
+                new FastZip().CreateZip(dlg.FileName, src, false, "");
                 frmLoadInetDB f = OpenInetDB("http://127.0.0.1:1/db/");
                 Click(f, "btnProcessFileLocal_Click");
-                string prot = ((TextBox)Field(f, "tbProtocol")).Text;
+                string prot = ((TextBox)Get<object>(f, "tbProtocol")).Text;
                 f.Close();
 
-                Assert.Equal("Datei '" + dlg.FileToOpen + "' für Land 'Germany' (ID: 79) verarbeiten?", dlg.All);
+                Assert.Equal("Datei '" + dlg.FileName + "' für Land 'Germany' (ID: 79) verarbeiten?", dlg.All);
                 Assert.Contains("2 Caches inserted", prot);
                 Assert.Equal("GC5B001|Café & Kuchen|Owner Eins|2001|1|3;GC5B002|Neuer Weg|Neue Ownerin|-1|2|4",
                     db.Scalar("SELECT group_concat(x, ';') FROM (SELECT Waypoint||'|'||Name||'|'||PlacedBy||'|'||FK_Owner||'|'||FK_Type||'|'||FK_Size AS x FROM Caches ORDER BY Waypoint)"));

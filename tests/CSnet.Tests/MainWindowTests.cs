@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using cs;
 using Xunit;
+using static CSnet.Tests.Reflect;
 
 namespace CSnet.Tests
 {
@@ -28,11 +29,6 @@ namespace CSnet.Tests
             if (fm != null)
                 fm.Dispose();
             db.Dispose();
-        }
-
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, Priv).GetValue(o);
         }
 
         private object Call(string method, params object[] args)

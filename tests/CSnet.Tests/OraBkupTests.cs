@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using cs;
 using Xunit;
+using static CSnet.Tests.Reflect;
 
 namespace CSnet.Tests
 {
@@ -38,20 +39,15 @@ namespace CSnet.Tests
             }
         }
 
-        private static T Field<T>(Form f, string name)
-        {
-            return (T)f.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
-        }
-
         // Öffnet frmOraBkup wie das Menü, setzt die Häkchen und drückt Start; liefert das Protokoll
         private static string RunBackup(bool doUpdate, bool updLogs)
         {
             using (frmOraBkup f = new frmOraBkup())
             {
-                Field<CheckBox>(f, "ckDoUpdate").Checked = doUpdate;
-                Field<CheckBox>(f, "ckUpdLogs").Checked = updLogs;
+                Get<CheckBox>(f, "ckDoUpdate").Checked = doUpdate;
+                Get<CheckBox>(f, "ckUpdLogs").Checked = updLogs;
                 f.GetType().GetMethod("btnStart_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });
-                return Field<TextBox>(f, "tbProt").Text;
+                return Get<TextBox>(f, "tbProt").Text;
             }
         }
 

@@ -5,22 +5,13 @@ using System.Reflection;
 using System.Windows.Forms;
 using cs;
 using Xunit;
+using static CSnet.Tests.Reflect;
 
 namespace CSnet.Tests
 {
     // Die Formulare der Menüs Buddyliste, DML-Kommandos, Waypoint-Collector und Tools, dazu Coord
     public class ToolsTests
     {
-        private static T Ctl<T>(Form f, string name)
-        {
-            return (T)f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-        }
-
-        private static void Click(Form f, string handler)
-        {
-            f.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
-        }
-
         private static string[] Items(ListBox lb)
         {
             string[] items = new string[lb.Items.Count];
@@ -30,7 +21,7 @@ namespace CSnet.Tests
 
         private static string Status(Form f)
         {
-            return Ctl<Label>(f, "lblStatus").Text;
+            return Get<Label>(f, "lblStatus").Text;
         }
 
         [Fact]
@@ -65,9 +56,9 @@ namespace CSnet.Tests
             {
                 db.Scalar("INSERT INTO Persons (ID_Persons, Name, IsBuddy) VALUES (7, 'Hugo', 0)");
                 frmBuddy f = new frmBuddy();
-                Ctl<TextBox>(f, "tbName").Text = "Hugo";
+                Get<TextBox>(f, "tbName").Text = "Hugo";
                 Click(f, "btnAdd_Click");
-                ListBox lb = Ctl<ListBox>(f, "lbBuddies");
+                ListBox lb = Get<ListBox>(f, "lbBuddies");
                 Assert.Equal(new string[] { "Hugo" }, Items(lb));
                 Assert.Equal(1L, db.Scalar("SELECT COUNT(*) FROM Buddies WHERE Name='Hugo'"));
                 Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT IsBuddy FROM Persons WHERE ID_Persons=7")));
@@ -86,12 +77,12 @@ namespace CSnet.Tests
             using (TestDb db = new TestDb())
             {
                 frmSQL f = new frmSQL();
-                Ctl<TextBox>(f, "tbSQL").Text = "INSERT INTO Buddies (Name) VALUES ('Erna')";
+                Get<TextBox>(f, "tbSQL").Text = "INSERT INTO Buddies (Name) VALUES ('Erna')";
                 Click(f, "btnExecute_Click");
                 Assert.Equal("Kommando ausgeführt, 1 Zeile(n) betroffen.", Status(f));
                 Assert.Equal(1L, db.Scalar("SELECT COUNT(*) FROM Buddies WHERE Name='Erna'"));
 
-                Ctl<TextBox>(f, "tbSQL").Text = "DELETE FROM GibtEsNicht";
+                Get<TextBox>(f, "tbSQL").Text = "DELETE FROM GibtEsNicht";
                 Click(f, "btnExecute_Click");
                 Assert.StartsWith("Fehler: ", Status(f));
                 Assert.Contains("GibtEsNicht", Status(f));
@@ -104,16 +95,16 @@ namespace CSnet.Tests
             using (TestDb db = new TestDb())
             {
                 frmWPCol f = new frmWPCol();
-                ComboBox cbList = Ctl<ComboBox>(f, "cbList");
+                ComboBox cbList = Get<ComboBox>(f, "cbList");
                 Assert.Equal("Arbeitsliste", cbList.Text);
-                Ctl<TextBox>(f, "tbText").Text = "Heute GC1A2B3 und GC12345 gefunden, morgen GC1A2B3 noch mal.";
+                Get<TextBox>(f, "tbText").Text = "Heute GC1A2B3 und GC12345 gefunden, morgen GC1A2B3 noch mal.";
                 Click(f, "btnCollect_Click");
-                ListBox lb = Ctl<ListBox>(f, "lbWaypoints");
+                ListBox lb = Get<ListBox>(f, "lbWaypoints");
                 Assert.Equal(new string[] { "GC12345", "GC1A2B3" }, Items(lb));
                 Assert.Equal(2L, db.Scalar("SELECT COUNT(*) FROM WPList WHERE FK_WPListNames=1"));
 
                 lb.SetSelected(0, true);
-                Ctl<ComboBox>(f, "cbTarget").SelectedIndex = 1;
+                Get<ComboBox>(f, "cbTarget").SelectedIndex = 1;
                 Click(f, "btnMove_Click");
                 Assert.Equal(new string[] { "GC1A2B3" }, Items(lb));
                 Assert.Equal("GC12345", db.Scalar("SELECT Waypoint FROM WPList WHERE FK_WPListNames=2"));
@@ -123,7 +114,7 @@ namespace CSnet.Tests
                 Assert.Equal(0, lb.Items.Count);
                 Assert.Equal(0L, db.Scalar("SELECT COUNT(*) FROM WPList WHERE FK_WPListNames=1"));
 
-                Ctl<TextBox>(f, "tbNewList").Text = "Urlaub";
+                Get<TextBox>(f, "tbNewList").Text = "Urlaub";
                 Click(f, "btnNewList_Click");
                 Assert.Equal("Urlaub", cbList.Text);
                 Assert.Equal(1L, db.Scalar("SELECT COUNT(*) FROM WPListNames WHERE ListName='Urlaub'"));
@@ -134,8 +125,8 @@ namespace CSnet.Tests
         public void GoogleMapsLinksGiveCoordinates()
         {
             frmGMKoords f = new frmGMKoords();
-            TextBox tbLink = Ctl<TextBox>(f, "tbLink");
-            TextBox tbCoords = Ctl<TextBox>(f, "tbCoords");
+            TextBox tbLink = Get<TextBox>(f, "tbLink");
+            TextBox tbCoords = Get<TextBox>(f, "tbCoords");
             string expected = Coord.CoordString(50.1234, -8.5);
             foreach (string link in new string[] {
                 "http://maps.google.de/maps?f=q&hl=de&ll=50.1234,-8.5&z=14",
@@ -155,14 +146,14 @@ namespace CSnet.Tests
             {
                 Global.ALL_HOMES = new List<Coord.NamedCoord> { new Coord.NamedCoord(52.52, 13.405, "Berlin") };
                 frmSunrise f = new frmSunrise();
-                Assert.Equal(Coord.CoordString(52.52, 13.405), Ctl<TextBox>(f, "tbCoords").Text);
-                Ctl<DateTimePicker>(f, "dtpDate").Value = new DateTime(2024, 6, 21);
+                Assert.Equal(Coord.CoordString(52.52, 13.405), Get<TextBox>(f, "tbCoords").Text);
+                Get<DateTimePicker>(f, "dtpDate").Value = new DateTime(2024, 6, 21);
                 Click(f, "btnCalc_Click");
                 // Berlin, 21.6.2024: Aufgang 02:43 UTC, Untergang 19:33 UTC
-                AssertTime(new DateTime(2024, 6, 21, 2, 43, 0, DateTimeKind.Utc), Ctl<Label>(f, "lblSunrise").Text, "Sonnenaufgang: ");
-                AssertTime(new DateTime(2024, 6, 21, 19, 33, 0, DateTimeKind.Utc), Ctl<Label>(f, "lblSunset").Text, "Sonnenuntergang: ");
+                AssertTime(new DateTime(2024, 6, 21, 2, 43, 0, DateTimeKind.Utc), Get<Label>(f, "lblSunrise").Text, "Sonnenaufgang: ");
+                AssertTime(new DateTime(2024, 6, 21, 19, 33, 0, DateTimeKind.Utc), Get<Label>(f, "lblSunset").Text, "Sonnenuntergang: ");
 
-                Ctl<TextBox>(f, "tbCoords").Text = "N78 13.000 E015 39.000";
+                Get<TextBox>(f, "tbCoords").Text = "N78 13.000 E015 39.000";
                 Click(f, "btnCalc_Click");
                 Assert.Equal("Die Sonne geht an diesem Tag nicht unter.", Status(f));
             }
@@ -179,45 +170,45 @@ namespace CSnet.Tests
         public void WaypointProjectionAndDistance()
         {
             frmWPCalc f = new frmWPCalc();
-            Ctl<TextBox>(f, "tbStart").Text = "N50 00.000 E010 00.000";
-            Ctl<TextBox>(f, "tbDistance").Text = "1000";
-            Ctl<TextBox>(f, "tbAngle").Text = "90";
+            Get<TextBox>(f, "tbStart").Text = "N50 00.000 E010 00.000";
+            Get<TextBox>(f, "tbDistance").Text = "1000";
+            Get<TextBox>(f, "tbAngle").Text = "90";
             Click(f, "btnProject_Click");
             double lat, lon;
-            Assert.True(Coord.GetCoordsFromCoordString(Ctl<TextBox>(f, "tbTarget").Text, out lat, out lon));
+            Assert.True(Coord.GetCoordsFromCoordString(Get<TextBox>(f, "tbTarget").Text, out lat, out lon));
             Assert.Equal(50, lat, 3);
             Assert.Equal(1.0, Coord.Distance(50, 10, lat, lon), 2);
             Assert.True(lon > 10.013);
 
-            Ctl<TextBox>(f, "tbFrom").Text = "N50 00.000 E010 00.000";
-            Ctl<TextBox>(f, "tbTo").Text = "N51 00.000 E010 00.000";
+            Get<TextBox>(f, "tbFrom").Text = "N50 00.000 E010 00.000";
+            Get<TextBox>(f, "tbTo").Text = "N51 00.000 E010 00.000";
             Click(f, "btnDistance_Click");
-            Assert.Equal((111.195).ToString("F3") + " km, Richtung " + (0.0).ToString("F1") + "°", Ctl<Label>(f, "lblDistance").Text);
+            Assert.Equal((111.195).ToString("F3") + " km, Richtung " + (0.0).ToString("F1") + "°", Get<Label>(f, "lblDistance").Text);
         }
 
         [Fact]
         public void Rot13()
         {
             frmROT13 f = new frmROT13();
-            Ctl<TextBox>(f, "tbInput").Text = "Unter dem Stein, Nr. 5!";
+            Get<TextBox>(f, "tbInput").Text = "Unter dem Stein, Nr. 5!";
             Click(f, "btnConvert_Click");
-            Assert.Equal("Hagre qrz Fgrva, Ae. 5!", Ctl<TextBox>(f, "tbOutput").Text);
+            Assert.Equal("Hagre qrz Fgrva, Ae. 5!", Get<TextBox>(f, "tbOutput").Text);
         }
 
         [Fact]
         public void UtmThereAndBack()
         {
             frmUTM f = new frmUTM();
-            Ctl<TextBox>(f, "tbWGS").Text = "S33 55.000 E018 25.000";
+            Get<TextBox>(f, "tbWGS").Text = "S33 55.000 E018 25.000";
             Click(f, "btnToUTM_Click");
-            Assert.Equal("34H", Ctl<TextBox>(f, "tbZone").Text);
-            Assert.InRange(double.Parse(Ctl<TextBox>(f, "tbEasting").Text), 261000, 263000);
-            Assert.InRange(double.Parse(Ctl<TextBox>(f, "tbNorthing").Text), 6243000, 6245000);
+            Assert.Equal("34H", Get<TextBox>(f, "tbZone").Text);
+            Assert.InRange(double.Parse(Get<TextBox>(f, "tbEasting").Text), 261000, 263000);
+            Assert.InRange(double.Parse(Get<TextBox>(f, "tbNorthing").Text), 6243000, 6245000);
 
-            Ctl<TextBox>(f, "tbWGS").Text = "";
+            Get<TextBox>(f, "tbWGS").Text = "";
             Click(f, "btnToWGS_Click");
             double lat, lon;
-            Assert.True(Coord.GetCoordsFromCoordString(Ctl<TextBox>(f, "tbWGS").Text, out lat, out lon));
+            Assert.True(Coord.GetCoordsFromCoordString(Get<TextBox>(f, "tbWGS").Text, out lat, out lon));
             Assert.Equal(-33 - 55 / 60.0, lat, 4);
             Assert.Equal(18 + 25 / 60.0, lon, 4);
         }
@@ -240,7 +231,7 @@ namespace CSnet.Tests
                 Assert.Equal("Bitte ein SQL-Kommando eingeben.", Status(s));
 
                 frmWPCol w = new frmWPCol();
-                Ctl<TextBox>(w, "tbText").Text = "nichts drin";
+                Get<TextBox>(w, "tbText").Text = "nichts drin";
                 Click(w, "btnCollect_Click");
                 Assert.Equal("Im Text wurden keine Waypoints gefunden.", Status(w));
                 Click(w, "btnMove_Click");
@@ -249,10 +240,10 @@ namespace CSnet.Tests
                 Assert.Equal("Bitte einen Namen für die neue Liste eingeben.", Status(w));
 
                 frmGMKoords g = new frmGMKoords();
-                Ctl<TextBox>(g, "tbLink").Text = "https://www.google.de/maps/place/Brandenburger+Tor";
+                Get<TextBox>(g, "tbLink").Text = "https://www.google.de/maps/place/Brandenburger+Tor";
                 Click(g, "btnConvert_Click");
                 Assert.Equal("Der Link enthält keine Koordinaten.", Status(g));
-                Assert.Equal("", Ctl<TextBox>(g, "tbCoords").Text);
+                Assert.Equal("", Get<TextBox>(g, "tbCoords").Text);
 
                 frmSunrise su = new frmSunrise();
                 Click(su, "btnCalc_Click");
@@ -261,8 +252,8 @@ namespace CSnet.Tests
                 frmWPCalc c = new frmWPCalc();
                 Click(c, "btnDistance_Click");
                 Assert.StartsWith("Die Koordinaten können nicht gelesen werden", Status(c));
-                Ctl<TextBox>(c, "tbStart").Text = "N50 00.000 E010 00.000";
-                Ctl<TextBox>(c, "tbDistance").Text = "";
+                Get<TextBox>(c, "tbStart").Text = "N50 00.000 E010 00.000";
+                Get<TextBox>(c, "tbDistance").Text = "";
                 Click(c, "btnProject_Click");
                 Assert.Equal("Bitte Entfernung und Winkel als Zahl eingeben.", Status(c));
 
@@ -273,9 +264,9 @@ namespace CSnet.Tests
                 frmUTM u = new frmUTM();
                 Click(u, "btnToUTM_Click");
                 Assert.StartsWith("Die Koordinaten können nicht gelesen werden", Status(u));
-                Ctl<TextBox>(u, "tbZone").Text = "32";
-                Ctl<TextBox>(u, "tbEasting").Text = "500000";
-                Ctl<TextBox>(u, "tbNorthing").Text = "5500000";
+                Get<TextBox>(u, "tbZone").Text = "32";
+                Get<TextBox>(u, "tbEasting").Text = "500000";
+                Get<TextBox>(u, "tbNorthing").Text = "5500000";
                 Click(u, "btnToWGS_Click");
                 Assert.Equal("Bitte Zone (z.B. 32U), Ost- und Nordwert in Metern eingeben.", Status(u));
             }
