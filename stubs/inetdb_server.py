@@ -29,7 +29,8 @@ def db_line(c):
     ID "Name by Owner" Jahr Monat Tag Lat Lon "Typ" "Größe" Waypoint Status D T
     (ID und Status - V/D/A - liest CS.net nicht)."""
     d = c['hidden']
-    name = html.escape(c['name'] + ' by ' + c['owner'], quote=True)
+    # Name HTML-kodiert, Nicht-ASCII als Zeichenreferenz ('ö' trennt beim Lesen die Felder)
+    name = html.escape(c['name'] + ' by ' + c['owner'], quote=True).encode('ascii', 'xmlcharrefreplace').decode('ascii')
     status = 'A' if c['archived'] else ('D' if not c['available'] else 'V')
     return ' '.join([c['id'], '"%s"' % name, str(d.year), str(d.month), str(d.day),
                      c['lat'], c['lon'], '"%s"' % c['type'], '"%s"' % c['size'],

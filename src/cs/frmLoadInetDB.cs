@@ -205,7 +205,9 @@ namespace cs {
                if(fk == 0) {
                   MinPersonID--;
                   fk = MinPersonID;
-                  DBFunc.WritePersonToCache(new PersonRec(fk, cache.Owner));
+                  PersonRec newPerson = new PersonRec(fk, cache.Owner);
+                  DBFunc.WritePersonToCache(newPerson);
+                  AvailablePersons.Add(newPerson);
                }
                cache.FKOwner = fk;
             }

@@ -42,6 +42,12 @@ CREATE TABLE Caches (
   LastUpdated     DATETIME DEFAULT CURRENT_TIMESTAMP
 );
 
+-- LastUpdated auch bei jeder Änderung (Backup nach Oracle erkennt daran geänderte Caches)
+CREATE TRIGGER CachesLastUpdated AFTER UPDATE ON Caches WHEN NEW.LastUpdated IS OLD.LastUpdated
+BEGIN
+  UPDATE Caches SET LastUpdated = CURRENT_TIMESTAMP WHERE ID_Caches = NEW.ID_Caches;
+END;
+
 -- Personen (Finder, Owner); negative IDs für Personen ohne geocaching.com-ID
 CREATE TABLE Persons (
   ID_Persons INTEGER PRIMARY KEY,

@@ -458,10 +458,10 @@ namespace cs {
 		/// <returns><c>bool</c> true if successful</returns>
 		public bool FillFKTypeFromString() {
 			string[] cachetypes = { "n/a", "Traditional Cache", "Multi-cache", "Unknown Cache", "Letterbox Hybrid",
-									  " Wherigo Cache", "Event Cache", "Mega-Event Cache", 
-									  " Cache In Trash Out Event", "Earthcache", "Virtual Cache", " Webcam Cache", 
+									  "Wherigo Cache", "Event Cache", "Mega-Event Cache", 
+									  "Cache In Trash Out Event", "Earthcache", "Virtual Cache", "Webcam Cache", 
 									  "Locationless (Reverse) Cache",
-									  "Drive-In-Tradi", "Mathe-/Physikcache", "Beweglicher Cache",
+									  "Drive-In-Tradi", "Mathe-/Physikcache", "Beweglicher Cache", "Rätselcache",
 									  "Other" };
 			for (int i = 0; i < cachetypes.Length; i++) {
 				if (this.cachetype == cachetypes[i]) {

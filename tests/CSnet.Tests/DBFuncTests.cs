@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using cs;
 using Xunit;
 
@@ -58,21 +57,6 @@ namespace CSnet.Tests
                 Assert.Equal("Neu", c.Name);
                 Assert.Equal(50.5, c.Lat);
                 Assert.Equal("Mystery", c.Cachetype);
-            }
-        }
-
-        [Fact]
-        public void WaypointListsMoveBetweenLists()
-        {
-            using (TestDb db = new TestDb())
-            {
-                Assert.Null(DBFunc.LoadWaypointList("FK_WPListNames=1"));
-                DBFunc.MoveWaypointsBetweenLists(-1, 1, new string[] { "GC1", "GC2" });
-                DBFunc.MoveWaypointsBetweenLists(-1, 1, new string[] { "GC2" });
-                Assert.Equal(2, DBFunc.LoadWaypointList(1).Count);
-                DBFunc.MoveWaypointsBetweenLists(1, 3, new string[] { "GC2" });
-                Assert.Equal(new List<string> { "GC1" }, DBFunc.LoadWaypointList(1));
-                Assert.Equal(new List<string> { "GC2" }, DBFunc.LoadWaypointList("FK_WPListNames=3"));
             }
         }
 

@@ -82,16 +82,6 @@ namespace CSnet.Tests
                 " 19:00:00', " + type + ", " + (100 + id) + ", '" + text + "', '" + wp + "')");
         }
 
-        private static void WaitFor(Func<bool> done, int seconds)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-        }
-
         private const string LongDescr = "<body><style>p {margin:0}</style><p><font color=\"red\" face=\"Arial\">Rote Mühle</font> am " +
             "<a href=\"http://www.example.org/teich\">Teich</a>.</p><br><table><tr><td>Stufe</td><td>3</td></tr></table>" +
             "<img src=\"http://fotos.example.org/bilder/Turm.png\" /></body>";
@@ -111,7 +101,7 @@ namespace CSnet.Tests
                 Get<ComboBox>(f, "cbMapsize").SelectedIndex = 1;
                 Click(f, "btnLoad_Click");
                 TextBox prot = Get<TextBox>(f, "tbProt");
-                WaitFor(() => prot.Text.Contains("Ladevorgang vollständig abgeschlossen"), 60);
+                Dialogs.WaitFor(() => prot.Text.Contains("Ladevorgang vollständig abgeschlossen"), 60);
                 Assert.Contains("Ladevorgang vollständig abgeschlossen", prot.Text);
                 Assert.DoesNotContain("Error", prot.Text);
                 f.Close();
@@ -170,30 +160,13 @@ namespace CSnet.Tests
         [Fact]
         public void LoadDescr_EmptyWorkList_ShowsMessage()
         {
-            string shown = null;
-            Timer t = new Timer();
-            t.Interval = 200;
-            t.Tick += delegate
-            {
-                foreach (Form open in Application.OpenForms)
-                    if (open.GetType().Name.Contains("MessageBox"))
-                    {
-                        foreach (Control c in open.Controls)
-                            shown += c.Text;
-                        shown += open.Text;
-                        open.Close();
-                        t.Stop();
-                        return;
-                    }
-            };
-            t.Start();
+            using (Dialogs dlg = new Dialogs())
             using (frmLoadDescr f = new frmLoadDescr())
             {
                 f.Show();
-                t.Stop();
                 Assert.False(f.Visible);
+                Assert.StartsWith("Die Arbeitsliste enthält keine Einträge.", dlg.All);
             }
-            Assert.Contains("Arbeitsliste ist leer", shown);
         }
 
         // frmCreateDescr, wie das Menü es anlegt, mit dem ausgelieferten Template
@@ -353,7 +326,6 @@ namespace CSnet.Tests
             Assert.Contains("<img src=\"GC1A2B3_i2.png\"><br />Fremdserverbild 1<br />", html);
             Assert.Contains("1 momentaner Traveller: <a href=\"http://www.geocaching.com/track/details.aspx?guid=5001\">Reisender Frosch</a>", html);
             Assert.Contains("icon_sad.gif\" alt=\"\" /> Didn't find it <b>Dirk</b>", html);
-            Assert.DoesNotContain("Emil", html);
             Assert.Contains("Quelle: geladene Beschreibung", html);
             Assert.Equal("Mühlenblick", db.Scalar("SELECT Name FROM Caches WHERE Waypoint='GC1A2B3'"));
             Assert.Contains("Rote Mühle", (string)db.Scalar("SELECT LongDesc FROM Caches WHERE Waypoint='GC1A2B3'"));

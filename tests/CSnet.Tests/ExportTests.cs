@@ -15,27 +15,21 @@ namespace CSnet.Tests
     // Grundeinstellungen, Datenbank bereinigen, Export, Indexdatei, Google-Maps-Seiten, Mobile-DB
     public class ExportTests
     {
-        static void Sql(string sql)
-        {
-            using (SQLiteCommand cmd = new SQLiteCommand(sql, Global.DBCONN))
-                cmd.ExecuteNonQuery();
-        }
-
         // Zwei Caches nahe HOME (N50 E10), einer weit weg; Logs, Liste, Notiz, Zusatzwegpunkt
-        static void Seed()
+        static void Seed(TestDb db)
         {
-            Sql("INSERT INTO Persons (ID_Persons, Name) VALUES (7, 'Jörg'), (8, 'Anna')");
-            Sql("INSERT INTO Caches (Waypoint, Lat, Lon, LatKorr, LonKorr, Name, NameAndOwner, PlacedBy, DateHidden, FK_Owner, FK_Type, FK_Size, FK_Country, Difficulty, Terrain, ShortDesc, LongDesc, Hints, Status) VALUES " +
+            db.Scalar("INSERT INTO Persons (ID_Persons, Name) VALUES (7, 'Jörg'), (8, 'Anna')");
+            db.Scalar("INSERT INTO Caches (Waypoint, Lat, Lon, LatKorr, LonKorr, Name, NameAndOwner, PlacedBy, DateHidden, FK_Owner, FK_Type, FK_Size, FK_Country, Difficulty, Terrain, ShortDesc, LongDesc, Hints, Status) VALUES " +
                 "('GC1AAA', 50.01, 10.01, 50.01, 10.01, 'Alte Mühle', 'Alte Mühle (5€) by Jörg', 'Jörg', '2010-05-01', 7, 1, 2, 0, 1.5, 2, 'kurz', 'lang & breit', 'unter Stein', 0)," +
                 "('GC1BBB', 50.02, 10.02, 50.02, 10.02, 'Bach', 'Bach by Anna', 'Anna', '2011-06-02', 8, 2, 3, 0, 3, 4, 'k2', 'l2', 'h2', 1)," +
                 "('GC9FAR', 53.5, 13.5, 53.5, 13.5, 'Fern', 'Fern by Anna', 'Anna', '2012-07-03', 8, 1, 2, 0, 2, 2, 'k3', 'l3', 'h3', 0)");
-            Sql("INSERT INTO Logs (ID_Logs, Logdate, FK_Logtypes, FK_Finder, Logtext, Waypoint) VALUES " +
+            db.Scalar("INSERT INTO Logs (ID_Logs, Logdate, FK_Logtypes, FK_Finder, Logtext, Waypoint) VALUES " +
                 "(1, '2012-01-01', 2, 8, 'Gefunden, danke', 'GC1AAA'), (2, '2012-02-01', 3, 7, 'Wartung', 'GC1AAA')," +
                 "(3, '2012-03-01', 11, 7, 'Publiziert', 'GC9FAR'), (4, '2012-04-01', 2, 8, 'TFTC', 'GC9FAR'), (5, '2012-05-01', 4, 8, 'Komme', 'GC9FAR')");
-            Sql("INSERT INTO WPList (Waypoint, FK_WPListNames) VALUES ('GC1AAA', 1), ('GC9FAR', 1)");
-            Sql("INSERT INTO WPList (Waypoint, FK_WPListNames, Timestamp) VALUES ('GC1BBB', 2, '2013-01-05')");
-            Sql("INSERT INTO PersonalNotes (Waypoint, Note) VALUES ('GC1AAA', 'Notiz zur Mühle')");
-            Sql("INSERT INTO Waypoints (Waypoint, Lat, Lon, CacheWaypoint, Comment, Description, FK_WPType) VALUES ('PK1AAA', 50.011, 10.011, 'GC1AAA', 'hier parken', 'Parkplatz', 5)");
+            db.Scalar("INSERT INTO WPList (Waypoint, FK_WPListNames) VALUES ('GC1AAA', 1), ('GC9FAR', 1)");
+            db.Scalar("INSERT INTO WPList (Waypoint, FK_WPListNames, Timestamp) VALUES ('GC1BBB', 2, '2013-01-05')");
+            db.Scalar("INSERT INTO PersonalNotes (Waypoint, Note) VALUES ('GC1AAA', 'Notiz zur Mühle')");
+            db.Scalar("INSERT INTO Waypoints (Waypoint, Lat, Lon, CacheWaypoint, Comment, Description, FK_WPType) VALUES ('PK1AAA', 50.011, 10.011, 'GC1AAA', 'hier parken', 'Parkplatz', 5)");
             Params.Set("NumberOfHomes", 1);
             Params.Set("HomeName0", "HOME");
             Params.Set("HomeLat0", 50.0);
@@ -50,7 +44,7 @@ namespace CSnet.Tests
             using (TestDb db = new TestDb())
             using (Dialogs dlg = new Dialogs())
             {
-                Seed();
+                Seed(db);
                 frmOptions frm = new frmOptions();
                 frm.Show();
                 Application.DoEvents();
@@ -107,7 +101,7 @@ namespace CSnet.Tests
             using (TestDb db = new TestDb())
             using (Dialogs dlg = new Dialogs())
             {
-                Seed();
+                Seed(db);
                 frmOptions frm = new frmOptions();
                 frm.Show();
                 Application.DoEvents();
@@ -125,7 +119,7 @@ namespace CSnet.Tests
             using (TestDb db = new TestDb())
             using (Dialogs dlg = new Dialogs())
             {
-                Seed();
+                Seed(db);
                 frmDBReorg frm = new frmDBReorg();
                 Call(frm, "frmDBReorg_Shown", frm, EventArgs.Empty);
                 Assert.Equal("HOME: 20,0 km", Get<ListBox>(frm, "lbHomeZones").Items[0]);
@@ -152,8 +146,8 @@ namespace CSnet.Tests
             using (TestDb db = new TestDb())
             using (Dialogs dlg = new Dialogs())
             {
-                Seed();
-                Sql("INSERT INTO Logs (ID_Logs, Logdate, FK_Logtypes, FK_Finder, Logtext, Waypoint) VALUES (6, '2012-06-01', 15, 8, 'Foto', 'GC9FAR')");
+                Seed(db);
+                db.Scalar("INSERT INTO Logs (ID_Logs, Logdate, FK_Logtypes, FK_Finder, Logtext, Waypoint) VALUES (6, '2012-06-01', 15, 8, 'Foto', 'GC9FAR')");
                 frmDBReorg frm = new frmDBReorg();
                 Call(frm, "frmDBReorg_Shown", frm, EventArgs.Empty);
                 Get<RadioButton>(frm, option).Checked = true;
@@ -170,9 +164,10 @@ namespace CSnet.Tests
             using (TestDb db = new TestDb())
             using (Dialogs dlg = new Dialogs())
             {
-                Seed();
+                Seed(db);
                 File.Copy(Path.Combine(TestDb.BinDir, "gpx.xtp"), Path.Combine(db.WorkDir, "gpx.xtp"));
-                Sql("INSERT INTO Logs (ID_Logs, Logdate, FK_Logtypes, FK_Finder, Logtext, Waypoint) VALUES (6, '2012-06-01', 3, 8, 'Notiz', 'GC9FAR')");
+                db.Scalar("INSERT INTO Logs (ID_Logs, Logdate, FK_Logtypes, FK_Finder, Logtext, Waypoint) VALUES (6, '2012-06-01', 3, 8, 'Notiz <3 & Gruß', 'GC9FAR')");
+                db.Scalar("UPDATE Caches SET Name='Mühle & Söhne <Teil 1>' WHERE Waypoint='GC1AAA'");
                 Params.Set("ExportLogs", true); // höchstens 3 je Cache, die neuesten
                 frmExport frm = new frmExport(new List<string>());
                 Assert.Equal("GPX-Datei (Groundspeak)", Get<ComboBox>(frm, "cbTemplate").Text);
@@ -187,13 +182,14 @@ namespace CSnet.Tests
                 doc.LoadXml(gpx);
                 Assert.Equal(2, doc.GetElementsByTagName("wpt").Count);
                 Assert.Contains("<name>GC1AAA</name>", gpx);
-                Assert.Contains("<groundspeak:name>Alte Mühle</groundspeak:name>", gpx);
+                Assert.Equal("Mühle & Söhne <Teil 1>", doc.GetElementsByTagName("groundspeak:name")[0].InnerText);
+                Assert.Contains("Notiz <3 & Gruß", doc.GetElementsByTagName("groundspeak:logs")[1].InnerText);
                 Assert.Contains("lang &amp; breit", gpx);
                 Assert.Contains("<wpt lat=\"53.50000\" lon=\"13.50000\">", gpx);
                 Assert.Contains("minlat=\"50.01000\"", gpx);
                 Assert.Equal(5, doc.GetElementsByTagName("groundspeak:log").Count);
                 Assert.DoesNotContain("Publiziert", gpx);
-                Assert.Contains("<groundspeak:finder id=\"8\">Anna</groundspeak:finder>", gpx);
+                Assert.Contains("<groundspeak:finder id=\"8\"><![CDATA[Anna]]></groundspeak:finder>", gpx);
                 Assert.Empty(dlg.Texts);
             }
         }
@@ -204,7 +200,7 @@ namespace CSnet.Tests
             using (TestDb db = new TestDb())
             using (Dialogs dlg = new Dialogs())
             {
-                Seed();
+                Seed(db);
                 File.Copy(Path.Combine(TestDb.BinDir, "gpx.xtp"), Path.Combine(db.WorkDir, "gpx.xtp"));
                 frmExport frm = new frmExport(new List<string>());
                 Get<ComboBox>(frm, "cbHomes").SelectedIndex = 2; // Ignoreliste, leer
@@ -219,7 +215,7 @@ namespace CSnet.Tests
             using (TestDb db = new TestDb())
             using (Dialogs dlg = new Dialogs())
             {
-                Seed();
+                Seed(db);
                 File.Copy(Path.Combine(TestDb.BinDir, "gpx.xtp"), Path.Combine(db.WorkDir, "gpx.xtp"));
                 frmExport frm = new frmExport(new List<string> { "GC1BBB" });
                 Get<RadioButton>(frm, "rbExportDir").Checked = true;
@@ -241,7 +237,7 @@ namespace CSnet.Tests
         {
             using (TestDb db = new TestDb())
             {
-                Seed();
+                Seed(db);
                 File.WriteAllText(Path.Combine(db.OutDir, "GC1BBB_converted.html"), "x");
                 File.WriteAllText(Path.Combine(db.OutDir, "GC1AAA_converted.html"), "x");
                 File.WriteAllText(Path.Combine(db.OutDir, "GC0NIX_converted.html"), "x"); // nicht in der DB
@@ -262,7 +258,7 @@ namespace CSnet.Tests
         {
             using (TestDb db = new TestDb())
             {
-                Seed();
+                Seed(db);
                 Params.Set("UseBrowser", 2);
                 Params.Set("UserDefinedBrowser", "/bin/true");
                 File.Copy(Path.Combine(TestDb.BinDir, "gmtemplate.html"), Path.Combine(db.WorkDir, "gmtemplate.html"));
@@ -302,16 +298,12 @@ namespace CSnet.Tests
             }
         }
 
-        // Mobile-DB: Formular wie das Menü es öffnet (über den Typnamen, da frmMobileDB erst mit der
-        // Beschreibungs-Vorlage übersetzt wird)
-        static Form NewMobileForm(TestDb db)
+        // Mobile-DB: Formular wie das Menü es öffnet; die Vorlagen mobile.db/descr.db des Programms im Arbeitsverzeichnis
+        static frmMobileDB NewMobileForm(TestDb db)
         {
-            string bin = Path.GetFullPath(Path.Combine(TestDb.BinDir, "..", "..", "..", "..", "..", "src", "bin", "Debug", "net48"));
-            File.Copy(Path.Combine(bin, "mobile.db"), Path.Combine(db.WorkDir, "mobile.db"));
-            File.Copy(Path.Combine(bin, "descr.db"), Path.Combine(db.WorkDir, "descr.db"));
-            Type t = typeof(Global).Assembly.GetType("cs.frmMobileDB");
-            Assert.NotNull(t);
-            Form frm = (Form)Activator.CreateInstance(t);
+            foreach (string f in new string[] { "mobile.db", "descr.db" })
+                File.Copy(Path.Combine(FileFunctions.GetExeDir(), f), Path.Combine(db.WorkDir, f), true);
+            frmMobileDB frm = new frmMobileDB();
             Call(frm, "frmMobileDB_Shown", frm, EventArgs.Empty);
             return frm;
         }
@@ -332,14 +324,14 @@ namespace CSnet.Tests
             using (TestDb db = new TestDb())
             using (Dialogs dlg = new Dialogs())
             {
-                Seed();
+                Seed(db);
                 // vorhandene konvertierte Beschreibung von GC1AAA im Ausgabeverzeichnis
                 File.WriteAllText(Path.Combine(db.OutDir, "GC1AAA_converted.html"), "konvertiert");
                 File.WriteAllText(Path.Combine(db.OutDir, "GC1AAA_1.jpg"), "bild");
                 string rec = Path.Combine(db.Dir, "empfehlungen.txt");
                 File.WriteAllText(rec, "GC1AAA; 3\r\nGC1BBB\r\nGC9FAR\r\n");
 
-                Form frm = NewMobileForm(db);
+                frmMobileDB frm = NewMobileForm(db);
                 Get<RadioButton>(frm, "rbKopf0").Checked = true;
                 Get<TextBox>(frm, "tbDistance").Text = "10";
                 Get<RadioButton>(frm, "rbZiel0").Checked = true;
@@ -381,8 +373,8 @@ namespace CSnet.Tests
             using (TestDb db = new TestDb())
             using (Dialogs dlg = new Dialogs())
             {
-                Seed();
-                Form frm = NewMobileForm(db);
+                Seed(db);
+                frmMobileDB frm = NewMobileForm(db);
                 // zuerst neu aus der Arbeitsliste
                 Get<RadioButton>(frm, "rbKopf2").Checked = true;
                 Get<ComboBox>(frm, "cbLists").SelectedIndex = 0;
@@ -394,8 +386,8 @@ namespace CSnet.Tests
                 Assert.Equal("GC1AAA,GC9FAR", MobileScalar(db, "mobile.db", "SELECT group_concat(Waypoint) FROM (SELECT Waypoint FROM Caches ORDER BY 1)"));
 
                 // dann die ganze DB dazu, Notizen überschreiben
-                Sql("UPDATE PersonalNotes SET Note='neu'");
-                frm = NewMobileFormKeep(db);
+                db.Scalar("UPDATE PersonalNotes SET Note='neu'");
+                frm = NewMobileForm(db);
                 Get<RadioButton>(frm, "rbKopf1").Checked = true;
                 Get<RadioButton>(frm, "rbZiel1").Checked = true;
                 Get<CheckBox>(frm, "ckDeleteExisting").Checked = true;
@@ -406,20 +398,13 @@ namespace CSnet.Tests
                 Assert.Equal(2, dlg.Texts.Count);
 
                 // leere Liste (Ignoreliste ist nicht wählbar, Funde nach Löschen leer)
-                Sql("DELETE FROM WPList WHERE FK_WPListNames=2");
-                frm = NewMobileFormKeep(db);
+                db.Scalar("DELETE FROM WPList WHERE FK_WPListNames=2");
+                frm = NewMobileForm(db);
                 Get<RadioButton>(frm, "rbKopf2").Checked = true;
                 Get<ComboBox>(frm, "cbLists").SelectedIndex = 1;
                 Click(frm, "btnStart_Click");
                 Assert.Equal("Die ausgewählte Liste \"Funde\" enthält keine Einträge.", dlg.Texts.Last());
             }
-        }
-
-        static Form NewMobileFormKeep(TestDb db)
-        {
-            Form frm = (Form)Activator.CreateInstance(typeof(Global).Assembly.GetType("cs.frmMobileDB"));
-            Call(frm, "frmMobileDB_Shown", frm, EventArgs.Empty);
-            return frm;
         }
     }
 }

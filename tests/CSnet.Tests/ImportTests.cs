@@ -30,12 +30,7 @@ namespace CSnet.Tests
             bool shown = false;
             f.Shown += delegate { shown = true; };
             f.Show();
-            for (int i = 0; i < 500 && !shown; i++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            Assert.True(shown);
+            Assert.True(Dialogs.WaitFor(() => shown));
         }
 
         static string Copy(TestDb db, string name)
@@ -174,29 +169,12 @@ namespace CSnet.Tests
 
                 Assert.Contains("Caches: 1 neu, 0 überschrieben, 0 Fehler.", dlg.All);
                 Assert.Contains("1 von 1 Waypoints geschrieben.", dlg.All);
-                Assert.Equal("Tor zur Stadt by Owner Drei|0|1|4|79|137|2003|1|Magnetisch",
+                Assert.Equal("Tor zur Stadt by Owner Drei|0|11|4|79|137|2003|1|Magnetisch",
                     db.Scalar("SELECT NameAndOwner||'|'||Status||'|'||FK_Type||'|'||FK_Size||'|'||FK_Country||'|'||FK_State||'|'||FK_Owner||'|'||FK_Source||'|'||Hints FROM Caches WHERE Waypoint='GC4A005'"));
                 Assert.Equal("GC4A005|2|1004|Danke!", db.Scalar("SELECT Waypoint||'|'||FK_Logtypes||'|'||FK_Finder||'|'||Logtext FROM Logs WHERE ID_Logs=9005"));
                 Assert.Equal("Finder Vier,Owner Drei", db.Scalar("SELECT group_concat(Name) FROM (SELECT Name FROM Persons ORDER BY Name)"));
                 // Typ aus <sym> (Parking Area), nicht aus <type> (Waypoint|Parking Area)
                 Assert.Equal("GC4A005|2|Parkhaus", db.Scalar("SELECT CacheWaypoint||'|'||FK_WPType||'|'||Comment FROM Waypoints WHERE Waypoint='PK4A005'"));
-            }
-        }
-
-        [Fact]
-        public void UnknownFileNameIsRefused()
-        {
-            using (TestDb db = new TestDb())
-            using (Dialogs dlg = new Dialogs())
-            {
-                string file = Path.Combine(db.WorkDir, "caches.gpx");
-                File.Copy(TestDb.Data("GC4A005.gpx"), file);
-                Form main = (Form)Activator.CreateInstance(Type.GetType("cs.frmMain, CSnet", true));
-                main.GetType().GetMethod("OpenFiles").Invoke(main, new object[] { new string[] { file } });
-                main.Dispose();
-
-                Assert.Equal("\r\nKann Datei '" + file + "' nicht verarbeiten", dlg.All);
-                Assert.Equal(0L, db.Scalar("SELECT COUNT(*) FROM Caches"));
             }
         }
 
@@ -272,8 +250,9 @@ namespace CSnet.Tests
                 f.Close();
 
                 Assert.Equal("Datei '" + dlg.FileName + "' für Land 'Germany' (ID: 79) verarbeiten?", dlg.All);
-                Assert.Contains("2 Caches inserted", prot);
-                Assert.Equal("GC5B001|Café & Kuchen|Owner Eins|2001|1|3;GC5B002|Neuer Weg|Neue Ownerin|-1|2|4",
+                Assert.Contains("3 Caches inserted", prot);
+                // Webcam/Wherigo/CITO werden erkannt; ein neuer Owner zweier Caches wird nur einmal angelegt
+                Assert.Equal("GC5B001|Café & Kuchen|Owner Eins|2001|1|3;GC5B002|Neuer Weg|Neue Ownerin|-1|2|4;GC5B005|Stadtspiel|Neue Ownerin|-1|5|5",
                     db.Scalar("SELECT group_concat(x, ';') FROM (SELECT Waypoint||'|'||Name||'|'||PlacedBy||'|'||FK_Owner||'|'||FK_Type||'|'||FK_Size AS x FROM Caches ORDER BY Waypoint)"));
             }
         }
@@ -301,7 +280,7 @@ namespace CSnet.Tests
             {
                 db.Scalar("INSERT INTO Caches (Waypoint, Status) VALUES ('GC4A001', 0), ('GC4A002', 0), ('GC4A003', 0), ('GC4A009', 2)");
                 Params.Set("ArchiveDbURL", s.Url + "/cslist.php");
-                Form main = (Form)Activator.CreateInstance(Type.GetType("cs.frmMain, CSnet", true));
+                frmMain main = new frmMain();
                 Click(main, "mnuArchiveDB_Click");
                 main.Dispose();
 

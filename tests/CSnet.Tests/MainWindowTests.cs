@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using cs;
@@ -15,75 +15,18 @@ namespace CSnet.Tests
     // Das Hauptfenster frmMain: Start, Ordnerbaum, Cacheliste, Standort, Schnellsuche, Kontextmenü, Drag&Drop
     public class MainWindowTests : IDisposable
     {
-        private const BindingFlags Priv = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
         private readonly TestDb db = new TestDb();
         private frmMain fm;
-        private System.Windows.Forms.Timer modalTimer;
-        // Titel und Text der modalen Fenster (Meldungen), die während des Tests erschienen
-        private readonly List<string> dialogs = new List<string>();
+        // beantwortet die modalen Fenster eines Tests und merkt sich ihre Texte
+        private Dialogs dlg;
 
         public void Dispose()
         {
-            if (modalTimer != null)
-                modalTimer.Dispose();
+            if (dlg != null)
+                dlg.Dispose();
             if (fm != null)
                 fm.Dispose();
             db.Dispose();
-        }
-
-        private object Call(string method, params object[] args)
-        {
-            MethodInfo m = fm.GetType().GetMethod(method, Priv);
-            if (args.Length == 0 && m.GetParameters().Length == 2)
-                args = new object[] { null, EventArgs.Empty };
-            return m.Invoke(fm, args);
-        }
-
-        private void Pump(Func<bool> until)
-        {
-            for (int i = 0; i < 250 && !until(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
-        // Behandelt die nächsten modalen Fenster der Reihe nach; weitere werden abgebrochen
-        private void OnModal(params Action<Form>[] steps)
-        {
-            Queue<Action<Form>> queue = new Queue<Action<Form>>(steps);
-            List<Form> handled = new List<Form>();
-            modalTimer = new System.Windows.Forms.Timer();
-            modalTimer.Interval = 50;
-            modalTimer.Tick += delegate
-            {
-                foreach (Form f in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
-                {
-                    if (!f.Modal || !f.Visible || handled.Contains(f))
-                        continue;
-                    handled.Add(f);
-                    FieldInfo msg = f.GetType().GetField("msgbox_text", Priv);
-                    dialogs.Add(f.Text + ": " + (msg != null ? msg.GetValue(f) : f.GetType().Name));
-                    try
-                    {
-                        if (queue.Count > 0)
-                            queue.Dequeue()(f);
-                    }
-                    catch (Exception exc)
-                    {
-                        dialogs.Add("Ausnahme: " + exc.Message);
-                    }
-                    if (f.Visible && f.DialogResult == DialogResult.None)
-                        f.DialogResult = DialogResult.Cancel;
-                    return;
-                }
-            };
-            modalTimer.Start();
-        }
-
-        private static Action<Form> Answer(DialogResult r)
-        {
-            return delegate (Form f) { f.DialogResult = r; };
         }
 
         private void AddCache(string wp, string name, double lat, double lon, int type, int status, string dir)
@@ -105,11 +48,18 @@ namespace CSnet.Tests
             AddCache("GC1CCC", "Gamma", 50.1187, 10.0, 1, 1, db.OutDir);
         }
 
+        // Startet das Hauptfenster und wählt, wie der Benutzer, im Baum das Ausgabeverzeichnis "out"
         private void Open()
         {
             fm = new frmMain();
             fm.Show();
-            Pump(() => Get<ToolStripStatusLabel>(fm, "toolStripStatusLabel1").Text.StartsWith("Datenbank:"));
+            Dialogs.WaitFor(() => Get<ToolStripStatusLabel>(fm, "toolStripStatusLabel1").Text.StartsWith("Datenbank:"));
+            Tree.SelectedNode = OutNode;
+        }
+
+        private TreeNode OutNode
+        {
+            get { return Tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => (string)n.Tag == db.OutDir); }
         }
 
         private ListView List
@@ -224,20 +174,21 @@ namespace CSnet.Tests
             // Mono nimmt als Erstellungszeit die Änderungszeit
             File.SetCreationTime(Path.Combine(db.OutDir, "GC1CCC_converted.html"), DateTime.Now.AddDays(-2));
             File.SetLastWriteTime(Path.Combine(db.OutDir, "GC1CCC_converted.html"), DateTime.Now.AddDays(-2));
-            OnModal();
+            dlg = new Dialogs();
             Open();
 
             Assert.Equal("", Global.DEBUGFILE);
             Assert.Equal("Datenbank: " + Global.DBPATH, Get<ToolStripStatusLabel>(fm, "toolStripStatusLabel1").Text);
-            TreeNode root = Tree.Nodes[0];
-            Assert.Equal("Ausgabeverzeichnis", root.Text);
+            Assert.Equal("Ausgabeverzeichnis", Tree.Nodes[0].Text);
+            TreeNode root = OutNode;
+            Assert.Equal("out", root.Text);
             Assert.Equal("Tour", root.Nodes[0].Text);
             Assert.Equal("Tag1", root.Nodes[0].Nodes[0].Text);
             Assert.Equal(Path.Combine(db.OutDir, "Tour", "Tag1"), root.Nodes[0].Nodes[0].Tag);
 
             Assert.Equal(5, List.Items.Count);
             Assert.Equal("5 konvertierte Cachebeschreibungen im gewählten Verzeichnis", Get<Label>(fm, "lblListViewHeadline").Text);
-            Assert.Contains(dialogs, d => d.Contains("GC9ZZZ_converted.html"));
+            Assert.Contains(dlg.Texts, d => d.Contains("GC9ZZZ_converted.html"));
             Assert.Equal(2, Item("GC1AAA").ImageIndex);
             Assert.Equal(18, Item("GC1DDD").ImageIndex);  // gelöster Mystery
             Assert.Equal(0, Item("GC1EEE").ImageIndex);   // unbekannter Typ
@@ -261,38 +212,41 @@ namespace CSnet.Tests
         public void FolderTreeCreateAndRemove()
         {
             Open();
-            ToolStripTextBox ed = Get<ToolStripTextBox>(fm, "edDirName");
-            ed.Text = "Neu";
-            Call("edDirName_KeyPress", ed, new KeyPressEventArgs('\r'));
+            // Name eingeben und Enter: unter Mono schließt das das offene Menü mit ItemClicked
+            Get<ContextMenuStrip>(fm, "mnuTree").Show(Tree, Point.Empty);
+            ToolStripMenuItem create = Get<ToolStripMenuItem>(fm, "mnuCreateDir");
+            create.ShowDropDown();
+            Get<ToolStripTextBox>(fm, "edDirName").Text = "Neu";
+            create.DropDown.Close(ToolStripDropDownCloseReason.ItemClicked);
             string neu = Path.Combine(db.OutDir, "Neu");
             Assert.True(Directory.Exists(neu));
-            Assert.Equal("Neu", Tree.Nodes[0].Nodes[0].Text);
+            Assert.Equal("Neu", OutNode.Nodes[0].Text);
 
             // Leer: wird entfernt
-            Tree.SelectedNode = Tree.Nodes[0].Nodes[0];
-            Call("mnuRemoveDir_Click");
+            Tree.SelectedNode = OutNode.Nodes[0];
+            Click(fm, "mnuRemoveDir_Click");
             Assert.False(Directory.Exists(neu));
-            Assert.Equal(0, Tree.Nodes[0].Nodes.Count);
+            Assert.Equal(0, OutNode.Nodes.Count);
 
             // Mit Inhalt: nur rekursiv nach Rückfrage; die oberste Ebene nie
             Directory.CreateDirectory(Path.Combine(neu, "Unter"));
             File.WriteAllText(Path.Combine(neu, "notiz.txt"), "");
-            Call("FillOutputTree");
-            OnModal(Answer(DialogResult.OK), Answer(DialogResult.No), Answer(DialogResult.Yes), Answer(DialogResult.OK));
-            Tree.SelectedNode = Tree.Nodes[0].Nodes[0];
-            Call("mnuRemoveDir_Click");
+            Call(fm, "FillOutputTree");
+            dlg = new Dialogs(Dialogs.Answering(DialogResult.OK), Dialogs.Answering(DialogResult.No), Dialogs.Answering(DialogResult.Yes), Dialogs.Answering(DialogResult.OK));
+            Tree.SelectedNode = OutNode.Nodes[0];
+            Click(fm, "mnuRemoveDir_Click");
             Assert.True(Directory.Exists(neu));
-            Tree.SelectedNode = Tree.Nodes[0].Nodes[0];
-            Call("mnuRemoveDirRecursive_Click");
+            Tree.SelectedNode = OutNode.Nodes[0];
+            Click(fm, "mnuRemoveDirRecursive_Click");
             Assert.True(Directory.Exists(neu));
-            Call("mnuRemoveDirRecursive_Click");
+            Click(fm, "mnuRemoveDirRecursive_Click");
             Assert.False(Directory.Exists(neu));
-            Assert.Equal(0, Tree.Nodes[0].Nodes.Count);
-            Call("mnuRemoveDirRecursive_Click");
+            Assert.Equal(0, OutNode.Nodes.Count);
+            Click(fm, "mnuRemoveDirRecursive_Click");
             Assert.True(Directory.Exists(db.OutDir));
-            Assert.Equal(4, dialogs.Count);
-            Assert.Contains("nicht leer", dialogs[0]);
-            Assert.Contains("oberste Ebene", dialogs[3]);
+            Assert.Equal(4, dlg.Texts.Count);
+            Assert.Contains("nicht leer", dlg.Texts[0]);
+            Assert.Contains("oberste Ebene", dlg.Texts[3]);
         }
 
         [Fact]
@@ -301,11 +255,11 @@ namespace CSnet.Tests
             ThreeCaches();
             Open();
             ColumnClickEventArgs dist = new ColumnClickEventArgs(2);
-            Call("lvCaches_ColumnClick", List, dist);
+            Call(fm, "lvCaches_ColumnClick", List, dist);
             Assert.Equal(new[] { "9,5", "13,2", "131,8" }, Column(2));
-            Call("lvCaches_ColumnClick", List, dist);
+            Call(fm, "lvCaches_ColumnClick", List, dist);
             Assert.Equal(new[] { "131,8", "13,2", "9,5" }, Column(2));
-            Call("lvCaches_ColumnClick", List, new ColumnClickEventArgs(1));
+            Call(fm, "lvCaches_ColumnClick", List, new ColumnClickEventArgs(1));
             Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, Column(1));
         }
 
@@ -329,13 +283,13 @@ namespace CSnet.Tests
             Assert.Equal("0,0", Item("GC1BBB").SubItems[2].Text);
             Assert.Equal("= N51° 00,000' E11° 00,000'", Get<ToolStripLabel>(fm, "lblStoKoords").Text);
 
-            OnModal(delegate (Form f)
+            dlg = new Dialogs(delegate (Form f)
             {
                 Get<TextBox>(f, "tbCoords").Text = "N50 07,122 E010 00,000";
                 ((Button)f.AcceptButton).PerformClick();
             });
             cb.SelectedIndex = 0;
-            Assert.Equal("frmCoordEditor", dialogs[0].Substring(dialogs[0].IndexOf(": ") + 2));
+            Assert.Equal("frmCoordEditor", dlg.Texts[0]);
             Assert.Equal("0,0", Item("GC1CCC").SubItems[2].Text);
             Assert.Equal("= N50° 07,122' E10° 00,000'", Get<ToolStripLabel>(fm, "lblStoKoords").Text);
         }
@@ -353,7 +307,7 @@ namespace CSnet.Tests
             ThreeCaches();
             Open();
             string path = null;
-            OnModal(delegate (Form f)
+            dlg = new Dialogs(delegate (Form f)
             {
                 frmCacheDisplay cd = (frmCacheDisplay)f;
                 path = cd.PathToDescription;
@@ -362,7 +316,7 @@ namespace CSnet.Tests
                 ((Button)f.AcceptButton).PerformClick();
             });
             Select("GC1AAA");
-            Call("lvCaches_DoubleClick");
+            Click(fm, "lvCaches_DoubleClick");
             Assert.Equal(db.OutDir + Path.DirectorySeparatorChar + "GC1AAA_converted.html", path);
             Assert.Equal(2L, db.Scalar("SELECT Status FROM Caches WHERE Waypoint='GC1AAA'"));
             Assert.Equal("Alpha", db.Scalar("SELECT Name FROM Caches WHERE Waypoint='GC1AAA'"));
@@ -376,10 +330,11 @@ namespace CSnet.Tests
             ThreeCaches();
             Open();
             ToolStripTextBox tb = Get<ToolStripTextBox>(fm, "tbQInfo");
+            Assert.True(tb.TextBox.Width >= 60);        // unter Mono sonst 0 Pixel: keine Eingabe möglich
             List<string> shown = new List<string>();
             Action<Form> showCache = delegate (Form f) { shown.Add(((frmCacheDisplay)f).Cache.Waypoint); f.DialogResult = DialogResult.Cancel; };
             int previewItems = 0;
-            OnModal(showCache, showCache,
+            dlg = new Dialogs(showCache, showCache,
                 delegate (Form f)
                 {
                     CheckedListBox clb = Get<CheckedListBox>(f, "clbItems");
@@ -388,23 +343,23 @@ namespace CSnet.Tests
                     clb.SetItemChecked(2, true);
                     ((Button)f.AcceptButton).PerformClick();
                 },
-                showCache, Answer(DialogResult.OK));
+                showCache, Dialogs.Answering(DialogResult.OK));
 
             tb.Text = " gc1bbb ";                // Waypoint
-            Call("btnQuickinfo_Click");
+            Click(fm, "btnQuickinfo_Click");
             tb.Text = "Gamm";                    // ein Treffer im Namen
-            Call("btnQuickinfo_Click");
+            Click(fm, "btnQuickinfo_Click");
             tb.Text = " by ";                    // mehrere Treffer: Auswahl, nur einer markierbar
-            Call("btnQuickinfo_Click");
+            Click(fm, "btnQuickinfo_Click");
             tb.Text = "xyz";                     // keiner
-            Call("btnQuickinfo_Click");
+            Click(fm, "btnQuickinfo_Click");
             tb.Text = "  ";                      // leer: nichts
-            Call("btnQuickinfo_Click");
+            Click(fm, "btnQuickinfo_Click");
 
             Assert.Equal(new[] { "GC1BBB", "GC1CCC", "GC1CCC" }, shown.ToArray());
             Assert.Equal(3, previewItems);
-            Assert.Equal(5, dialogs.Count);
-            Assert.Contains("Kein Cache mit 'xyz'", dialogs[4]);
+            Assert.Equal(5, dlg.Texts.Count);
+            Assert.Contains("Kein Cache mit 'xyz'", dlg.Texts[4]);
             Assert.Equal("", tb.Text);
         }
 
@@ -418,27 +373,27 @@ namespace CSnet.Tests
             Open();
 
             Select("GC1AAA");
-            Call("mnuCL_ShowInBrowser_Click");
+            Click(fm, "mnuCL_ShowInBrowser_Click");
             Assert.Equal("file:///" + db.OutDir.TrimStart('/') + "/GC1AAA_converted.html", WaitForLine(urls));
             File.Delete(urls);
             Select("GC1DDD");
-            Call("mnuCL_ShowInGoogleMaps_Click");
+            Click(fm, "mnuCL_ShowInGoogleMaps_Click");
             Assert.Equal("http://maps.google.com/maps?q=GC1DDD+[Korrigierte+Position+-+gelöster+Mystery]%40N50.20000+E10.20000&z=11", WaitForLine(urls));
 
-            Call("mnuCL_CopyPath_Click");
+            Click(fm, "mnuCL_CopyPath_Click");
             Assert.Equal(Path.Combine(db.OutDir, "GC1DDD_converted.html"), Clipboard.GetText());
 
             // mehrere in Google Maps: die markierten oder alle
             List<int> counts = new List<int>();
             Action<Form> gm = delegate (Form f) { counts.Add(Get<List<CacheRec>>(f, "cacheList").Count); f.DialogResult = DialogResult.Cancel; };
-            OnModal(gm, gm, Answer(DialogResult.OK));
+            dlg = new Dialogs(gm, gm, Dialogs.Answering(DialogResult.OK));
             Select("GC1AAA", "GC1BBB");
-            Call("mnuCL_ShowMultipleInGoogleMaps_Click", Get<ToolStripMenuItem>(fm, "mnuCL_ShowMarkedInGoogleMaps"), EventArgs.Empty);
-            Call("mnuCL_ShowMultipleInGoogleMaps_Click", Get<ToolStripMenuItem>(fm, "mnuCL_ShowAllInGoogleMaps"), EventArgs.Empty);
+            Call(fm, "mnuCL_ShowMultipleInGoogleMaps_Click", Get<ToolStripMenuItem>(fm, "mnuCL_ShowMarkedInGoogleMaps"), EventArgs.Empty);
+            Call(fm, "mnuCL_ShowMultipleInGoogleMaps_Click", Get<ToolStripMenuItem>(fm, "mnuCL_ShowAllInGoogleMaps"), EventArgs.Empty);
             Select();
-            Call("mnuCL_ShowMultipleInGoogleMaps_Click", Get<ToolStripMenuItem>(fm, "mnuCL_ShowMarkedInGoogleMaps"), EventArgs.Empty);
+            Call(fm, "mnuCL_ShowMultipleInGoogleMaps_Click", Get<ToolStripMenuItem>(fm, "mnuCL_ShowMarkedInGoogleMaps"), EventArgs.Empty);
             Assert.Equal(new[] { 2, 4 }, counts.ToArray());
-            Assert.Contains("Keine Einträge markiert", dialogs[2]);
+            Assert.Contains("Keine Einträge markiert", dlg.Texts[2]);
         }
 
         [Fact]
@@ -448,12 +403,12 @@ namespace CSnet.Tests
             db.Scalar("INSERT INTO WPList (Waypoint, FK_WPListNames) VALUES ('GC1BBB', 3)");
             Open();
 
-            Call("mnuCL_MarkAll_Click");
+            Click(fm, "mnuCL_MarkAll_Click");
             Assert.Equal(3, Selected().Length);
-            Call("mnuCL_MarkNone_Click");
+            Click(fm, "mnuCL_MarkNone_Click");
             Assert.Empty(Selected());
             Select("GC1AAA");
-            Call("mnuCL_SwapMarks_Click");
+            Click(fm, "mnuCL_SwapMarks_Click");
             Assert.Equal(new[] { "GC1BBB", "GC1CCC" }, Selected());
 
             // die Caches einer Liste markieren (Ignoreliste)
@@ -476,20 +431,20 @@ namespace CSnet.Tests
             File.WriteAllText(Path.Combine(db.OutDir, "GC1AAA.html"), "");
             File.WriteAllText(Path.Combine(db.OutDir, "GC1AAA_map.png"), "");
             Open();
-            OnModal(Answer(DialogResult.OK), Answer(DialogResult.No), Answer(DialogResult.Yes));
+            dlg = new Dialogs(Dialogs.Answering(DialogResult.OK), Dialogs.Answering(DialogResult.No), Dialogs.Answering(DialogResult.Yes));
             Select();
-            Call("mnuCL_DeleteCaches_Click");
+            Click(fm, "mnuCL_DeleteCaches_Click");
             Select("GC1AAA");
-            Call("mnuCL_DeleteCaches_Click");
+            Click(fm, "mnuCL_DeleteCaches_Click");
             Assert.Equal(3, List.Items.Count);
-            Call("mnuCL_DeleteCaches_Click");
+            Click(fm, "mnuCL_DeleteCaches_Click");
             string[] left = Array.ConvertAll(Directory.GetFiles(db.OutDir), Path.GetFileName);
             Array.Sort(left);
             Assert.Equal(new[] { "GC1BBB_converted.html", "GC1CCC_converted.html" }, left);
             Assert.Equal(2, List.Items.Count);
             Assert.Equal(1L, db.Scalar("SELECT COUNT(*) FROM Caches WHERE Waypoint='GC1AAA'"));
-            Assert.Contains("Kein Cache markiert", dialogs[0]);
-            Assert.Contains("Es sind 1 Caches markiert", dialogs[1]);
+            Assert.Contains("Kein Cache markiert", dlg.Texts[0]);
+            Assert.Contains("Es sind 1 Caches markiert", dlg.Texts[1]);
         }
 
         [Fact]
@@ -501,18 +456,18 @@ namespace CSnet.Tests
             Directory.CreateDirectory(sub);
             File.WriteAllText(Path.Combine(sub, "GC1CCC_converted.html"), "alt");
             Open();
-            TreeNode node = Tree.Nodes[0].Nodes[0];
+            TreeNode node = OutNode.Nodes[0];
             Point pt = Tree.PointToScreen(new Point(node.Bounds.X + 5, node.Bounds.Y + node.Bounds.Height / 2));
             DataObject data = new DataObject(new string[] { "GC1AAA", "GC1CCC" });
-            OnModal(Answer(DialogResult.No));
-            Call("tvDir_DragDrop", Tree, new DragEventArgs(data, 0, pt.X, pt.Y, DragDropEffects.Move, DragDropEffects.Move));
+            dlg = new Dialogs(Dialogs.Answering(DialogResult.No));
+            Call(fm, "tvDir_DragDrop", Tree, new DragEventArgs(data, 0, pt.X, pt.Y, DragDropEffects.Move, DragDropEffects.Move));
 
             Assert.True(File.Exists(Path.Combine(sub, "GC1AAA_converted.html")));
             Assert.True(File.Exists(Path.Combine(sub, "GC1AAA_map.png")));
             Assert.False(File.Exists(Path.Combine(db.OutDir, "GC1AAA_map.png")));
             Assert.Equal("alt", File.ReadAllText(Path.Combine(sub, "GC1CCC_converted.html")));
             Assert.True(File.Exists(Path.Combine(db.OutDir, "GC1CCC_converted.html")));
-            Assert.Contains("existiert bereits", dialogs[0]);
+            Assert.Contains("existiert bereits", dlg.Texts[0]);
             string[] rest = Array.ConvertAll(ToArray(List.Items), o => ((ListViewItem)o).Text);
             Array.Sort(rest);
             Assert.Equal(new[] { "GC1BBB", "GC1CCC" }, rest);
@@ -530,23 +485,21 @@ namespace CSnet.Tests
             object ddm = Get<object>(fm, "m_DragDropManager");
             DataObject data = new DataObject(DataFormats.FileDrop, new string[] { gpx, other });
             DragEventArgs enter = new DragEventArgs(data, 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
-            ddm.GetType().GetMethod("OnDragEnter", Priv).Invoke(ddm, new object[] { fm, enter });
+            Call(ddm, "OnDragEnter", fm, enter);
             Assert.Equal(DragDropEffects.Copy, enter.Effect);
             Assert.True(fm.AllowDrop);
 
-            string importForm = null;
-            OnModal(delegate (Form f)
+            dlg = new Dialogs(delegate (Form f)
             {
-                importForm = f.GetType().Name;
                 // Zusatzwegpunkte werden beim Anzeigen eingelesen
-                Pump(() => Get<TextBox>(f, "tbProt").Text.Contains("PK2BBB"));
+                Dialogs.WaitFor(() => Get<TextBox>(f, "tbProt").Text.Contains("PK2BBB"));
                 f.DialogResult = DialogResult.OK;
-            }, Answer(DialogResult.OK));
-            ddm.GetType().GetMethod("OnDragDrop", Priv).Invoke(ddm, new object[] { fm, new DragEventArgs(data, 0, 0, 0, DragDropEffects.All, DragDropEffects.Copy) });
-            Pump(() => dialogs.Count == 2);
-            Assert.Equal("frmReadGPX2DB", importForm);
+            }, Dialogs.Answering(DialogResult.OK));
+            Call(ddm, "OnDragDrop", fm, new DragEventArgs(data, 0, 0, 0, DragDropEffects.All, DragDropEffects.Copy));
+            Dialogs.WaitFor(() => dlg.Texts.Count == 2);
+            Assert.Equal("frmReadGPX2DB", dlg.Texts[0]);
             Assert.Equal(1L, db.Scalar("SELECT COUNT(*) FROM Waypoints WHERE Waypoint='PK2BBB'"));
-            Assert.Contains("Kann Datei '" + other + "' nicht verarbeiten", dialogs[1]);
+            Assert.Contains("Kann Datei '" + other + "' nicht verarbeiten", dlg.Texts[1]);
         }
 
         [Fact]
@@ -554,17 +507,17 @@ namespace CSnet.Tests
         {
             Open();
             string about = null;
-            OnModal(delegate (Form f)
+            dlg = new Dialogs(delegate (Form f)
             {
                 about = "";
                 foreach (Control c in f.Controls)
                     about += c.Text + "|";
                 f.DialogResult = DialogResult.OK;
             });
-            Call("mmuAbout_Click");
+            Click(fm, "mmuAbout_Click");
             Assert.Contains(Global.VersionInfo, about);
             Assert.Contains(Global.VersionDate, about);
-            Call("mnuDateiBeenden_Click");
+            Click(fm, "mnuDateiBeenden_Click");
             Assert.False(fm.Visible);
         }
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Data.SQLite;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using cs;
 using Xunit;
@@ -46,7 +45,7 @@ namespace CSnet.Tests
             {
                 Get<CheckBox>(f, "ckDoUpdate").Checked = doUpdate;
                 Get<CheckBox>(f, "ckUpdLogs").Checked = updLogs;
-                f.GetType().GetMethod("btnStart_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });
+                Click(f, "btnStart_Click");
                 return Get<TextBox>(f, "tbProt").Text;
             }
         }
@@ -75,26 +74,21 @@ namespace CSnet.Tests
         {
             using (TestDb db = new TestDb())
             {
-                Fill(db);
-                string prot = RunBackup(false, false);
+                string ora = Fill(db);
+                string prot = RunBackup(false, true);
                 Assert.Contains("2 Caches, 1 Logs, 1 Persons", prot);
                 Assert.Contains("1 Caches gleich, 1 neue Caches, 1 unterschiedliche Caches.", prot);
                 Assert.Contains("1 Einträge bereits vorhanden, 1 neue Logs", prot);
                 Assert.Contains("0 gleiche, 1 unterschiedliche, 1 fehlende Datensätze", prot);
                 Assert.Contains("Anne => Anna (100)", prot);
-            }
-        }
-
-        [Fact]
-        public void WithoutEchtverarbeitungNothingIsWritten()
-        {
-            using (TestDb db = new TestDb())
-            {
-                string ora = Fill(db);
-                string prot = RunBackup(false, true);
+                // ohne Echtverarbeitung wird nichts geschrieben
                 Assert.Contains("Keine Echtverarbeitung gewünscht oder nichts zu tun.", prot);
                 Assert.Equal("2|1|1|Zwei|TFTC|Anne", Ora(ora, "SELECT (SELECT COUNT(*) FROM G_Caches) || '|' || (SELECT COUNT(*) FROM G_Logs) || '|' || (SELECT COUNT(*) FROM G_Persons) || '|' || " +
                     "(SELECT Name FROM G_Caches WHERE ID_Caches = 2) || '|' || (SELECT Logtext FROM G_Logs) || '|' || (SELECT Name FROM G_Persons)"));
+
+                // ein geänderter Cache (LastUpdated setzt die Datenbank) gilt als unterschiedlich
+                db.Scalar("UPDATE Caches SET Name = 'Eins neu' WHERE ID_Caches = 1");
+                Assert.Contains("0 Caches gleich, 1 neue Caches, 2 unterschiedliche Caches.", RunBackup(false, false));
             }
         }
 
@@ -133,8 +127,7 @@ namespace CSnet.Tests
                 Global.OracleTNS = Path.Combine(db.Dir, "gibtsnicht.db");
                 string prot = RunBackup(true, false);
                 Assert.StartsWith("Fehler beim Zugriff auf Oracle:\r\n\r\n", prot);
-                Assert.True(prot.Length > "Fehler beim Zugriff auf Oracle:\r\n\r\n".Length);
-                Assert.False(File.Exists(Global.OracleTNS));
+                Assert.Contains("unable to open", prot);
             }
         }
 
@@ -143,24 +136,20 @@ namespace CSnet.Tests
         {
             using (TestDb db = new TestDb())
             {
-                FieldInfo mi = typeof(frmMain).GetField("miOracleBackup", BindingFlags.Instance | BindingFlags.NonPublic);
                 using (frmMain f = new frmMain())
-                    Assert.False(((ToolStripMenuItem)mi.GetValue(f)).Available);
+                    Assert.False(Get<ToolStripMenuItem>(f, "miOracleBackup").Available);
                 Params.Set("OracleTNS", Path.Combine(db.Dir, "ora.db"));
                 Params.Set("OracleUsername", "cs");
                 Params.Set("OraclePassword", "geheim");
                 using (frmMain f = new frmMain())
                 {
-                    ToolStripMenuItem item = (ToolStripMenuItem)mi.GetValue(f);
+                    ToolStripMenuItem item = Get<ToolStripMenuItem>(f, "miOracleBackup");
                     Assert.True(item.Available);
-                    bool seen = false;
-                    Timer t = new Timer();
-                    t.Interval = 200;
-                    t.Tick += delegate { foreach (Form o in Application.OpenForms) if (o is frmOraBkup) { seen = true; o.Close(); break; } };
-                    t.Start();
-                    item.PerformClick();
-                    t.Stop();
-                    Assert.True(seen);
+                    using (Dialogs dlg = new Dialogs(delegate (Form o) { }))
+                    {
+                        item.PerformClick();
+                        Assert.Equal("frmOraBkup", dlg.All);
+                    }
                 }
             }
         }

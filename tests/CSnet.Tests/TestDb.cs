@@ -12,7 +12,8 @@ using Xunit;
 namespace CSnet.Tests
 {
     // Eine frische cache.db aus dem ausgelieferten Schema in einem eigenen Temp-Verzeichnis;
-    // Global.DBCONN zeigt darauf, Arbeits- und Ausgabeverzeichnis liegen darin.
+    // Global.DBCONN zeigt darauf, das Arbeitsverzeichnis liegt darin. Ausgabeverzeichnis ist die Vorgabe
+    // des Programms, "out" im Programmordner (.ci/run startet die Tests von dort); es wird geleert.
     public class TestDb : IDisposable
     {
         public static readonly string BinDir = Path.GetDirectoryName(typeof(TestDb).Assembly.Location);
@@ -25,9 +26,7 @@ namespace CSnet.Tests
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             Dir = Path.Combine(Path.GetTempPath(), "csnet-test-" + Guid.NewGuid().ToString("N"));
             WorkDir = Path.Combine(Dir, "work");
-            OutDir = Path.Combine(Dir, "out");
             Directory.CreateDirectory(WorkDir);
-            Directory.CreateDirectory(OutDir);
             string dbFile = Path.Combine(Dir, "cache.db");
             using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + dbFile))
             {
@@ -40,7 +39,11 @@ namespace CSnet.Tests
             typeof(Global).GetField("_DBPATH", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Dir);
             Assert.True(Global.OpenDB(), Global.DBERROR);
             Params.Set("WorkingDir", WorkDir);
-            Params.Set("OutputDir", OutDir);
+            OutDir = Global.GetOutputDir();
+            foreach (string f in Directory.GetFiles(OutDir))
+                File.Delete(f);
+            foreach (string d in Directory.GetDirectories(OutDir))
+                Directory.Delete(d, true);
             Params.Set("ShowInfoDialogs", false);
             Global.SHOW_DIALOGS = false;
         }

@@ -79,6 +79,13 @@ namespace cs
 
 			Global.Log("frmMain().1");
 			InitializeComponent();
+			// Mono: Schnellsuche sonst 0 Pixel breit; Enter im Menü schließt es (ItemClicked) ohne KeyPress
+			tbQInfo.TextBox.MinimumSize = new Size(60, 0);
+			mnuCreateDir.DropDown.Closed += delegate(object sender, ToolStripDropDownClosedEventArgs e)
+			{
+				if (e.CloseReason == ToolStripDropDownCloseReason.ItemClicked)
+					edDirName_KeyPress(edDirName, new KeyPressEventArgs('\r'));
+			};
 			Global.Log("frmMain().2");
 
 			// Create an instance of a ListView column sorter and assign it 
