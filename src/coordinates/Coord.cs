@@ -94,6 +94,7 @@ namespace cs
             krd = System.Math.Abs(krd);
             double deg = System.Math.Floor(krd);
             double m = System.Math.Round((krd - deg) * 60.0 * 1000.0) / 1000.0;
+            if (m == 60.0) { m = 0; deg++; }
 
             dec = deg.ToString();
             min = m.ToString("F3");
