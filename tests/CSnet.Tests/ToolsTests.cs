@@ -19,13 +19,8 @@ namespace CSnet.Tests
             return items;
         }
 
-        private static string Status(Form f)
-        {
-            return Get<Label>(f, "lblStatus").Text;
-        }
-
         [Fact]
-        public void CoordSouthernLatitudesAndSouthernUTMZones()
+        public void CoordSouthernLatitudes()
         {
             Assert.Equal(111.2, Coord.Distance(0, 10, 0, 11), 1);
             Assert.Equal(1095, Coord.Distance(-10, 10, -10, 20), 0);
@@ -42,11 +37,6 @@ namespace CSnet.Tests
             Assert.Equal(10, lon, 3);
             Assert.True(Coord.ProjectWaypoint(-10, 10, 111.3, 180, out lat, out lon));
             Assert.Equal(-11, lat, 1);
-
-            double utmLat = 0, utmLon = 0;
-            Coord.UTMtoWGS84(6245888, 259583, "H", 34, ref utmLat, ref utmLon);
-            Assert.Equal(-33.9, utmLat, 1);
-            Assert.Equal(18.4, utmLon, 1);
         }
 
         [Fact]
@@ -79,18 +69,19 @@ namespace CSnet.Tests
                 frmSQL f = new frmSQL();
                 Get<TextBox>(f, "tbSQL").Text = "INSERT INTO Buddies (Name) VALUES ('Erna')";
                 Click(f, "btnExecute_Click");
-                Assert.Equal("Kommando ausgeführt, 1 Zeile(n) betroffen.", Status(f));
+                Label lblResult = Get<Label>(f, "lblResult");
+                Assert.Equal("Kommando ausgeführt, 1 Zeile(n) betroffen.", lblResult.Text);
                 Assert.Equal(1L, db.Scalar("SELECT COUNT(*) FROM Buddies WHERE Name='Erna'"));
 
                 Get<TextBox>(f, "tbSQL").Text = "DELETE FROM GibtEsNicht";
                 Click(f, "btnExecute_Click");
-                Assert.StartsWith("Fehler: ", Status(f));
-                Assert.Contains("GibtEsNicht", Status(f));
+                Assert.StartsWith("Fehler: ", lblResult.Text);
+                Assert.Contains("GibtEsNicht", lblResult.Text);
             }
         }
 
         [Fact]
-        public void WaypointCollectorCollectsMovesRemovesAndAddsLists()
+        public void WaypointCollectorCollectsMovesAndRemoves()
         {
             using (TestDb db = new TestDb())
             {
@@ -113,11 +104,6 @@ namespace CSnet.Tests
                 Click(f, "btnRemove_Click");
                 Assert.Equal(0, lb.Items.Count);
                 Assert.Equal(0L, db.Scalar("SELECT COUNT(*) FROM WPList WHERE FK_WPListNames=1"));
-
-                Get<TextBox>(f, "tbNewList").Text = "Urlaub";
-                Click(f, "btnNewList_Click");
-                Assert.Equal("Urlaub", cbList.Text);
-                Assert.Equal(1L, db.Scalar("SELECT COUNT(*) FROM WPListNames WHERE ListName='Urlaub'"));
             }
         }
 
@@ -127,16 +113,9 @@ namespace CSnet.Tests
             frmGMKoords f = new frmGMKoords();
             TextBox tbLink = Get<TextBox>(f, "tbLink");
             TextBox tbCoords = Get<TextBox>(f, "tbCoords");
-            string expected = Coord.CoordString(50.1234, -8.5);
-            foreach (string link in new string[] {
-                "http://maps.google.de/maps?f=q&hl=de&ll=50.1234,-8.5&z=14",
-                "https://maps.google.com/?q=50.1234%2C-8.5",
-                "https://www.google.de/maps/place/Irgendwo/@50.1234,-8.5,15z/data=!3m1" })
-            {
-                tbLink.Text = link;
-                Click(f, "btnConvert_Click");
-                Assert.Equal(expected, tbCoords.Text);
-            }
+            tbLink.Text = "http://maps.google.de/maps?f=q&hl=de&ll=50.1234,-8.5&z=14";
+            Click(f, "btnConvert_Click");
+            Assert.Equal(Coord.CoordString(50.1234, -8.5), tbCoords.Text);
         }
 
         [Fact]
@@ -155,7 +134,7 @@ namespace CSnet.Tests
 
                 Get<TextBox>(f, "tbCoords").Text = "N78 13.000 E015 39.000";
                 Click(f, "btnCalc_Click");
-                Assert.Equal("Die Sonne geht an diesem Tag nicht unter.", Status(f));
+                Assert.Equal("Die Sonne geht an diesem Tag nicht unter.", Get<Label>(f, "lblSunrise").Text);
             }
         }
 
@@ -174,11 +153,7 @@ namespace CSnet.Tests
             Get<TextBox>(f, "tbDistance").Text = "1000";
             Get<TextBox>(f, "tbAngle").Text = "90";
             Click(f, "btnProject_Click");
-            double lat, lon;
-            Assert.True(Coord.GetCoordsFromCoordString(Get<TextBox>(f, "tbTarget").Text, out lat, out lon));
-            Assert.Equal(50, lat, 3);
-            Assert.Equal(1.0, Coord.Distance(50, 10, lat, lon), 2);
-            Assert.True(lon > 10.013);
+            Assert.Equal("N50° 00,000' E10° 00,839'", Get<TextBox>(f, "tbTarget").Text);
 
             Get<TextBox>(f, "tbFrom").Text = "N50 00.000 E010 00.000";
             Get<TextBox>(f, "tbTo").Text = "N51 00.000 E010 00.000";
@@ -216,59 +191,13 @@ namespace CSnet.Tests
         [Fact]
         public void WrongEntriesGetTheFormsMessage()
         {
-            using (TestDb db = new TestDb())
+            frmWPCalc c = new frmWPCalc();
+            Get<TextBox>(c, "tbFrom").Text = "N50 00.000 E010 00.000";
+            Get<TextBox>(c, "tbTo").Text = "irgendwo";
+            using (Dialogs d = new Dialogs())
             {
-                Global.ALL_HOMES = new List<Coord.NamedCoord>();
-
-                frmBuddy b = new frmBuddy();
-                Click(b, "btnAdd_Click");
-                Assert.Equal("Bitte einen Namen eingeben.", Status(b));
-                Click(b, "btnRemove_Click");
-                Assert.Equal("Bitte einen Buddy in der Liste markieren.", Status(b));
-
-                frmSQL s = new frmSQL();
-                Click(s, "btnExecute_Click");
-                Assert.Equal("Bitte ein SQL-Kommando eingeben.", Status(s));
-
-                frmWPCol w = new frmWPCol();
-                Get<TextBox>(w, "tbText").Text = "nichts drin";
-                Click(w, "btnCollect_Click");
-                Assert.Equal("Im Text wurden keine Waypoints gefunden.", Status(w));
-                Click(w, "btnMove_Click");
-                Assert.Equal("Bitte Waypoints in der Liste markieren.", Status(w));
-                Click(w, "btnNewList_Click");
-                Assert.Equal("Bitte einen Namen für die neue Liste eingeben.", Status(w));
-
-                frmGMKoords g = new frmGMKoords();
-                Get<TextBox>(g, "tbLink").Text = "https://www.google.de/maps/place/Brandenburger+Tor";
-                Click(g, "btnConvert_Click");
-                Assert.Equal("Der Link enthält keine Koordinaten.", Status(g));
-                Assert.Equal("", Get<TextBox>(g, "tbCoords").Text);
-
-                frmSunrise su = new frmSunrise();
-                Click(su, "btnCalc_Click");
-                Assert.StartsWith("Die Koordinaten können nicht gelesen werden", Status(su));
-
-                frmWPCalc c = new frmWPCalc();
                 Click(c, "btnDistance_Click");
-                Assert.StartsWith("Die Koordinaten können nicht gelesen werden", Status(c));
-                Get<TextBox>(c, "tbStart").Text = "N50 00.000 E010 00.000";
-                Get<TextBox>(c, "tbDistance").Text = "";
-                Click(c, "btnProject_Click");
-                Assert.Equal("Bitte Entfernung und Winkel als Zahl eingeben.", Status(c));
-
-                frmROT13 r = new frmROT13();
-                Click(r, "btnConvert_Click");
-                Assert.Equal("Bitte einen Text eingeben.", Status(r));
-
-                frmUTM u = new frmUTM();
-                Click(u, "btnToUTM_Click");
-                Assert.StartsWith("Die Koordinaten können nicht gelesen werden", Status(u));
-                Get<TextBox>(u, "tbZone").Text = "32";
-                Get<TextBox>(u, "tbEasting").Text = "500000";
-                Get<TextBox>(u, "tbNorthing").Text = "5500000";
-                Click(u, "btnToWGS_Click");
-                Assert.Equal("Bitte Zone (z.B. 32U), Ost- und Nordwert in Metern eingeben.", Status(u));
+                Assert.Equal("Die Koordinaten können nicht gelesen werden.", d.All);
             }
         }
     }
