@@ -12,8 +12,8 @@ with absolute URLs. It answers
   - http://www.expedia.de/pub/agent.dll?...&Size=w,h...  with a map image of that size.
 Anything else gets 404.
 
-Start: python3 stubs/gcserver.py --gpx caches.gpx [--gpx more.gpx] [--port 8080] [--db cache.db]
-  --db: read the log-type icons from Logtypes (Logtype_GC, Searchstring) of the program's database.
+Start: python3 stubs/gcserver.py --gpx caches.gpx [--gpx more.gpx] [--port 8080] --db cache.db
+  --db: the program's database; the log-type icons come only from its Logtypes (Logtype_GC, Searchstring).
 It prints "gcserver listening on 127.0.0.1:<port>" (port 0 = any free port).
 """
 import argparse
@@ -31,15 +31,6 @@ from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import urlsplit, parse_qs, quote
 
 ICONS = "http://www.geocaching.com/images/icons/"
-LOG_ICONS = {
-    "found it": "icon_smile.gif", "didn't find it": "icon_sad.gif", "write note": "icon_note.gif",
-    "will attend": "icon_rsvp.gif", "attended": "icon_attended.gif", "archive": "traffic_cone.gif",
-    "needs archived": "icon_remove.gif", "needs maintenance": "icon_needsmaint.gif",
-    "owner maintenance": "icon_maint.gif", "publish listing": "icon_greenlight.gif",
-    "enable listing": "icon_enabled.gif", "temporarily disable listing": "icon_disabled.gif",
-    "webcam photo taken": "icon_camera.gif", "update coordinates": "coord_update.gif",
-    "post reviewer note": "big_smile.gif", "retract listing": "img_redlight.gif",
-}
 MONTHS = ["January", "February", "March", "April", "May", "June", "July", "August",
           "September", "October", "November", "December"]
 IMG_TAG = re.compile(r"<img\b[^>]*>", re.I | re.S)
@@ -125,17 +116,16 @@ def png(width, height, seed, pin=False):
 
 
 class Site:
-    def __init__(self, gpx_files, db=None):
+    def __init__(self, gpx_files, db):
         self.caches = {}
         for f in gpx_files:
             self.caches.update(read_gpx(f))
-        self.icons = {k: ICONS + v for k, v in LOG_ICONS.items()}
-        if db:
-            con = sqlite3.connect(db)
-            for name, url in con.execute("SELECT Logtype_GC, Searchstring FROM Logtypes"):
-                if name and url:
-                    self.icons[name.lower()] = url
-            con.close()
+        self.icons = {}
+        con = sqlite3.connect(db)
+        for name, url in con.execute("SELECT Logtype_GC, Searchstring FROM Logtypes"):
+            if name and url:
+                self.icons[name.lower()] = url
+        con.close()
         # Bilder, auf die die Beschreibungen verweisen: URL (klein) -> (Breite, Höhe)
         self.images = {}
         for c in self.caches.values():
@@ -230,7 +220,7 @@ def main():
     ap = argparse.ArgumentParser(description="Stand-in for geocaching.com pages, images and maps (HTTP proxy)")
     ap.add_argument("--gpx", action="append", required=True, help="pocket-query GPX file with the caches")
     ap.add_argument("--port", type=int, default=8080)
-    ap.add_argument("--db", help="cache.db of the program (log-type icons from Logtypes)")
+    ap.add_argument("--db", required=True, help="cache.db of the program (log-type icons from Logtypes)")
     a = ap.parse_args()
     srv = ThreadingHTTPServer(("127.0.0.1", a.port), Handler)
     srv.site = Site(a.gpx, a.db)

@@ -16,7 +16,6 @@ namespace cs
 
         private string url;
         private string targetFile;
-        private bool autoClose;
         private WebClient client = null;
         private bool userCancel = false;
 
@@ -28,7 +27,6 @@ namespace cs
         {
             this.url = url;
             this.targetFile = targetFile;
-            this.autoClose = autoClose;
             lblUrl = new Label();
             lblBytes = new Label();
             progBar = new ProgressBar();
@@ -103,13 +101,7 @@ namespace cs
                 LoadResult = 2;
             client.Dispose();
             client = null;
-            if (autoClose)
-                Close();
-            else
-            {
-                lblBytes.Text = LoadResult == 2 ? "Fertig" : LoadError;
-                btnCancel.Text = "Schließen";
-            }
+            Close();
         }
 
         private void btnCancel_Click(object sender, EventArgs e)

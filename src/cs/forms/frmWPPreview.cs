@@ -26,7 +26,6 @@ namespace cs
             clbItems.Location = new Point(12, 12);
             clbItems.Size = new Size(400, 260);
             clbItems.ItemCheck += new ItemCheckEventHandler(clbItems_ItemCheck);
-            clbItems.DoubleClick += new EventHandler(clbItems_DoubleClick);
             btnOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             btnOK.DialogResult = DialogResult.OK;
             btnOK.Location = new Point(256, 282);
@@ -84,14 +83,6 @@ namespace cs
             for (int i = 0; i < clbItems.Items.Count; i++)
                 if (i != e.Index && clbItems.GetItemChecked(i))
                     clbItems.SetItemChecked(i, false);
-        }
-
-        void clbItems_DoubleClick(object sender, EventArgs e)
-        {
-            if (clbItems.SelectedIndex < 0)
-                return;
-            clbItems.SetItemChecked(clbItems.SelectedIndex, true);
-            DialogResult = DialogResult.OK;
         }
     }
 }
