@@ -54,16 +54,11 @@ namespace CSnet.Tests
             Params.Set("LoadDescrDelay", 1);
         }
 
-        private void Sql(string sql)
-        {
-            db.Scalar(sql);
-        }
-
         // Cache wie aus einer GPX-Datei; descr == null: ohne Beschreibung
         private void AddCache(string wp, string name, int status, string longDescr, int isHtml)
         {
-            Sql("INSERT OR IGNORE INTO Persons (ID_Persons, Name) VALUES (7, 'Anna')");
-            Sql("INSERT INTO Caches (Waypoint, Lat, Lon, Name, NameAndOwner, PlacedBy, DateHidden, FK_Owner, FK_Type, FK_Size, " +
+            db.Scalar("INSERT OR IGNORE INTO Persons (ID_Persons, Name) VALUES (7, 'Anna')");
+            db.Scalar("INSERT INTO Caches (Waypoint, Lat, Lon, Name, NameAndOwner, PlacedBy, DateHidden, FK_Owner, FK_Type, FK_Size, " +
                 "FK_Country, FK_State, Difficulty, Terrain, ShortDesc, ShortDescIsHTML, LongDesc, LongDescIsHtml, Hints, Status, LatKorr, LonKorr, LastUpdated) " +
                 "VALUES ('" + wp + "', 52.375, 9.735, '" + name + "', '" + name + " by Anna', 'Anna', '2008-10-15 00:00:00', 7, 1, 3, 79, 142, 1.5, 2, " +
                 (longDescr == null ? "'', 1, '', 1" : "'Kurz.', " + isHtml + ", '" + longDescr.Replace("'", "''") + "', " + isHtml) +
@@ -72,13 +67,13 @@ namespace CSnet.Tests
 
         private void AddToList(string wp, int list)
         {
-            Sql("INSERT INTO WPList (Waypoint, FK_WPListNames) VALUES ('" + wp + "', " + list + ")");
+            db.Scalar("INSERT INTO WPList (Waypoint, FK_WPListNames) VALUES ('" + wp + "', " + list + ")");
         }
 
         private void AddLog(int id, string wp, string date, int type, string finder, string text)
         {
-            Sql("INSERT OR IGNORE INTO Persons (ID_Persons, Name) VALUES (" + (100 + id) + ", '" + finder + "')");
-            Sql("INSERT INTO Logs (ID_Logs, Logdate, FK_Logtypes, FK_Finder, Logtext, Waypoint) VALUES (" + id + ", '" + date +
+            db.Scalar("INSERT OR IGNORE INTO Persons (ID_Persons, Name) VALUES (" + (100 + id) + ", '" + finder + "')");
+            db.Scalar("INSERT INTO Logs (ID_Logs, Logdate, FK_Logtypes, FK_Finder, Logtext, Waypoint) VALUES (" + id + ", '" + date +
                 " 19:00:00', " + type + ", " + (100 + id) + ", '" + text + "', '" + wp + "')");
         }
 
@@ -270,7 +265,7 @@ namespace CSnet.Tests
             string small = Path.Combine(db.OutDir, "GC1A2B3_i2.png");
             using (Bitmap b = new Bitmap(120, 90)) b.Save(big, System.Drawing.Imaging.ImageFormat.Png);
             using (Bitmap b = new Bitmap(40, 20)) b.Save(small, System.Drawing.Imaging.ImageFormat.Png);
-            Sql("INSERT INTO CacheObjects (Waypoint, Filename, Name, Description, URL, ObjectType) VALUES " +
+            db.Scalar("INSERT INTO CacheObjects (Waypoint, Filename, Name, Description, URL, ObjectType) VALUES " +
                 "('GC1A2B3', '" + big + "', 'Dose', 'Am Baum', 'http://img.geocaching.com/cache/a1b2c3.jpg', 'Image'), " +
                 "('GC1A2B3', '" + small + "', 'Fremdserverbild 1', '', 'http://fotos.example.org/bilder/Turm.png', 'RemoteImage'), " +
                 "('GC1A2B3', NULL, 'Frosch', '', 'http://www.geocaching.com/track/details.aspx?guid=5001', 'Traveller'), " +

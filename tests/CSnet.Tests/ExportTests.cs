@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -310,12 +309,7 @@ namespace CSnet.Tests
 
         static object MobileScalar(TestDb db, string file, string sql)
         {
-            using (SQLiteConnection c = new SQLiteConnection("Data Source=" + Path.Combine(db.WorkDir, "mobile", file)))
-            {
-                c.Open();
-                using (SQLiteCommand cmd = new SQLiteCommand(sql, c))
-                    return cmd.ExecuteScalar();
-            }
+            return TestDb.Scalar(Path.Combine(db.WorkDir, "mobile", file), sql);
         }
 
         [Fact]

@@ -142,11 +142,7 @@ namespace CSnet.Tests
                 for (int i = 0; i < 300 && wps == 0; i++)
                 {
                     Thread.Sleep(100);
-                    using (System.Data.SQLite.SQLiteConnection c = new System.Data.SQLite.SQLiteConnection("Data Source=" + Path.Combine(prog, "cache.db")))
-                    {
-                        c.Open();
-                        wps = (long)new System.Data.SQLite.SQLiteCommand("SELECT COUNT(*) FROM Waypoints WHERE Waypoint='PK1AAA'", c).ExecuteScalar();
-                    }
+                    wps = (long)TestDb.Scalar(Path.Combine(prog, "cache.db"), "SELECT COUNT(*) FROM Waypoints WHERE Waypoint='PK1AAA'");
                 }
                 Assert.False(p.HasExited);
             }

@@ -28,16 +28,6 @@ namespace CSnet.Tests
             return file;
         }
 
-        private static object Ora(string file, string sql)
-        {
-            using (SQLiteConnection c = new SQLiteConnection("Data Source=" + file))
-            {
-                c.Open();
-                using (SQLiteCommand cmd = new SQLiteCommand(sql, c))
-                    return cmd.ExecuteScalar();
-            }
-        }
-
         // Öffnet frmOraBkup wie das Menü, setzt die Häkchen und drückt Start; liefert das Protokoll
         private static string RunBackup(bool doUpdate, bool updLogs)
         {
@@ -63,9 +53,9 @@ namespace CSnet.Tests
                 "(10, '2021-01-01 00:00:00', 2, 100, 'TFTC neu', 'GC1'), (11, '2021-02-01 00:00:00', 3, 101, 'Notiz', 'GC3')");
             db.Scalar("INSERT INTO Persons (ID_Persons, Name, IsBuddy) VALUES (100, 'Anna', 0), (101, 'Bert', 0)");
             string ora = OraFile(db);
-            Ora(ora, "INSERT INTO G_Caches (ID_Caches, Waypoint, Name, LastUpdated) VALUES (1, 'GC1', 'Eins', '2020-01-01 10:00:00'), (2, 'GC2', 'Zwei', '2020-01-01 10:00:00')");
-            Ora(ora, "INSERT INTO G_Logs (ID_Logs, Logdate, FK_Logtypes, FK_Finder, Logtext, Waypoint) VALUES (10, '2021-01-01 00:00:00', 2, 100, 'TFTC', 'GC1')");
-            Ora(ora, "INSERT INTO G_Persons (ID_Persons, Name) VALUES (100, 'Anne')");
+            TestDb.Scalar(ora, "INSERT INTO G_Caches (ID_Caches, Waypoint, Name, LastUpdated) VALUES (1, 'GC1', 'Eins', '2020-01-01 10:00:00'), (2, 'GC2', 'Zwei', '2020-01-01 10:00:00')");
+            TestDb.Scalar(ora, "INSERT INTO G_Logs (ID_Logs, Logdate, FK_Logtypes, FK_Finder, Logtext, Waypoint) VALUES (10, '2021-01-01 00:00:00', 2, 100, 'TFTC', 'GC1')");
+            TestDb.Scalar(ora, "INSERT INTO G_Persons (ID_Persons, Name) VALUES (100, 'Anne')");
             return ora;
         }
 
@@ -83,7 +73,7 @@ namespace CSnet.Tests
                 Assert.Contains("Anne => Anna (100)", prot);
                 // ohne Echtverarbeitung wird nichts geschrieben
                 Assert.Contains("Keine Echtverarbeitung gewünscht oder nichts zu tun.", prot);
-                Assert.Equal("2|1|1|Zwei|TFTC|Anne", Ora(ora, "SELECT (SELECT COUNT(*) FROM G_Caches) || '|' || (SELECT COUNT(*) FROM G_Logs) || '|' || (SELECT COUNT(*) FROM G_Persons) || '|' || " +
+                Assert.Equal("2|1|1|Zwei|TFTC|Anne", TestDb.Scalar(ora, "SELECT (SELECT COUNT(*) FROM G_Caches) || '|' || (SELECT COUNT(*) FROM G_Logs) || '|' || (SELECT COUNT(*) FROM G_Persons) || '|' || " +
                     "(SELECT Name FROM G_Caches WHERE ID_Caches = 2) || '|' || (SELECT Logtext FROM G_Logs) || '|' || (SELECT Name FROM G_Persons)"));
 
                 // ein geänderter Cache (LastUpdated setzt die Datenbank) gilt als unterschiedlich
@@ -102,11 +92,11 @@ namespace CSnet.Tests
                 Assert.Contains("1 Updates in G_Caches geschrieben", prot);
                 Assert.Contains("1 Inserts in G_Caches geschrieben", prot);
                 Assert.Contains("1 Inserts in G_Logs geschrieben", prot);
-                Assert.Equal("Zwei neu|1|Drei|GC3|3|2,5|Lange Beschreibung|unter dem Stein", Ora(ora, "SELECT (SELECT Name || '|' || Status FROM G_Caches WHERE ID_Caches = 2) || '|' || " +
+                Assert.Equal("Zwei neu|1|Drei|GC3|3|2,5|Lange Beschreibung|unter dem Stein", TestDb.Scalar(ora, "SELECT (SELECT Name || '|' || Status FROM G_Caches WHERE ID_Caches = 2) || '|' || " +
                     "(SELECT Name || '|' || Waypoint || '|' || FK_Type || '|' || REPLACE(Difficulty, '.', ',') || '|' || LongDesc || '|' || Hints FROM G_Caches WHERE ID_Caches = 3)"));
                 // Logs: nur das neue eingefügt, das vorhandene ohne "Logs updaten" nicht geändert
-                Assert.Equal("TFTC|Notiz|101", Ora(ora, "SELECT (SELECT Logtext FROM G_Logs WHERE ID_Logs = 10) || '|' || (SELECT Logtext || '|' || FK_Finder FROM G_Logs WHERE ID_Logs = 11)"));
-                Assert.Equal("Anna|Bert", Ora(ora, "SELECT GROUP_CONCAT(Name, '|') FROM (SELECT Name FROM G_Persons ORDER BY ID_Persons)"));
+                Assert.Equal("TFTC|Notiz|101", TestDb.Scalar(ora, "SELECT (SELECT Logtext FROM G_Logs WHERE ID_Logs = 10) || '|' || (SELECT Logtext || '|' || FK_Finder FROM G_Logs WHERE ID_Logs = 11)"));
+                Assert.Equal("Anna|Bert", TestDb.Scalar(ora, "SELECT GROUP_CONCAT(Name, '|') FROM (SELECT Name FROM G_Persons ORDER BY ID_Persons)"));
 
                 prot = RunBackup(true, true);
                 Assert.Contains("3 Caches, 2 Logs, 2 Persons", prot);
@@ -114,7 +104,7 @@ namespace CSnet.Tests
                 Assert.Contains("2 Einträge bereits vorhanden, 0 neue Logs", prot);
                 Assert.Contains("2 gleiche, 0 unterschiedliche, 0 fehlende Datensätze", prot);
                 Assert.Contains("2 Updates in G_Logs geschrieben", prot);
-                Assert.Equal("TFTC neu", Ora(ora, "SELECT Logtext FROM G_Logs WHERE ID_Logs = 10"));
+                Assert.Equal("TFTC neu", TestDb.Scalar(ora, "SELECT Logtext FROM G_Logs WHERE ID_Logs = 10"));
             }
         }
 

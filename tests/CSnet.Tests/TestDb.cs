@@ -59,6 +59,17 @@ namespace CSnet.Tests
                 return cmd.ExecuteScalar();
         }
 
+        // Ein Wert aus einer anderen SQLite-Datei (Mobile-DB, Oracle-Stand-in, Programmkopie)
+        public static object Scalar(string file, string sql)
+        {
+            using (SQLiteConnection c = new SQLiteConnection("Data Source=" + file))
+            {
+                c.Open();
+                using (SQLiteCommand cmd = new SQLiteCommand(sql, c))
+                    return cmd.ExecuteScalar();
+            }
+        }
+
         public void Dispose()
         {
             Global.CloseDB();
