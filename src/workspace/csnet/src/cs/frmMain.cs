@@ -86,6 +86,8 @@ namespace cs
 				if (e.CloseReason == ToolStripDropDownCloseReason.ItemClicked)
 					edDirName_KeyPress(edDirName, new KeyPressEventArgs('\r'));
 			};
+			// Mono gibt das Untermenü nicht mit mnuTree frei; sonst stürzt der Finalizer von edDirName beim Beenden ab
+			Disposed += delegate { mnuCreateDir.DropDown.Dispose(); };
 			Global.Log("frmMain().2");
 
 			// Create an instance of a ListView column sorter and assign it 
