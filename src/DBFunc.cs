@@ -78,10 +78,10 @@ namespace cs
             }
             sb.Append(")");
             SQLiteCommand cmd = new SQLiteCommand(sb.ToString(), Global.DBCONN);
-            int x = cmd.ExecuteNonQuery();
             SQLiteTransaction trans = Global.DBCONN.BeginTransaction();
             try
             {
+                int x = cmd.ExecuteNonQuery();
                 cmd.CommandText = "UPDATE Persons SET ID_Persons=:id WHERE Name=:name";
                 cmd.Parameters.Clear();
                 cmd.Parameters.Add("id", DbType.Int32);

@@ -94,8 +94,13 @@ namespace cs
 
         private void LoadWithWebClientAsync()
         {
-            if (waypointList == null) return;
-            if (waypointList.Count == 0) return;
+            if (waypointList == null || waypointList.Count == 0)
+            {
+                // nichts zu laden: Ladevorgang gleich beenden, sonst bleibt er für immer "Loading"
+                nowLoading = ObjectsToLoad.LoadingNothing;
+                loaderState = LoaderState.LoadingDone;
+                return;
+            }
             WebProxy proxy = GetProxyObject();
             client = new WebClient();
             if (proxy != null)

@@ -365,7 +365,8 @@ namespace cs
                 try
                 {
                     rd = sql.ExecuteReader();
-                    if (rd.Read())
+                    // Max() liefert ohne Fund eine Zeile mit NULL
+                    if (rd.Read() && !rd.IsDBNull(0))
                     {
                         ts = DateTime.Now - rd.GetDateTime(0);
                         doc.AppendLine("<p>Letzter Fund: " + rd.GetValue(1).ToString() + " am " + rd.GetDateTime(0).ToShortDateString() + " (vor " + ts.Days.ToString() + " Tagen)</p>");

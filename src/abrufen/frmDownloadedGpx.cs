@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Xml;
@@ -40,9 +41,9 @@ namespace cs
 
 		private double GetAttribDouble(ArrayList attribs, string attribName, double defaultvalue)
 		{
-            string sval = GetAttribString(attribs, attribName, defaultvalue.ToString()).Replace('.', ',');
+            string sval = GetAttribString(attribs, attribName, defaultvalue.ToString(CultureInfo.InvariantCulture));
             double dval = 0;
-			if (!Double.TryParse(sval, out dval)) dval = defaultvalue;
+			if (!Double.TryParse(sval, NumberStyles.Float, CultureInfo.InvariantCulture, out dval)) dval = defaultvalue;
 			return dval;
 		    
 		}
@@ -198,11 +199,11 @@ namespace cs
                                     aWpt.Cache.Container = text;
 									break;
 								case "groundspeak:difficulty":
-				                    if (!Double.TryParse(text.Replace('.', ','), out dbl)) dbl = 0;
+				                    if (!Double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out dbl)) dbl = 0;
                                     aWpt.Cache.Difficulty = dbl;
 									break;
 								case "groundspeak:terrain":
-				                    if (!Double.TryParse(text.Replace('.', ','), out dbl)) dbl = 0;
+				                    if (!Double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out dbl)) dbl = 0;
                                     aWpt.Cache.Terrain = dbl;
 									break;
 								case "groundspeak:country":

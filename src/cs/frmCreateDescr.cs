@@ -113,7 +113,9 @@ namespace cs
             this.cbLoganz.SelectedIndex = Params.GetInt("CreateDescrLoganz", 6);
             this.cbMinsize.SelectedIndex = Params.GetInt("CreateDescrMinsize", 0);
             this.cbHints.SelectedIndex = Params.GetInt("CreateDescrHints", 0);
-            this.cbHomes.SelectedIndex = Params.GetInt("CreateDescrHome", 0);
+            int home = Params.GetInt("CreateDescrHome", 0);
+            if (home >= 0 && home < this.cbHomes.Items.Count)
+                this.cbHomes.SelectedIndex = home;
             this.tbTemplate.Text = Params.GetString("CreateDescrTemplate", Path.Combine(this.workingDir, "template.html"));
             int concurrent = Params.GetInt("CreateDescrConcurrent", 2);
             if (concurrent == 0)
@@ -287,12 +289,15 @@ namespace cs
             catch
             {
             }
+            // kein zweiter Start, solange die Liste abgearbeitet wird (DoEvents)
+            this.btnStart.Enabled = false;
             foreach (string wp in this.Arbeitsliste)
             {
                 this.progBar.PerformStep();
                 Application.DoEvents();
                 this.HandleCache(wp);
             }
+            this.btnStart.Enabled = true;
             this.progBar.Value = 0;
             Global.InfoIfWanted(Global.SingularPlural(this.Arbeitsliste.Count, "Beschreibung", "Beschreibungen") + " konvertiert.");
             this.DialogResult = DialogResult.OK;
@@ -495,9 +500,11 @@ namespace cs
                     htmlRemover.RemoveAll();
                 cacheRec1.LongDescription = htmlRemover.Content;
             }
+            if (!this.ckHints.Checked)
+                cacheRec1.AdditionalHint = "";
             TemplateReplacer templateReplacer = new TemplateReplacer(cacheRec1, descrSources);
             int result1;
-            int maxLogs = int.TryParse(this.cbLoganz.Text, out result1) ? result1 : 999999;
+            int maxLogs = !this.ckLogs.Checked ? 0 : int.TryParse(this.cbLoganz.Text, out result1) ? result1 : 999999;
             templateReplacer.MaxLogs = maxLogs;
             templateReplacer.Template = this.template;
             templateReplacer.SourceDate = sourceDate;

@@ -273,10 +273,15 @@ namespace cs
 							}
 							else
 							{
-								xmlr.Read();
-								while(xmlr.NodeType!=XmlNodeType.Text && xmlr.NodeType!=XmlNodeType.EndElement)
+								// leeres Element (<x/>) hat keinen Text: nicht in das nächste Element weiterlesen
+								xmlr.MoveToElement();
+								if(!xmlr.IsEmptyElement)
+								{
 									xmlr.Read();
-								tagvalue=xmlr.Value;
+									while(xmlr.NodeType!=XmlNodeType.Text && xmlr.NodeType!=XmlNodeType.EndElement)
+										xmlr.Read();
+									tagvalue=xmlr.Value;
+								}
 							}
 						}
 

@@ -37,6 +37,22 @@ namespace CSnet.Tests
         }
 
         [Fact]
+        public void FailedPersonBatchLosesNoPersons()
+        {
+            using (TestDb db = new TestDb())
+            using (Dialogs dlg = new Dialogs())
+            {
+                // zwei Personen 'Anna': das UPDATE auf ID 7 scheitert am Schlüssel, alles wird zurückgerollt
+                db.Scalar("INSERT INTO Persons (ID_Persons, Name) VALUES (7, 'Xaver'), (1, 'Anna'), (2, 'Anna')");
+                DBFunc.WritePersonToCache(new PersonRec(7, "Anna"));
+                Assert.Equal(-1, DBFunc.WritePersonCacheToDB(null));
+                Assert.StartsWith("Fehler bei SQL: UPDATE Persons", dlg.All);
+                Assert.Equal("1|2|7", db.Scalar("SELECT group_concat(ID_Persons, '|') FROM (SELECT ID_Persons FROM Persons ORDER BY 1)"));
+                DBFunc.PersonList = null;
+            }
+        }
+
+        [Fact]
         public void CachesAreInsertedThenUpdatedOnlyWhenWanted()
         {
             using (TestDb db = new TestDb())

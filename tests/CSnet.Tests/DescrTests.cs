@@ -224,6 +224,26 @@ namespace CSnet.Tests
             Assert.Contains("Quelle: Datenbank (GPX)", c1);
             // Textbeschreibung: Zeilenumbrüche werden zu <br />
             Assert.Contains("Start am Parkplatz.<br />Dann dem Weg folgen.", Converted("GC2C4D5"));
+
+            // gespeicherter Standort inzwischen gelöscht; ohne Logs und Hints; ein zweiter Klick während des Laufs
+            Params.Set("CreateDescrHome", 3);
+            Global.SHOW_DIALOGS = true;
+            using (Dialogs dlg = new Dialogs())
+            using (frmCreateDescr f = NewCreateDescr())
+            {
+                Get<CheckBox>(f, "ckLogs").Checked = false;
+                Get<CheckBox>(f, "ckHints").Checked = false;
+                Button start = Get<Button>(f, "btnStart");
+                Timer t = new Timer();
+                t.Interval = 1;
+                t.Tick += delegate { t.Stop(); start.PerformClick(); };
+                t.Start();
+                start.PerformClick();
+                Assert.Equal(new[] { "2 Beschreibungen konvertiert." }, dlg.Texts);
+            }
+            string c2 = Converted("GC1A2B3");
+            Assert.DoesNotContain("Fritz", c2);
+            Assert.DoesNotContain("Unter dem Stein", c2);
         }
 
         [Fact]

@@ -205,6 +205,10 @@ namespace CSnet.Tests
                 Get<ComboBox>(frm, "cbHomes").SelectedIndex = 2; // Ignoreliste, leer
                 Click(frm, "btnStart_Click");
                 Assert.Equal("Die gewählte Liste enthält keine Caches.", dlg.Texts.Single());
+                // ganz ohne Waypoint-Listen
+                db.Scalar("DELETE FROM WPList; DELETE FROM WPListNames");
+                Click(new frmExport(new List<string>()), "btnStart_Click");
+                Assert.Equal("Die gewählte Liste enthält keine Caches.", dlg.Texts[1]);
             }
         }
 
@@ -285,14 +289,14 @@ namespace CSnet.Tests
                 string gpx = Path.Combine(db.Dir, "wp.gpx");
                 File.WriteAllText(gpx, "<?xml version=\"1.0\" encoding=\"utf-8\"?><gpx>" +
                     "<wpt lat=\"50.5\" lon=\"8.25\"><name>WP1</name><cmt>Brücke \"alt\"</cmt><desc>Schöner Blick</desc><sym>Parking Area</sym></wpt>" +
-                    "<wpt lat=\"50.6\" lon=\"8.35\"><name>WP2</name><cmt>c</cmt><desc>d</desc><sym>Unbekannt</sym></wpt></gpx>", Encoding.UTF8);
+                    "<wpt lat=\"50.6\" lon=\"8.35\"><name>WP2</name><cmt/><desc>d</desc><sym>Unbekannt</sym></wpt></gpx>", Encoding.UTF8);
                 frmGoogleMaps frm = new frmGoogleMaps(null);
                 frm.GpxFileName = gpx;
                 Click(frm, "btnOK_Click");
                 string html = File.ReadAllText(Path.Combine(db.WorkDir, "gmgpxshow.html"), Encoding.UTF8);
                 Assert.Contains("2 Wegpunkte", html);
                 Assert.Contains("new MapObject(50.50000, 8.25000, \"WP1\", \"Schöner Blick\", \"WP1\", \"Brücke \\u0027alt\\u0027\", 78);", html);
-                Assert.Contains(", 40);", html);
+                Assert.Contains("new MapObject(50.60000, 8.35000, \"WP2\", \"d\", \"WP2\", \"\", 40);", html);
                 Assert.Contains("50.550000, 8.300000", html);
             }
         }

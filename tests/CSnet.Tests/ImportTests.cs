@@ -2,8 +2,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using cs;
 using ICSharpCode.SharpZipLib.Zip;
@@ -139,6 +143,25 @@ namespace CSnet.Tests
         }
 
         [Fact]
+        public void PocketQueryEmptyElementLeavesTheNextOne()
+        {
+            using (TestDb db = new TestDb())
+            using (Dialogs dlg = new Dialogs())
+            {
+                frmReadGPX2DB f = new frmReadGPX2DB();
+                f.GpxFilename = Copy(db, "4401001.gpx");
+                File.WriteAllText(f.GpxFilename, File.ReadAllText(f.GpxFilename).Replace(
+                    "<groundspeak:short_description html=\"False\">Ein kleiner Cache am Turm.</groundspeak:short_description>",
+                    "<groundspeak:short_description html=\"False\" />"));
+                ShowAndWait(f);
+                Click(f, "btnStart_Click");
+                f.Close();
+                Assert.Equal("|<p>Der Wasserturm steht seit 1877.</p>|Am Zaun",
+                    db.Scalar("SELECT ShortDesc||'|'||LongDesc||'|'||Hints FROM Caches WHERE Waypoint='GC4A001'"));
+            }
+        }
+
+        [Fact]
         public void WptsFileWritesAdditionalWaypointsOnShow()
         {
             using (TestDb db = new TestDb())
@@ -175,6 +198,13 @@ namespace CSnet.Tests
                 Assert.Equal("Finder Vier,Owner Drei", db.Scalar("SELECT group_concat(Name) FROM (SELECT Name FROM Persons ORDER BY Name)"));
                 // Typ aus <sym> (Parking Area), nicht aus <type> (Waypoint|Parking Area)
                 Assert.Equal("GC4A005|2|Parkhaus", db.Scalar("SELECT CacheWaypoint||'|'||FK_WPType||'|'||Comment FROM Waypoints WHERE Waypoint='PK4A005'"));
+
+                // auf einem System mit Dezimalpunkt dieselben Koordinaten
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                f = new frmDownloadedGpx(Copy(db, "GC4A005.gpx"));
+                ShowAndWait(f);
+                Click(f, "btnSave_Click");
+                Assert.Equal("52.5163|13.3777", db.Scalar("SELECT Lat||'|'||Lon FROM Caches WHERE Waypoint='GC4A005'"));
             }
         }
 
@@ -278,7 +308,7 @@ namespace CSnet.Tests
             using (Dialogs dlg = new Dialogs())
             using (StandIn s = new StandIn())
             {
-                db.Scalar("INSERT INTO Caches (Waypoint, Status) VALUES ('GC4A001', 0), ('GC4A002', 0), ('GC4A003', 0), ('GC4A009', 2)");
+                db.Scalar("INSERT INTO Caches (Waypoint, Status) VALUES ('GC4A001', 0), ('GC4A002', 0), ('GC4A003', 0), ('GC4A009', 1)");
                 Params.Set("ArchiveDbURL", s.Url + "/cslist.php");
                 frmMain main = new frmMain();
                 Click(main, "mnuArchiveDB_Click");
@@ -287,6 +317,39 @@ namespace CSnet.Tests
                 Assert.Equal("0|1|2|0", db.Scalar("SELECT group_concat(Status, '|') FROM (SELECT Status FROM Caches ORDER BY Waypoint)"));
                 Assert.True(File.Exists(Path.Combine(db.WorkDir, "temp", "archived.wp")));
                 Assert.Contains("In der Cachedatenbank wurden 1 Caches als nicht verfügbar und 1 als archiviert markiert.", dlg.All);
+            }
+        }
+
+        [Fact]
+        public void ArchiveListDownloadClosedByTheWindowIsCancelled()
+        {
+            using (TestDb db = new TestDb())
+            {
+                // Server, der nach den ersten Bytes nichts mehr schickt
+                TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+                l.Start();
+                TcpClient c = null;
+                l.BeginAcceptTcpClient(delegate (IAsyncResult ar)
+                {
+                    c = l.EndAcceptTcpClient(ar);
+                    byte[] b = System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: 100000\r\n\r\nA;GC1");
+                    c.GetStream().Write(b, 0, b.Length);
+                }, null);
+                Params.Set("ArchiveDbURL", "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port + "/cslist.php");
+                frmMain main = new frmMain();
+                using (Dialogs dlg = new Dialogs(delegate (Form f)
+                {
+                    Dialogs.WaitFor(() => Get<Label>(f, "lblBytes").Text != "");
+                    f.Close();
+                }))
+                {
+                    Click(main, "mnuArchiveDB_Click");
+                    Assert.Contains("Abbruch des Ladevorgangs durch Benutzer", dlg.All);
+                }
+                main.Dispose();
+                l.Stop();
+                if (c != null)
+                    c.Close();
             }
         }
     }

@@ -318,6 +318,33 @@ namespace CSnet.Tests
             Assert.Equal("Alpha", db.Scalar("SELECT Name FROM Caches WHERE Waypoint='GC1AAA'"));
             Assert.True(Item("GC1AAA").Font.Strikeout);
             Assert.Equal(Color.Red, Item("GC1AAA").ForeColor);
+
+            // Speichern scheitert: ein zweites OK versucht es noch einmal, statt ungespeichert zu schließen
+            db.Scalar("CREATE TRIGGER gesperrt BEFORE UPDATE ON Caches BEGIN SELECT RAISE(ABORT, 'gesperrt'); END");
+            dlg.Dispose();
+            dlg = new Dialogs();
+            // eigener Timer für die Klicks, damit Dialogs die Fehlermeldungen dazwischen beantwortet
+            int clicks = 0;
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
+            t.Interval = 50;
+            t.Tick += delegate
+            {
+                frmCacheDisplay cd = Application.OpenForms.OfType<frmCacheDisplay>().FirstOrDefault(x => x.Visible);
+                if (cd == null)
+                    return;
+                t.Stop();
+                Get<ComboBox>(cd, "cbStatus").SelectedIndex = 3;
+                if (clicks++ < 2)
+                    ((Button)cd.AcceptButton).PerformClick();
+                else
+                    cd.DialogResult = DialogResult.Cancel;
+                t.Start();
+            };
+            t.Start();
+            Click(fm, "lvCaches_DoubleClick");
+            t.Dispose();
+            Assert.Equal(2, dlg.Texts.Count(m => m.StartsWith("Fehler beim Speichern des Caches")));
+            Assert.Equal(2L, db.Scalar("SELECT Status FROM Caches WHERE Waypoint='GC1AAA'"));
         }
 
         [Fact]
@@ -424,6 +451,7 @@ namespace CSnet.Tests
         public void DeleteMarkedCaches()
         {
             ThreeCaches();
+            AddCache("GC1AAAB", "Delta", 50.0, 10.2, 2, 0, db.OutDir);
             File.WriteAllText(Path.Combine(db.OutDir, "GC1AAA.html"), "");
             File.WriteAllText(Path.Combine(db.OutDir, "GC1AAA_map.png"), "");
             Open();
@@ -432,12 +460,12 @@ namespace CSnet.Tests
             Click(fm, "mnuCL_DeleteCaches_Click");
             Select("GC1AAA");
             Click(fm, "mnuCL_DeleteCaches_Click");
-            Assert.Equal(3, List.Items.Count);
+            Assert.Equal(4, List.Items.Count);
             Click(fm, "mnuCL_DeleteCaches_Click");
             string[] left = Array.ConvertAll(Directory.GetFiles(db.OutDir), Path.GetFileName);
             Array.Sort(left);
-            Assert.Equal(new[] { "GC1BBB_converted.html", "GC1CCC_converted.html" }, left);
-            Assert.Equal(2, List.Items.Count);
+            Assert.Equal(new[] { "GC1AAAB_converted.html", "GC1BBB_converted.html", "GC1CCC_converted.html" }, left);
+            Assert.Equal(3, List.Items.Count);
             Assert.Equal(1L, db.Scalar("SELECT COUNT(*) FROM Caches WHERE Waypoint='GC1AAA'"));
             Assert.Contains("Kein Cache markiert", dlg.Texts[0]);
             Assert.Contains("Es sind 1 Caches markiert", dlg.Texts[1]);
@@ -448,6 +476,7 @@ namespace CSnet.Tests
         {
             ThreeCaches();
             File.WriteAllText(Path.Combine(db.OutDir, "GC1AAA_map.png"), "");
+            File.WriteAllText(Path.Combine(db.OutDir, "GC1AAAB_map.png"), "");
             string sub = Path.Combine(db.OutDir, "Sub");
             Directory.CreateDirectory(sub);
             File.WriteAllText(Path.Combine(sub, "GC1CCC_converted.html"), "alt");
@@ -461,6 +490,7 @@ namespace CSnet.Tests
             Assert.True(File.Exists(Path.Combine(sub, "GC1AAA_converted.html")));
             Assert.True(File.Exists(Path.Combine(sub, "GC1AAA_map.png")));
             Assert.False(File.Exists(Path.Combine(db.OutDir, "GC1AAA_map.png")));
+            Assert.True(File.Exists(Path.Combine(db.OutDir, "GC1AAAB_map.png")));
             Assert.Equal("alt", File.ReadAllText(Path.Combine(sub, "GC1CCC_converted.html")));
             Assert.True(File.Exists(Path.Combine(db.OutDir, "GC1CCC_converted.html")));
             Assert.Contains("existiert bereits", dlg.Texts[0]);

@@ -40,6 +40,22 @@ namespace CSnet.Tests
         }
 
         [Fact]
+        public void GCVoteLoadsAfterAnEmptyList()
+        {
+            using (TestDb db = new TestDb())
+            using (frmGCVote f = new frmGCVote())
+            {
+                Params.Set("UseProxyServer", true);
+                Params.Set("ProxyServerAddress", "127.0.0.1");
+                Params.Set("ProxyServerPort", "1");
+                f.PerformLoad();
+                f.WaypointList.Add("GC23734");
+                f.PerformLoad();
+                Assert.NotNull(Get<System.Net.WebClient>(f, "client"));
+            }
+        }
+
+        [Fact]
         public void BuddyAddAndRemove()
         {
             using (TestDb db = new TestDb())

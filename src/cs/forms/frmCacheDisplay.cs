@@ -135,9 +135,11 @@ namespace cs
         {
             if (cbStatus.SelectedIndex >= 0 && cbStatus.SelectedIndex != cache.Status)
             {
+                int oldStatus = cache.Status;
                 cache.Status = cbStatus.SelectedIndex;
                 if (cache.SaveToDatabase() < 0)
                 {
+                    cache.Status = oldStatus;
                     Global.ErrorMessage("Fehler beim Speichern des Caches:\r\n" + cache.LastError);
                     return;
                 }

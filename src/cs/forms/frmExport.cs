@@ -99,7 +99,8 @@ namespace cs
       cbHomes.Items.Clear();
       foreach (NameIdRecord listname in WPListen)
         cbHomes.Items.Add(listname.ListName);
-      cbHomes.SelectedIndex = 0;
+      if (cbHomes.Items.Count > 0)
+        cbHomes.SelectedIndex = 0;
     } // ReadAllHomes()
 
     void ReadAllTemplates()
@@ -158,7 +159,7 @@ namespace cs
 
     private void btnStart_Click(object sender, EventArgs e)
     {
-      if (ChosenList.Count < 1)
+      if (ChosenList == null || ChosenList.Count < 1)
       {
         Global.InfoWindow("Die gewählte Liste enthält keine Caches.");
         return;

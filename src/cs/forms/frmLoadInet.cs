@@ -56,6 +56,7 @@ namespace cs
             StartPosition = FormStartPosition.CenterParent;
             Text = "Datei wird geladen";
             Shown += new EventHandler(frmLoadInet_Shown);
+            FormClosing += new FormClosingEventHandler(frmLoadInet_FormClosing);
             ResumeLayout(false);
         }
 
@@ -102,6 +103,16 @@ namespace cs
             client.Dispose();
             client = null;
             Close();
+        }
+
+        // Schließen während des Ladens wie "Abbrechen": das Fenster schließt erst, wenn der Download beendet ist
+        private void frmLoadInet_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (client != null && LoadResult == 1)
+            {
+                e.Cancel = true;
+                btnCancel_Click(sender, e);
+            }
         }
 
         private void btnCancel_Click(object sender, EventArgs e)

@@ -276,10 +276,15 @@ namespace cs
                         if (reader.HasAttributes)
                             while (reader.MoveToNextAttribute())
                                 al.Add(reader.Name + "=" + reader.Value);
-                        reader.Read();
-                        while (reader.NodeType != XmlNodeType.Text && reader.NodeType != XmlNodeType.EndElement)
+                        // leeres Element (<x/>) hat keinen Text: nicht in das nächste Element weiterlesen
+                        reader.MoveToElement();
+                        if (!reader.IsEmptyElement)
+                        {
                             reader.Read();
-                        content = reader.Value;
+                            while (reader.NodeType != XmlNodeType.Text && reader.NodeType != XmlNodeType.EndElement)
+                                reader.Read();
+                            content = reader.Value;
+                        }
                     }
                     else if (reader.NodeType == XmlNodeType.EndElement)
                     {

@@ -639,6 +639,9 @@ namespace cs
 					fis = di.GetFiles(wp + "*.*", SearchOption.TopDirectoryOnly);
 					foreach (FileInfo fi in fis)
 					{
+						// nur WP.* und WP_*: nicht die Dateien eines Caches, dessen Waypoint mit diesem beginnt
+						if (fi.Name.Length > wp.Length && fi.Name[wp.Length] != '.' && fi.Name[wp.Length] != '_')
+							continue;
 						retlist.Add(fi.Name);
 					}
 				}
@@ -750,7 +753,7 @@ namespace cs
 			Application.DoEvents();
 
 			// Erst mal alle vorher gesetzen Not-Available-WPs wieder auf available setzen (wurden sonst nie gelöscht)
-			DBFunc.DMLCommand("UPDATE Caches SET Status=0 WHERE Waypoint LIKE 'GC%' AND Status=2");
+			DBFunc.DMLCommand("UPDATE Caches SET Status=0 WHERE Waypoint LIKE 'GC%' AND Status=1");
 
 			// Caches 'auf Archiv' setzen
 			SQLiteTransaction dbTransaction = null;
@@ -1230,6 +1233,9 @@ namespace cs
 				fis = dirinfo.GetFiles(waypoint+"*.*", SearchOption.TopDirectoryOnly);
 				foreach (FileInfo fi in fis)
 				{
+					// nur WP.* und WP_*: nicht die Dateien eines Caches, dessen Waypoint mit diesem beginnt
+					if (fi.Name.Length > waypoint.Length && fi.Name[waypoint.Length] != '.' && fi.Name[waypoint.Length] != '_')
+						continue;
 					fldl++;
 					try
 					{
