@@ -625,6 +625,12 @@ namespace cs
 			fillListView();
 
 		}
+		// Eine Datei aus GetFiles(wp + "*.*") gehört zum Cache wp, wenn sie WP.* oder WP_* heißt,
+		// nicht zu einem Cache, dessen Waypoint nur mit wp beginnt
+		private static bool IsFileOfWaypoint(string fileName, string wp)
+		{
+			return fileName.Length == wp.Length || fileName[wp.Length] == '.' || fileName[wp.Length] == '_';
+		}
 		private List<string> GetFileListFromWaypointList(string[] WPList, string sourceDir)
 		{
 			try
@@ -639,8 +645,7 @@ namespace cs
 					fis = di.GetFiles(wp + "*.*", SearchOption.TopDirectoryOnly);
 					foreach (FileInfo fi in fis)
 					{
-						// nur WP.* und WP_*: nicht die Dateien eines Caches, dessen Waypoint mit diesem beginnt
-						if (fi.Name.Length > wp.Length && fi.Name[wp.Length] != '.' && fi.Name[wp.Length] != '_')
+						if (!IsFileOfWaypoint(fi.Name, wp))
 							continue;
 						retlist.Add(fi.Name);
 					}
@@ -1233,8 +1238,7 @@ namespace cs
 				fis = dirinfo.GetFiles(waypoint+"*.*", SearchOption.TopDirectoryOnly);
 				foreach (FileInfo fi in fis)
 				{
-					// nur WP.* und WP_*: nicht die Dateien eines Caches, dessen Waypoint mit diesem beginnt
-					if (fi.Name.Length > waypoint.Length && fi.Name[waypoint.Length] != '.' && fi.Name[waypoint.Length] != '_')
+					if (!IsFileOfWaypoint(fi.Name, waypoint))
 						continue;
 					fldl++;
 					try
