@@ -234,10 +234,8 @@ namespace CSnet.Tests
                 Get<CheckBox>(f, "ckLogs").Checked = false;
                 Get<CheckBox>(f, "ckHints").Checked = false;
                 Button start = Get<Button>(f, "btnStart");
-                Timer t = new Timer();
-                t.Interval = 1;
-                t.Tick += delegate { t.Stop(); start.PerformClick(); };
-                t.Start();
+                // der zweite Klick kommt im ersten DoEvents des Laufs an
+                f.BeginInvoke(new MethodInvoker(delegate { start.PerformClick(); }));
                 start.PerformClick();
                 Assert.Equal(new[] { "2 Beschreibungen konvertiert." }, dlg.Texts);
             }
