@@ -81,12 +81,12 @@ namespace cs
                 if (this.Arbeitsliste.Count == 1)
                     this.lblArbeitsliste.Text = "Die Arbeitsliste enthält 1 Waypoint.";
                 else
-                    this.lblArbeitsliste.Text = "Die Arbeitsliste enthält " + (object)this.Arbeitsliste.Count + " Waypoints.";
+                    this.lblArbeitsliste.Text = "Die Arbeitsliste enthält " + this.Arbeitsliste.Count + " Waypoints.";
                 this.cbLoganz.SelectedIndex = 6;
                 this.cbMinsize.SelectedIndex = 0;
                 this.cbHints.SelectedIndex = 0;
-                foreach (NamedCoord allHome in Global.ALL_HOMES)
-                    this.cbHomes.Items.Add((object)allHome.Name);
+                foreach (NamedCoord home in Global.ALL_HOMES)
+                    this.cbHomes.Items.Add(home.Name);
                 this.cbHomes.SelectedIndex = 0;
                 this.outputDir = Params.GetString("OutputDir", Path.Combine(FileFunctions.GetExeDir(), "out"));
                 this.workingDir = Params.GetString("WorkingDir", FileFunctions.GetExeDir());
@@ -220,9 +220,9 @@ namespace cs
                 MessageBox.Show("Fehler beim Öffnen der Datei '" + this.tbTemplate.Text + "': " + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
-            string str;
-            while ((str = streamReader.ReadLine()) != null)
-                this.template = this.template + str + "\r\n";
+            string line;
+            while ((line = streamReader.ReadLine()) != null)
+                this.template = this.template + line + "\r\n";
             streamReader.Close();
             if (this.rbOutputdir.Checked)
             {
@@ -233,12 +233,10 @@ namespace cs
                 {
                     if (fileInfo.Name.IndexOf("_converted") < 0)
                     {
-                        char[] chArray = new char[1] { '.' };
-                        string[] strArray = fileInfo.Name.Split(chArray);
-                        this.Arbeitsliste.Add(strArray[0]);
+                        this.Arbeitsliste.Add(fileInfo.Name.Split('.')[0]);
                     }
                 }
-                this.lblArbeitsliste.Text = "Das Ausgabeverzeichnis enthält " + (object)this.Arbeitsliste.Count + " Cachebeschreibungen.";
+                this.lblArbeitsliste.Text = "Das Ausgabeverzeichnis enthält " + this.Arbeitsliste.Count + " Cachebeschreibungen.";
             }
             this.progBar.Maximum = this.Arbeitsliste.Count;
             this.progBar.Minimum = 0;
@@ -281,8 +279,7 @@ namespace cs
                 SQLiteDataReader sqLiteDataReader = sqLiteCommand.ExecuteReader();
                 while (sqLiteDataReader.Read())
                 {
-                    string lower = sqLiteDataReader.GetString(0).ToLower();
-                    this.Buddyliste.Add(lower);
+                    this.Buddyliste.Add(sqLiteDataReader.GetString(0).ToLower());
                 }
                 sqLiteDataReader.Close();
             }
@@ -306,7 +303,7 @@ namespace cs
         private int HandleCache(string wp)
         {
             string filename = Path.Combine(this.outputDir, wp + "_converted.html");
-            DescrSources descrSources;
+            DescrSources source;
             List<LogEntry> logList = null;
             DateTime firstFoundDate = new DateTime(2100, 12, 31);
             DateTime lastFoundDate = new DateTime(1900, 1, 1);
@@ -319,43 +316,43 @@ namespace cs
                 logLimit = 0;
             if (this.ckKeep.Checked && File.Exists(filename))
                 return 1;
-            CacheRec cacheRec1 = new CacheRec(wp, true);
-            if (!cacheRec1.LoadedFromDatabase)
+            CacheRec cacheRec = new CacheRec(wp, true);
+            if (!cacheRec.LoadedFromDatabase)
                 return 2;
-            bool hasDbDescription = cacheRec1.ShortDescription != "" || cacheRec1.LongDescription != "";
+            bool hasDbDescription = cacheRec.ShortDescription != "" || cacheRec.LongDescription != "";
             bool hasFile = File.Exists(Path.Combine(this.outputDir, wp + ".html"));
             DateTime sourceDate;
             if (hasDbDescription && hasFile)
             {
                 FileInfo fileInfo = new FileInfo(Path.Combine(this.outputDir, wp + ".html"));
                 if (this.rbUseGPX.Checked)
-                    descrSources = DescrSources.FromDatabase;
+                    source = DescrSources.FromDatabase;
                 else if (this.rbUseLoaded.Checked)
                 {
-                    descrSources = DescrSources.FromFile;
+                    source = DescrSources.FromFile;
                 }
                 else
                 {
-                    descrSources = fileInfo.CreationTime <= cacheRec1.LastUpdated ? DescrSources.FromDatabase : DescrSources.FromFile;
+                    source = fileInfo.CreationTime <= cacheRec.LastUpdated ? DescrSources.FromDatabase : DescrSources.FromFile;
                 }
-                sourceDate = descrSources != DescrSources.FromDatabase ? fileInfo.CreationTime : cacheRec1.LastUpdated;
+                sourceDate = source != DescrSources.FromDatabase ? fileInfo.CreationTime : cacheRec.LastUpdated;
             }
             else if (hasDbDescription)
             {
-                descrSources = DescrSources.FromDatabase;
-                sourceDate = cacheRec1.LastUpdated;
+                source = DescrSources.FromDatabase;
+                sourceDate = cacheRec.LastUpdated;
             }
             else if (hasFile)
             {
-                descrSources = DescrSources.FromFile;
+                source = DescrSources.FromFile;
                 FileInfo fileInfo = new FileInfo(Path.Combine(this.outputDir, wp + ".html"));
                 sourceDate = fileInfo.CreationTime;
             }
             else
                 return 3;
-            if (descrSources == DescrSources.FromFile)
+            if (source == DescrSources.FromFile)
             {
-                gcParser = new GCParser(cacheRec1);
+                gcParser = new GCParser(cacheRec);
                 if (logLimit > 0)
                 {
                     gcParser.MaxLogs = logLimit;
@@ -366,28 +363,28 @@ namespace cs
                 if (parseResult == 0)
                 {
                     watchers = gcParser.Watchers;
-                    cacheRec1.Name = HttpUtility.HtmlDecode(gcParser.ParsedCacheName);
-                    cacheRec1.Owner = HttpUtility.HtmlDecode(gcParser.ParsedCacheOwner);
-                    cacheRec1.NameAndOwner = cacheRec1.Name + " by " + cacheRec1.Owner;
-                    cacheRec1.Datehidden = gcParser.ParsedDateHidden;
-                    cacheRec1.Difficulty = gcParser.ParsedDifficulty;
-                    cacheRec1.Terrain = gcParser.ParsedTerrain;
-                    cacheRec1.PlacedBy = gcParser.ParsedPlacedBy;
-                    cacheRec1.FKCountry = gcParser.ParsedFK_Country;
-                    cacheRec1.FillCountryFromFK();
-                    cacheRec1.FKState = gcParser.ParsedFK_State;
-                    cacheRec1.FillStateFromFK();
-                    cacheRec1.FKType = gcParser.ParsedFK_Cachetype;
-                    cacheRec1.FillTypeFromFK();
-                    cacheRec1.FKSize = gcParser.ParsedFK_Cachesize;
-                    cacheRec1.FillSizeFromFK();
-                    cacheRec1.AdditionalHint = gcParser.ParsedHints;
-                    cacheRec1.ShortDescription = HttpUtility.HtmlDecode(gcParser.ParsedShortDescription);
-                    cacheRec1.ShortDescriptionIsHTML = true;
-                    cacheRec1.LongDescription = HttpUtility.HtmlDecode(gcParser.ParsedLongDescription);
-                    cacheRec1.LongDescriptionIsHTML = true;
+                    cacheRec.Name = HttpUtility.HtmlDecode(gcParser.ParsedCacheName);
+                    cacheRec.Owner = HttpUtility.HtmlDecode(gcParser.ParsedCacheOwner);
+                    cacheRec.NameAndOwner = cacheRec.Name + " by " + cacheRec.Owner;
+                    cacheRec.Datehidden = gcParser.ParsedDateHidden;
+                    cacheRec.Difficulty = gcParser.ParsedDifficulty;
+                    cacheRec.Terrain = gcParser.ParsedTerrain;
+                    cacheRec.PlacedBy = gcParser.ParsedPlacedBy;
+                    cacheRec.FKCountry = gcParser.ParsedFK_Country;
+                    cacheRec.FillCountryFromFK();
+                    cacheRec.FKState = gcParser.ParsedFK_State;
+                    cacheRec.FillStateFromFK();
+                    cacheRec.FKType = gcParser.ParsedFK_Cachetype;
+                    cacheRec.FillTypeFromFK();
+                    cacheRec.FKSize = gcParser.ParsedFK_Cachesize;
+                    cacheRec.FillSizeFromFK();
+                    cacheRec.AdditionalHint = gcParser.ParsedHints;
+                    cacheRec.ShortDescription = HttpUtility.HtmlDecode(gcParser.ParsedShortDescription);
+                    cacheRec.ShortDescriptionIsHTML = true;
+                    cacheRec.LongDescription = HttpUtility.HtmlDecode(gcParser.ParsedLongDescription);
+                    cacheRec.LongDescriptionIsHTML = true;
                     if (this.ckWriteToDB.Checked)
-                        cacheRec1.SaveToDatabase();
+                        cacheRec.SaveToDatabase();
                     logList = gcParser.ParsedLogs;
                     foreach (LogEntry logEntry in logList)
                     {
@@ -409,30 +406,30 @@ namespace cs
                 else
                 {
                     watchers = 0;
-                    cacheRec1.Name = wp + " - Fehler aufgetreten";
-                    cacheRec1.Owner = "n/a";
-                    cacheRec1.NameAndOwner = cacheRec1.Name + " by " + cacheRec1.Owner;
-                    cacheRec1.Datehidden = Global.NullDate;
-                    cacheRec1.Difficulty = 0.0;
-                    cacheRec1.Terrain = 0.0;
-                    cacheRec1.PlacedBy = "n/a";
-                    cacheRec1.FKCountry = 0;
-                    cacheRec1.FKState = 0;
-                    cacheRec1.FKType = 0;
-                    cacheRec1.FKSize = 0;
-                    cacheRec1.AdditionalHint = "";
-                    cacheRec1.ShortDescription = "Fehler Nummer " + (object)parseResult + " beim Parsen der Beschreibung aufgetreten.";
-                    cacheRec1.ShortDescriptionIsHTML = true;
-                    cacheRec1.LongDescription = "Beim Parsen des Caches mit Waypoint " + wp + " ist der Fehler Nummer " + (object)parseResult + " aufgetreten.<br /><br />Wahrscheinliche Ursache dafür ist, dass der Cache entweder archiviert wurde oder es sich um einen Cache handelt, der Premium-Membern vorbehalten ist. Solche Caches kann das Programm leider nicht verarbeiten.";
-                    cacheRec1.LongDescriptionIsHTML = true;
+                    cacheRec.Name = wp + " - Fehler aufgetreten";
+                    cacheRec.Owner = "n/a";
+                    cacheRec.NameAndOwner = cacheRec.Name + " by " + cacheRec.Owner;
+                    cacheRec.Datehidden = Global.NullDate;
+                    cacheRec.Difficulty = 0.0;
+                    cacheRec.Terrain = 0.0;
+                    cacheRec.PlacedBy = "n/a";
+                    cacheRec.FKCountry = 0;
+                    cacheRec.FKState = 0;
+                    cacheRec.FKType = 0;
+                    cacheRec.FKSize = 0;
+                    cacheRec.AdditionalHint = "";
+                    cacheRec.ShortDescription = "Fehler Nummer " + parseResult + " beim Parsen der Beschreibung aufgetreten.";
+                    cacheRec.ShortDescriptionIsHTML = true;
+                    cacheRec.LongDescription = "Beim Parsen des Caches mit Waypoint " + wp + " ist der Fehler Nummer " + parseResult + " aufgetreten.<br /><br />Wahrscheinliche Ursache dafür ist, dass der Cache entweder archiviert wurde oder es sich um einen Cache handelt, der Premium-Membern vorbehalten ist. Solche Caches kann das Programm leider nicht verarbeiten.";
+                    cacheRec.LongDescriptionIsHTML = true;
                 }
             }
             else
             {
-                if (!cacheRec1.ShortDescriptionIsHTML)
-                    cacheRec1.ShortDescription = cacheRec1.ShortDescription.Replace("\n", "<br />");
-                if (!cacheRec1.LongDescriptionIsHTML)
-                    cacheRec1.LongDescription = cacheRec1.LongDescription.Replace("\n", "<br />");
+                if (!cacheRec.ShortDescriptionIsHTML)
+                    cacheRec.ShortDescription = cacheRec.ShortDescription.Replace("\n", "<br />");
+                if (!cacheRec.LongDescriptionIsHTML)
+                    cacheRec.LongDescription = cacheRec.LongDescription.Replace("\n", "<br />");
                 logList = new List<LogEntry>();
                 if (Global.OpenDB())
                 {
@@ -479,9 +476,9 @@ namespace cs
                     }
                 }
             }
-            if (cacheRec1.LongDescriptionIsHTML)
+            if (cacheRec.LongDescriptionIsHTML)
             {
-                HtmlRemover htmlRemover = new HtmlRemover(cacheRec1.LongDescription);
+                HtmlRemover htmlRemover = new HtmlRemover(cacheRec.LongDescription);
                 if (this.ckRmBody.Checked)
                     htmlRemover.RemoveBody();
                 if (this.ckRmStyle.Checked)
@@ -498,13 +495,13 @@ namespace cs
                     htmlRemover.RemoveTable();
                 if (this.ckRmAllHtml.Checked)
                     htmlRemover.RemoveAll();
-                cacheRec1.LongDescription = htmlRemover.Content;
+                cacheRec.LongDescription = htmlRemover.Content;
             }
             if (!this.ckHints.Checked)
-                cacheRec1.AdditionalHint = "";
-            TemplateReplacer templateReplacer = new TemplateReplacer(cacheRec1, descrSources);
-            int result1;
-            int maxLogs = !this.ckLogs.Checked ? 0 : int.TryParse(this.cbLoganz.Text, out result1) ? result1 : 999999;
+                cacheRec.AdditionalHint = "";
+            TemplateReplacer templateReplacer = new TemplateReplacer(cacheRec, source);
+            int logCount;
+            int maxLogs = !this.ckLogs.Checked ? 0 : int.TryParse(this.cbLoganz.Text, out logCount) ? logCount : 999999;
             templateReplacer.MaxLogs = maxLogs;
             templateReplacer.Template = this.template;
             templateReplacer.SourceDate = sourceDate;
@@ -513,60 +510,57 @@ namespace cs
             templateReplacer.HintDecoding = this.cbHints.SelectedIndex;
             templateReplacer.NrOfWatchers = watchers;
             templateReplacer.DoReplace();
-            int result2;
-            int minSize = int.TryParse(this.cbMinsize.Text, out result2) ? result2 : 0;
+            int minSizeValue;
+            int minSize = int.TryParse(this.cbMinsize.Text, out minSizeValue) ? minSizeValue : 0;
             templateReplacer.ProcessCacheObjects(true, this.ckImages.Checked, minSize);
-            string str1 = templateReplacer.HTMLResult;
-            if (gcParser != null && this.ckImages.Checked && str1.IndexOf("<!-- #CACHEIMAGES# -->") >= 0)
+            string html = templateReplacer.HTMLResult;
+            if (gcParser != null && this.ckImages.Checked && html.IndexOf("<!-- #CACHEIMAGES# -->") >= 0)
             {
                 int imageCount = 0;
-                string newValue = "";
+                string imagesHtml = "";
                 if (gcParser.ParsedObjectList.Count > 0)
                 {
-                    foreach (ParsedObject parsedObject in gcParser.ParsedObjectList)
+                    foreach (ParsedObject p in gcParser.ParsedObjectList)
                     {
-                        ParsedObject p = parsedObject;
-                        if ((int)p.ObjectType == 0 || p.ObjectType == ParsedObjectTypes.RemoteImage)
+                        if (p.ObjectType == ParsedObjectTypes.Image || p.ObjectType == ParsedObjectTypes.RemoteImage)
                         {
                             ++imageCount;
-                            newValue = newValue + "<img src=\"" + Path.GetFileName(p.Filename) + "\"><br />" + p.Name + "<br />" + p.Description + "<br />";
+                            imagesHtml = imagesHtml + "<img src=\"" + Path.GetFileName(p.Filename) + "\"><br />" + p.Name + "<br />" + p.Description + "<br />";
                         }
                     }
-                    if (newValue != "")
-                        str1 = str1.Replace("<!-- #CACHEIMAGES# -->", newValue);
+                    if (imagesHtml != "")
+                        html = html.Replace("<!-- #CACHEIMAGES# -->", imagesHtml);
                 }
             }
-            if (gcParser != null && str1.IndexOf("<!-- #TRAVELBUGS# -->") >= 0)
+            if (gcParser != null && html.IndexOf("<!-- #TRAVELBUGS# -->") >= 0)
             {
                 int travellerCount = 0;
-                string newValue = "";
+                string travellerLinks = "";
                 if (gcParser.ParsedObjectList.Count > 0)
                 {
-                    foreach (ParsedObject parsedObject in gcParser.ParsedObjectList)
+                    foreach (ParsedObject p in gcParser.ParsedObjectList)
                     {
-                        ParsedObject p = parsedObject;
                         if (p.ObjectType == ParsedObjectTypes.Traveller)
                             ++travellerCount;
                     }
-                    foreach (ParsedObject parsedObject in gcParser.ParsedObjectList)
+                    foreach (ParsedObject p in gcParser.ParsedObjectList)
                     {
-                        ParsedObject p = parsedObject;
                         if (p.ObjectType == ParsedObjectTypes.Traveller)
                         {
-                            if (newValue == "")
-                                newValue = Global.SingularPlural(travellerCount, "momentaner", " momentane") + " Traveller: <a href=\"" + p.Url + "\">" + p.Name + "</a>";
+                            if (travellerLinks == "")
+                                travellerLinks = Global.SingularPlural(travellerCount, "momentaner", " momentane") + " Traveller: <a href=\"" + p.Url + "\">" + p.Name + "</a>";
                             else
-                                newValue = newValue + ", <a href=\"" + p.Url + "\">" + p.Name + "</a>";
+                                travellerLinks = travellerLinks + ", <a href=\"" + p.Url + "\">" + p.Name + "</a>";
                         }
                     }
-                    str1 = str1.Replace("<!-- #TRAVELBUGS# -->", newValue);
+                    html = html.Replace("<!-- #TRAVELBUGS# -->", travellerLinks);
                 }
             }
             StreamWriter streamWriter = null;
             try
             {
                 streamWriter = new StreamWriter(Path.Combine(this.outputDir, wp + "_converted.html"), false, Encoding.UTF8);
-                streamWriter.WriteLine(str1);
+                streamWriter.WriteLine(html);
             }
             catch
             {
@@ -658,10 +652,10 @@ namespace cs
             this.tabPage2.SuspendLayout();
             this.groupBox4.SuspendLayout();
             this.SuspendLayout();
-            this.panel1.Controls.Add((Control)this.progBar);
-            this.panel1.Controls.Add((Control)this.label4);
-            this.panel1.Controls.Add((Control)this.btnClose);
-            this.panel1.Controls.Add((Control)this.btnStart);
+            this.panel1.Controls.Add(this.progBar);
+            this.panel1.Controls.Add(this.label4);
+            this.panel1.Controls.Add(this.btnClose);
+            this.panel1.Controls.Add(this.btnStart);
             this.panel1.Dock = DockStyle.Bottom;
             this.panel1.Location = new Point(0, 377);
             this.panel1.Name = "panel1";
@@ -692,7 +686,7 @@ namespace cs
             this.btnStart.Text = "Start";
             this.btnStart.UseVisualStyleBackColor = true;
             this.btnStart.Click += new EventHandler(this.btnStart_Click);
-            this.panel2.Controls.Add((Control)this.lblArbeitsliste);
+            this.panel2.Controls.Add(this.lblArbeitsliste);
             this.panel2.Dock = DockStyle.Top;
             this.panel2.Location = new Point(0, 0);
             this.panel2.Name = "panel2";
@@ -704,13 +698,13 @@ namespace cs
             this.lblArbeitsliste.Size = new Size(67, 13);
             this.lblArbeitsliste.TabIndex = 0;
             this.lblArbeitsliste.Text = "lblArbeitsliste";
-            this.panel3.Controls.Add((Control)this.groupBox1);
+            this.panel3.Controls.Add(this.groupBox1);
             this.panel3.Dock = DockStyle.Fill;
             this.panel3.Location = new Point(0, 22);
             this.panel3.Name = "panel3";
             this.panel3.Size = new Size(485, 355);
             this.panel3.TabIndex = 3;
-            this.groupBox1.Controls.Add((Control)this.tabControl1);
+            this.groupBox1.Controls.Add(this.tabControl1);
             this.groupBox1.Dock = DockStyle.Fill;
             this.groupBox1.Location = new Point(0, 0);
             this.groupBox1.Name = "groupBox1";
@@ -718,32 +712,32 @@ namespace cs
             this.groupBox1.TabIndex = 0;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "Optionen";
-            this.tabControl1.Controls.Add((Control)this.tabPage1);
-            this.tabControl1.Controls.Add((Control)this.tabPage2);
+            this.tabControl1.Controls.Add(this.tabPage1);
+            this.tabControl1.Controls.Add(this.tabPage2);
             this.tabControl1.Dock = DockStyle.Fill;
             this.tabControl1.Location = new Point(3, 16);
             this.tabControl1.Name = "tabControl1";
             this.tabControl1.SelectedIndex = 0;
             this.tabControl1.Size = new Size(479, 336);
             this.tabControl1.TabIndex = 4;
-            this.tabPage1.Controls.Add((Control)this.ckCountAllLogs);
-            this.tabPage1.Controls.Add((Control)this.ckWriteToDB);
-            this.tabPage1.Controls.Add((Control)this.btnTemplate);
-            this.tabPage1.Controls.Add((Control)this.tbTemplate);
-            this.tabPage1.Controls.Add((Control)this.label5);
-            this.tabPage1.Controls.Add((Control)this.groupBox3);
-            this.tabPage1.Controls.Add((Control)this.cbHomes);
-            this.tabPage1.Controls.Add((Control)this.label3);
-            this.tabPage1.Controls.Add((Control)this.label2);
-            this.tabPage1.Controls.Add((Control)this.cbMinsize);
-            this.tabPage1.Controls.Add((Control)this.groupBox2);
-            this.tabPage1.Controls.Add((Control)this.cbHints);
-            this.tabPage1.Controls.Add((Control)this.ckHints);
-            this.tabPage1.Controls.Add((Control)this.ckImages);
-            this.tabPage1.Controls.Add((Control)this.label1);
-            this.tabPage1.Controls.Add((Control)this.cbLoganz);
-            this.tabPage1.Controls.Add((Control)this.ckLogs);
-            this.tabPage1.Controls.Add((Control)this.ckKeep);
+            this.tabPage1.Controls.Add(this.ckCountAllLogs);
+            this.tabPage1.Controls.Add(this.ckWriteToDB);
+            this.tabPage1.Controls.Add(this.btnTemplate);
+            this.tabPage1.Controls.Add(this.tbTemplate);
+            this.tabPage1.Controls.Add(this.label5);
+            this.tabPage1.Controls.Add(this.groupBox3);
+            this.tabPage1.Controls.Add(this.cbHomes);
+            this.tabPage1.Controls.Add(this.label3);
+            this.tabPage1.Controls.Add(this.label2);
+            this.tabPage1.Controls.Add(this.cbMinsize);
+            this.tabPage1.Controls.Add(this.groupBox2);
+            this.tabPage1.Controls.Add(this.cbHints);
+            this.tabPage1.Controls.Add(this.ckHints);
+            this.tabPage1.Controls.Add(this.ckImages);
+            this.tabPage1.Controls.Add(this.label1);
+            this.tabPage1.Controls.Add(this.cbLoganz);
+            this.tabPage1.Controls.Add(this.ckLogs);
+            this.tabPage1.Controls.Add(this.ckKeep);
             this.tabPage1.Location = new Point(4, 22);
             this.tabPage1.Name = "tabPage1";
             this.tabPage1.Padding = new Padding(3);
@@ -779,8 +773,8 @@ namespace cs
             this.label5.Size = new Size(54, 13);
             this.label5.TabIndex = 17;
             this.label5.Text = "Template:";
-            this.groupBox3.Controls.Add((Control)this.rbOutputdir);
-            this.groupBox3.Controls.Add((Control)this.rbWorklist);
+            this.groupBox3.Controls.Add(this.rbOutputdir);
+            this.groupBox3.Controls.Add(this.rbWorklist);
             this.groupBox3.Location = new Point(230, 191);
             this.groupBox3.Name = "groupBox3";
             this.groupBox3.Size = new Size(226, 86);
@@ -823,21 +817,21 @@ namespace cs
             this.label2.Text = "Pixel (kürzere Kante)";
             this.cbMinsize.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cbMinsize.FormattingEnabled = true;
-            this.cbMinsize.Items.AddRange(new object[5]
+            this.cbMinsize.Items.AddRange(new object[]
             {
-        (object) "alle ausgeben",
-        (object) "30",
-        (object) "50",
-        (object) "75",
-        (object) "100"
+        "alle ausgeben",
+        "30",
+        "50",
+        "75",
+        "100"
             });
             this.cbMinsize.Location = new Point(230, 85);
             this.cbMinsize.Name = "cbMinsize";
             this.cbMinsize.Size = new Size(98, 21);
             this.cbMinsize.TabIndex = 12;
-            this.groupBox2.Controls.Add((Control)this.rbUseNewest);
-            this.groupBox2.Controls.Add((Control)this.rbUseLoaded);
-            this.groupBox2.Controls.Add((Control)this.rbUseGPX);
+            this.groupBox2.Controls.Add(this.rbUseNewest);
+            this.groupBox2.Controls.Add(this.rbUseLoaded);
+            this.groupBox2.Controls.Add(this.rbUseGPX);
             this.groupBox2.Location = new Point(16, 191);
             this.groupBox2.Name = "groupBox2";
             this.groupBox2.Size = new Size(200, 86);
@@ -869,11 +863,11 @@ namespace cs
             this.rbUseGPX.UseVisualStyleBackColor = true;
             this.cbHints.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cbHints.FormattingEnabled = true;
-            this.cbHints.Items.AddRange(new object[3]
+            this.cbHints.Items.AddRange(new object[]
             {
-        (object) "als Klartext",
-        (object) "ROT13-codiert",
-        (object) "weiß auf weiß"
+        "als Klartext",
+        "ROT13-codiert",
+        "weiß auf weiß"
             });
             this.cbHints.Location = new Point(207, 108);
             this.cbHints.Name = "cbHints";
@@ -907,17 +901,17 @@ namespace cs
             this.label1.Text = "Logs";
             this.cbLoganz.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cbLoganz.FormattingEnabled = true;
-            this.cbLoganz.Items.AddRange(new object[9]
+            this.cbLoganz.Items.AddRange(new object[]
             {
-        (object) "3",
-        (object) "5",
-        (object) "10",
-        (object) "15",
-        (object) "20",
-        (object) "30",
-        (object) "50",
-        (object) "100",
-        (object) "alle"
+        "3",
+        "5",
+        "10",
+        "15",
+        "20",
+        "30",
+        "50",
+        "100",
+        "alle"
             });
             this.cbLoganz.Location = new Point(266, 37);
             this.cbLoganz.Name = "cbLoganz";
@@ -940,7 +934,7 @@ namespace cs
             this.ckKeep.TabIndex = 4;
             this.ckKeep.Text = "Bereits vorhandene Beschreibungen behalten";
             this.ckKeep.UseVisualStyleBackColor = true;
-            this.tabPage2.Controls.Add((Control)this.groupBox4);
+            this.tabPage2.Controls.Add(this.groupBox4);
             this.tabPage2.Location = new Point(4, 22);
             this.tabPage2.Name = "tabPage2";
             this.tabPage2.Padding = new Padding(3);
@@ -948,14 +942,14 @@ namespace cs
             this.tabPage2.TabIndex = 1;
             this.tabPage2.Text = "HTML-Reformatierung";
             this.tabPage2.UseVisualStyleBackColor = true;
-            this.groupBox4.Controls.Add((Control)this.ckRmAllHtml);
-            this.groupBox4.Controls.Add((Control)this.ckRmTables);
-            this.groupBox4.Controls.Add((Control)this.ckRmLinks);
-            this.groupBox4.Controls.Add((Control)this.ckRmColors);
-            this.groupBox4.Controls.Add((Control)this.ckRmImg);
-            this.groupBox4.Controls.Add((Control)this.ckRmFont);
-            this.groupBox4.Controls.Add((Control)this.ckRmStyle);
-            this.groupBox4.Controls.Add((Control)this.ckRmBody);
+            this.groupBox4.Controls.Add(this.ckRmAllHtml);
+            this.groupBox4.Controls.Add(this.ckRmTables);
+            this.groupBox4.Controls.Add(this.ckRmLinks);
+            this.groupBox4.Controls.Add(this.ckRmColors);
+            this.groupBox4.Controls.Add(this.ckRmImg);
+            this.groupBox4.Controls.Add(this.ckRmFont);
+            this.groupBox4.Controls.Add(this.ckRmStyle);
+            this.groupBox4.Controls.Add(this.ckRmBody);
             this.groupBox4.Dock = DockStyle.Fill;
             this.groupBox4.Location = new Point(3, 3);
             this.groupBox4.Name = "groupBox4";
@@ -1039,11 +1033,11 @@ namespace cs
             this.ckCountAllLogs.UseVisualStyleBackColor = true;
             this.AutoScaleDimensions = new SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl)this.btnClose;
+            this.CancelButton = this.btnClose;
             this.ClientSize = new Size(485, 441);
-            this.Controls.Add((Control)this.panel3);
-            this.Controls.Add((Control)this.panel2);
-            this.Controls.Add((Control)this.panel1);
+            this.Controls.Add(this.panel3);
+            this.Controls.Add(this.panel2);
+            this.Controls.Add(this.panel1);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
