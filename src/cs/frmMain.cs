@@ -44,10 +44,10 @@ namespace cs
 			{
 				if (arguments[i].ToUpper().StartsWith("DEBUG="))
 				{
-					string[] ersatz = arguments[i].Split('=');
-					if (ersatz.Length == 2)
+					string[] parts = arguments[i].Split('=');
+					if (parts.Length == 2)
 					{
-						Global.DEBUGFILE = ersatz[1];
+						Global.DEBUGFILE = parts[1];
 						// Debug-Datei löschen, da sie mit append weiter benutzt werden soll
 						try
 						{
@@ -101,7 +101,7 @@ namespace cs
 			FileInfo _asmInfo = new FileInfo(Assembly.GetEntryAssembly().Location);
 
 			Global.Log("frmMain().5");
-			ActiveOutputDir = Params.GetString("OutputDir", _asmInfo.DirectoryName.ToString());
+			ActiveOutputDir = Params.GetString("OutputDir", _asmInfo.DirectoryName);
 
 			Global.Log("frmMain().6");
 
@@ -228,7 +228,7 @@ namespace cs
 			FileInfo _asmInfo = new FileInfo(Assembly.GetEntryAssembly().Location);
 
 			Global.Log("FillOutputTree.2");
-			string outputDir = Params.GetString("OutputDir", _asmInfo.DirectoryName.ToString());
+			string outputDir = Params.GetString("OutputDir", _asmInfo.DirectoryName);
 
 			Global.Log("FillOutputTree.3");
 			tvDir.Nodes.Clear();
@@ -272,7 +272,6 @@ namespace cs
 			// Momentan in der Datenbank vorhandene Waypointlisten als Insert-Optionen im quickextrakt einsetzen
 			mnuCL_cbWPLists.Items.Clear();
 			mnuCL_cbWPLists2.Items.Clear();
-			DBFunc.ReadListNames();
 
 			Global.Log("frmMain.Shown.6");
 			foreach (NameIdRecord ni in DBFunc.ReadListNames())
@@ -416,7 +415,7 @@ namespace cs
 		}
 		private void lvCaches_ColumnClick(object sender, ColumnClickEventArgs e)
 		{
-			// Wenn das Ergebnis auf den gleichen Wert zurückgeht , sollen die Einträge invertiert werden
+			// Wurde dieselbe Spalte erneut angeklickt, wird die Sortierrichtung umgekehrt
 			if (e.Column == lvwColumnSorter.SortColumn)
 			{
 				if (lvwColumnSorter.Order == SortOrder.Ascending)
@@ -580,7 +579,7 @@ namespace cs
 			toolStripProgressBar1.Value = 0;
 			foreach (string filename in dirContent)
 			{
-				#region Loop des Vorfalls
+				#region Datei verschieben
 				bool doCopy = true;
 				try
 				{
@@ -637,11 +636,9 @@ namespace cs
 			{
 				List<string> retlist = new List<string>();
 				DirectoryInfo di = new DirectoryInfo(sourceDir);
-				string wp;
 				FileInfo[] fis;
-				foreach (string wayp in WPList)
+				foreach (string wp in WPList)
 				{
-					wp = wayp;
 					fis = di.GetFiles(wp + "*.*", SearchOption.TopDirectoryOnly);
 					foreach (FileInfo fi in fis)
 					{
@@ -918,7 +915,7 @@ namespace cs
 		#region Treestuff
 		private void lvCaches_ItemDrag(object sender, ItemDragEventArgs e)
 		{
-			// Alle markierten Eintragseinkopien in einen Array fassen 
+			// Alle markierten Einträge in ein Array fassen
 			System.Collections.Generic.List<string> cacheList = new List<string>((sender as ListView).SelectedItems.Count);
 
 			foreach (ListViewItem lvi in (sender as ListView).SelectedItems)
@@ -1015,7 +1012,7 @@ namespace cs
 				ActiveOutputDir = theNode.Tag as string;
 				try
 				{
-					DirectoryInfo di = Directory.CreateDirectory(Path.Combine(ActiveOutputDir, newdir));
+					Directory.CreateDirectory(Path.Combine(ActiveOutputDir, newdir));
 					FillOutputTree();
 				}
 				catch (Exception exc)
@@ -1230,17 +1227,16 @@ namespace cs
 				"sowie die Landkarte und alle Bilder, soweit vorhanden).\r\n\r\nWirklich löschen?"))
 				return;
 
-			int fldl=0;
+			int fileCount=0;
 			foreach (string waypoint in cacheList)
 			{
 				DirectoryInfo dirinfo = new DirectoryInfo(ActiveOutputDir);
-				FileInfo[] fis = null;
-				fis = dirinfo.GetFiles(waypoint+"*.*", SearchOption.TopDirectoryOnly);
+				FileInfo[] fis = dirinfo.GetFiles(waypoint+"*.*", SearchOption.TopDirectoryOnly);
 				foreach (FileInfo fi in fis)
 				{
 					if (!IsFileOfWaypoint(fi.Name, waypoint))
 						continue;
-					fldl++;
+					fileCount++;
 					try
 					{
 						File.Delete(fi.FullName);
@@ -1250,7 +1246,7 @@ namespace cs
 				}
 			}
 			fillListView();
-			Global.InfoIfWanted(fldl.ToString() + " Dateien von " + cacheList.Count + " Caches aus dem Ausgabeverzeichnis " + ActiveOutputDir + " wurden gelöscht.");
+			Global.InfoIfWanted(fileCount.ToString() + " Dateien von " + cacheList.Count + " Caches aus dem Ausgabeverzeichnis " + ActiveOutputDir + " wurden gelöscht.");
 		}
 		private void mnuCL_cbWPLists2_Click(object sender, EventArgs e)
 		{// alle markierten Caches in die gewählte Waypointliste aufnehmen
