@@ -81,7 +81,7 @@ namespace cs
             SQLiteTransaction trans = Global.DBCONN.BeginTransaction();
             try
             {
-                int x = cmd.ExecuteNonQuery();
+                cmd.ExecuteNonQuery();
                 cmd.CommandText = "UPDATE Persons SET ID_Persons=:id WHERE Name=:name";
                 cmd.Parameters.Clear();
                 cmd.Parameters.Add("id", DbType.Int32);
@@ -863,15 +863,14 @@ namespace cs
                 return;
             SQLiteCommand cmd = null;
             SQLiteTransaction trans;
-            string wp, cmdString;
+            string cmdString;
             if (sourceList >= 0)
             {
                 cmd = new SQLiteCommand("DELETE FROM WPList WHERE Waypoint=:wp AND FK_WPListnames=" + sourceList.ToString(), Global.DBCONN);
                 trans = Global.DBCONN.BeginTransaction();
                 cmd.Parameters.Add("wp", DbType.String);
-                foreach (string wpTemp in Waypoints)
+                foreach (string wp in Waypoints)
                 {
-                    wp = wpTemp;
                     cmd.Parameters[0].Value = wp;
                     cmd.ExecuteNonQuery();
                 }
@@ -886,9 +885,8 @@ namespace cs
                 trans = Global.DBCONN.BeginTransaction();
                 cmd.Parameters.Clear();
                 cmd.Parameters.Add("wp", DbType.String);
-                foreach (string wpTemp in Waypoints)
+                foreach (string wp in Waypoints)
                 {
-                    wp = wpTemp;
                     cmd.Parameters[0].Value = wp;
                     cmd.ExecuteNonQuery();
                 }

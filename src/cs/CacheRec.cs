@@ -800,10 +800,10 @@ namespace cs {
 			if (this.additionalhint !=  aCache.additionalhint)
 				difference.Append("Hints, ");
 		
-			string etwas = difference.ToString();
-			if (etwas != "")
-				etwas = etwas.Substring(2, etwas.Length-2);
-			return etwas;
+			string differences = difference.ToString();
+			if (differences != "")
+				differences = differences.Substring(2, differences.Length-2);
+			return differences;
 		} // compareWithResult
 
 		private int BoolToNumber(bool val) {
@@ -986,12 +986,12 @@ namespace cs {
 			dbCmd.Parameters.Add("longdesc", System.Data.DbType.String);
 			dbCmd.Parameters.Add("hint", System.Data.DbType.String);
 
-			((SQLiteParameter)dbCmd.Parameters[1]).Value = name.Trim();
-			((SQLiteParameter)dbCmd.Parameters[2]).Value = nameandowner.Trim();
-			((SQLiteParameter)dbCmd.Parameters[3]).Value = placedby.Trim();
-			((SQLiteParameter)dbCmd.Parameters[4]).Value = shortdesc;
-			((SQLiteParameter)dbCmd.Parameters[5]).Value = longdesc;
-			((SQLiteParameter)dbCmd.Parameters[6]).Value = additionalhint.Trim();
+			dbCmd.Parameters[1].Value = name.Trim();
+			dbCmd.Parameters[2].Value = nameandowner.Trim();
+			dbCmd.Parameters[3].Value = placedby.Trim();
+			dbCmd.Parameters[4].Value = shortdesc;
+			dbCmd.Parameters[5].Value = longdesc;
+			dbCmd.Parameters[6].Value = additionalhint.Trim();
 
 			if(cacheid < 0) {// ADD record into DB
 				stmt.Append("INSERT INTO Caches (Waypoint, Lat, Lon, Name, NameAndOwner, PlacedBy, DateHidden, FK_Owner, FK_Type, FK_Size, FK_Country, FK_State, Difficulty, Terrain, ShortDesc, ShortDescIsHTML, LongDesc, LongDescIsHtml, Hints, Status, TimeNeeded, LengthOfWay, FK_Source, LatKorr, LonKorr) VALUES (");

@@ -44,16 +44,16 @@ namespace cs
             public NamedCoord()
             {
                 name = "";
-                lat = (double)-1000f;
-                lon = (double)-1000f;
+                lat = -1000f;
+                lon = -1000f;
                 radSearchDist = 0f;
             }
 
             public NamedCoord(string name)
             {
                 this.name = name;
-                lat = (double)-1000f;
-                lon = (double)-1000f;
+                lat = -1000f;
+                lon = -1000f;
                 radSearchDist = 0f;
             }
 
@@ -89,14 +89,14 @@ namespace cs
 
         }
 
-        public static void Dec2DegMin(double krd, ref string dec, ref string min)
+        public static void Dec2DegMin(double krd, ref string degrees, ref string min)
         {
             krd = System.Math.Abs(krd);
             double deg = System.Math.Floor(krd);
             double m = System.Math.Round((krd - deg) * 60.0 * 1000.0) / 1000.0;
             if (m >= 60.0) { deg += 1.0; m -= 60.0; }
 
-            dec = deg.ToString();
+            degrees = deg.ToString();
             min = m.ToString("F3");
             if (min.Length < 6) min = "0" + min;
             min = min.Replace('.', ',');
@@ -130,17 +130,17 @@ namespace cs
             {
                 double y1, y2;
                 if (b1 > 0)
-                    y1 = (double)Deg2Rad(90f - b1);
+                    y1 = Deg2Rad(90f - b1);
                 else
-                    y1 = (double)Deg2Rad(90f - b1);
+                    y1 = Deg2Rad(90f - b1);
 
                 if (b2 > 0)
-                    y2 = (double)Deg2Rad(90f - b2);
+                    y2 = Deg2Rad(90f - b2);
                 else
-                    y2 = (double)Deg2Rad(90f - b2);
+                    y2 = Deg2Rad(90f - b2);
 
-                double diffLon = (double)Deg2Rad((double)System.Math.Abs(l2 - l1));
-                double c = (double)System.Math.Acos(System.Math.Cos(y1) * System.Math.Cos(y2) + System.Math.Sin(y1) * System.Math.Sin(y2) * System.Math.Cos(diffLon));
+                double diffLon = Deg2Rad(System.Math.Abs(l2 - l1));
+                double c = System.Math.Acos(System.Math.Cos(y1) * System.Math.Cos(y2) + System.Math.Sin(y1) * System.Math.Sin(y2) * System.Math.Cos(diffLon));
 
                 double B;
                 if (l1 == l2)
@@ -148,21 +148,21 @@ namespace cs
                     if (b1 < b2)
                         B = 0;
                     else
-                        B = (double)System.Math.PI;    // 180°
+                        B = System.Math.PI;    // 180°
                 }
                 else
                 {
-                    B = (double)System.Math.Acos((System.Math.Cos(y2) - System.Math.Cos(c) * System.Math.Cos(y1)) / (System.Math.Sin(c) * System.Math.Sin(y1)));
+                    B = System.Math.Acos((System.Math.Cos(y2) - System.Math.Cos(c) * System.Math.Cos(y1)) / (System.Math.Sin(c) * System.Math.Sin(y1)));
                 }
                 double entf = c * 6371;	// Erdradius 6.371 km
                 double winkel;
-                if (B != 0) winkel = (double)(360 - Rad2Deg(B));
+                if (B != 0) winkel = 360 - Rad2Deg(B);
                 else winkel = 0f;
 
                 // Ist l2-l1 > 0 dann soll der Winkel nördlich ausgehend 
                 // im Uhrzeigersinn gemessen werden.
                 if ((l2 - l1) > 0 || ((l2 == l1) && (b2 < b1)))
-                    winkel = (double)(360 - winkel);
+                    winkel = 360 - winkel;
 
                 dist = System.Math.Abs(entf);
                 if (winkel < 0) winkel += 180.0;
@@ -184,17 +184,17 @@ namespace cs
             {
                 double y1, y2;
                 if (b1 > 0)
-                    y1 = (double)Deg2Rad(90f - b1);
+                    y1 = Deg2Rad(90f - b1);
                 else
-                    y1 = (double)Deg2Rad(90f - b1);
+                    y1 = Deg2Rad(90f - b1);
 
                 if (b2 > 0)
-                    y2 = (double)Deg2Rad(90f - b2);
+                    y2 = Deg2Rad(90f - b2);
                 else
-                    y2 = (double)Deg2Rad(90f - b2);
+                    y2 = Deg2Rad(90f - b2);
 
-                double diffLon = (double)Deg2Rad((double)System.Math.Abs(l2 - l1));
-                double c = (double)System.Math.Acos(System.Math.Cos(y1) * System.Math.Cos(y2) + System.Math.Sin(y1) * System.Math.Sin(y2) * System.Math.Cos(diffLon));
+                double diffLon = Deg2Rad(System.Math.Abs(l2 - l1));
+                double c = System.Math.Acos(System.Math.Cos(y1) * System.Math.Cos(y2) + System.Math.Sin(y1) * System.Math.Sin(y2) * System.Math.Cos(diffLon));
 
                 double entf = c * 6371;	// Erdradius 6.371 km
 
@@ -227,12 +227,12 @@ namespace cs
                 double dist = distance / 6378.137;
                 double lat2;
                 if (lat >= 0)
-                    lat2 = (double)(90.0 - lat) * Math.PI / 180.0;
+                    lat2 = (90.0 - lat) * Math.PI / 180.0;
                 else
-                    lat2 = (double)(90.0 - lat) * Math.PI / 180.0;
+                    lat2 = (90.0 - lat) * Math.PI / 180.0;
                 double omega1 = (360.0 - angle) * Math.PI / 180.0;
 
-                double a = (double)(Math.Acos(Math.Cos(omega1)
+                double a = (Math.Acos(Math.Cos(omega1)
                                         * Math.Sin(lat2) * Math.Sin(dist)
                                         + Math.Cos(lat2) * Math.Cos(dist)));
 
@@ -249,11 +249,11 @@ namespace cs
                 {
                     double value = (Math.Cos(dist) - Math.Cos(lat2) * Math.Cos(a)) / (Math.Sin(lat2) * Math.Sin(a));
                     if (value <= -1)
-                        b = (double)(Math.PI);
+                        b = Math.PI;
                     else if (value < 1)
                         b = Math.Acos(value);
                     else
-                        b = (double)0.0;
+                        b = 0.0;
                 }
 
                 if (angle <= 180.0)
@@ -296,25 +296,25 @@ namespace cs
             lat = lon = 0;
             krdString = krdString.ToUpper();
             krdString = krdString.Replace("  ", " ").Replace("N ", "N").Replace("S ", "S").Replace("E ", "E").Replace("W ", "W").Replace("°", "").Replace("'", "").Replace(",", ".");
-            string[] array = krdString.Split(new Char[0]);
+            string[] array = krdString.Split();
             if (array.Length != 4) return false;
 
-            double flag = 1;
+            double sign = 1;
             try
             {
-                if (array[0].Substring(0, 1) == "N") flag = 1; else flag = -1;
+                if (array[0].Substring(0, 1) == "N") sign = 1; else sign = -1;
                 array[0] = array[0].Substring(1);
                 double deg = double.Parse(array[0]);
                 double min = double.Parse(array[1], CultureInfo.InvariantCulture);
 
-                lat = flag * (deg + min / 60);
+                lat = sign * (deg + min / 60);
 
-                if (array[2].Substring(0, 1) == "E") flag = 1; else flag = -1;
+                if (array[2].Substring(0, 1) == "E") sign = 1; else sign = -1;
                 array[2] = array[2].Substring(1);
                 deg = double.Parse(array[2]);
                 min = double.Parse(array[3], CultureInfo.InvariantCulture);
 
-                lon = flag * (deg + min / 60);
+                lon = sign * (deg + min / 60);
                 return true;
             }
             catch
@@ -362,8 +362,8 @@ namespace cs
             //# Project Lat Long into UTM
 
             //# Specify ellipsoid equatorial radius and eccentricity
-            double a = (double)Ellipsoid_EquatorialRadius;
-            double eccSquared = (double)Ellipsoid_ECCsquare;
+            double a = Ellipsoid_EquatorialRadius;
+            double eccSquared = Ellipsoid_ECCsquare;
 
             //# Convert to radians
             double LatR = Lat * Deg2Rad;
@@ -386,15 +386,15 @@ namespace cs
                     ZoneNumber = 37;
             }
 
-            double LatOrigin;
+            double LonOrigin;
             //# Compute zone origin (to compute Longitude down from Greenwich)
 
-            LatOrigin = (ZoneNumber - 1) * 6 - 180 + 3;	//+3 puts origin / in middle / of zone
+            LonOrigin = (ZoneNumber - 1) * 6 - 180 + 3;	//+3 puts origin / in middle / of zone
 
             double LonOriginRad;
             //# Compute zone origin in radians
 
-            LonOriginRad = LatOrigin * Deg2Rad;
+            LonOriginRad = LonOrigin * Deg2Rad;
             Zone = UTMLetterDesignator(Lat);
 
             //# Compute constants
@@ -410,8 +410,8 @@ namespace cs
                     + (15 * eccSquared * eccSquared / 256 + 45 * (System.Math.Pow(eccSquared, 3)) / 1024) * System.Math.Sin(4 * LatR)
                     - (35 * System.Math.Pow(eccSquared, 3) / 3072) * System.Math.Sin(6 * LatR));
 
-            double UTMEasting = (double)(UTMScaleFactor * N * (A + (1 - T + C) * System.Math.Pow(A, 3) / 6 + (5 - 18 * T + T * T + 72 * C - 58 * eccPrimeSquared) * System.Math.Pow(A, 5) / 120) + 500000.0);
-            double UTMNorthing = (double)(UTMScaleFactor * (M + N * System.Math.Tan(LatR) * (A * A / 2 + (5 - T + 9 * C + 4 * C * C) * System.Math.Pow(A, 4) / 24 + (61 - 58 * T + T * T + 600 * C - 330 * eccPrimeSquared) * System.Math.Pow(A, 6) / 720)));
+            double UTMEasting = (UTMScaleFactor * N * (A + (1 - T + C) * System.Math.Pow(A, 3) / 6 + (5 - 18 * T + T * T + 72 * C - 58 * eccPrimeSquared) * System.Math.Pow(A, 5) / 120) + 500000.0);
+            double UTMNorthing = (UTMScaleFactor * (M + N * System.Math.Tan(LatR) * (A * A / 2 + (5 - T + 9 * C + 4 * C * C) * System.Math.Pow(A, 4) / 24 + (61 - 58 * T + T * T + 600 * C - 330 * eccPrimeSquared) * System.Math.Pow(A, 6) / 720)));
 
             if (Lat < 0)
                 //10000000 meter offset for southern hemisphere
@@ -425,13 +425,13 @@ namespace cs
                     string UTMZone, int ZoneNumber,
                     ref double Lat, ref double Lon)
         {
-            double a = (double)Ellipsoid_EquatorialRadius;
-            double eccSquared = (double)Ellipsoid_ECCsquare;
+            double a = Ellipsoid_EquatorialRadius;
+            double eccSquared = Ellipsoid_ECCsquare;
 
             double e1 = (1 - System.Math.Sqrt(1 - eccSquared)) / (1 + System.Math.Sqrt(1 - eccSquared));
 
-            double UTMEasting1 = (double)(UTMEasting - 500000.0);	//remove 500,000 meter offset for longitude
-            double UTMNorthing1 = (double)UTMNorthing - (string.CompareOrdinal(UTMZone.ToUpper(), "N") < 0 ? 10000000.0 : 0.0);	//Südhalbkugel: 10.000.000 m Offset abziehen
+            double UTMEasting1 = UTMEasting - 500000.0;	//remove 500,000 meter offset for longitude
+            double UTMNorthing1 = UTMNorthing - (string.CompareOrdinal(UTMZone.ToUpper(), "N") < 0 ? 10000000.0 : 0.0);	//Südhalbkugel: 10.000.000 m Offset abziehen
 
             double UTMScaleFactor = 0.9996;
 
@@ -439,7 +439,7 @@ namespace cs
 
             double LonOrigin1 = (ZoneNumber - 1) * 6 - 180 + 3;	//+3 puts origin /in middle / of zone
 
-            double eccPrimeSquared = (double)(eccSquared / (1 - eccSquared));
+            double eccPrimeSquared = eccSquared / (1 - eccSquared);
 
             double N1 = UTMNorthing1 / UTMScaleFactor;
             double M1 = N1 / (a * (1 - eccSquared / 4 - 3 * eccSquared * eccSquared / 64 - 5 * eccSquared * eccSquared * eccSquared / 256));

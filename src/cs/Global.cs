@@ -266,13 +266,13 @@ namespace cs
 
 		public static void SelectError(string errorMsg, string sql, string procInfo)
 		{
-		    string S0 = "Error beim Datenbank-Select:" + Environment.NewLine + errorMsg + Environment.NewLine + Environment.NewLine;
+		    string msg = "Error beim Datenbank-Select:" + Environment.NewLine + errorMsg + Environment.NewLine + Environment.NewLine;
 		    if (sql != "")
-		        S0 += "SQL: " + sql + Environment.NewLine + Environment.NewLine;
+		        msg += "SQL: " + sql + Environment.NewLine + Environment.NewLine;
 		    if (procInfo != "")
-		        S0 += "Procedure: " + procInfo;
+		        msg += "Procedure: " + procInfo;
 
-		     ErrorMessage(S0);
+		     ErrorMessage(msg);
 		}
 		    
 
@@ -437,7 +437,6 @@ namespace cs
 
         public static DateTime DateTimeFromString(string dateString)
         {
-            IFormatProvider culture = CultureInfo.CurrentCulture;
             DateTime dt;
             if (!DateTime.TryParse(dateString, CultureInfo.CurrentCulture, DateTimeStyles.AssumeUniversal, out dt))
                 dt = NullDate;

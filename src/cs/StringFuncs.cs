@@ -35,8 +35,7 @@ namespace cs
                         if (left_index < 0) return "";
                         var right_index = source.IndexOf(right, left_index + left.Length);
                         if (right_index < 0) return "";
-                        var result = source.Substring(left_index + left.Length, right_index - left_index - left.Length);
-                        return result;
+                        return source.Substring(left_index + left.Length, right_index - left_index - left.Length);
                 }
                 
                 public static string FindBetweenCaseInsensitive(string source, string left, string right)
@@ -45,8 +44,7 @@ namespace cs
                         if (left_index < 0) return "";
                         var right_index = source.ToLower().IndexOf(right.ToLower(), left_index + left.Length);
                         if (right_index < 0) return "";
-                        var result = source.Substring(left_index + left.Length, right_index - left_index - left.Length);
-                        return result;
+                        return source.Substring(left_index + left.Length, right_index - left_index - left.Length);
                 }
                 
                 public static string GetSpanContent(string src, string spanname)
@@ -66,8 +64,7 @@ namespace cs
                                 pos1++;
                         if (pos1 < end)
                         {
-                                var result = src.Substring(pos1 + 1, end - pos1 - 1);
-                                return result;
+                                return src.Substring(pos1 + 1, end - pos1 - 1);
                         }
                         return "";      
                 }
