@@ -73,8 +73,8 @@ namespace cs {
 
         private bool BackupLogs(int anzOracle) {
             List<int> oralogids = new List<int>();
-            List<CacheLogRec> oralogs1 = new List<CacheLogRec>();
-            List<CacheLogRec> oralogs2 = new List<CacheLogRec>();
+            List<CacheLogRec> existingLogs = new List<CacheLogRec>();
+            List<CacheLogRec> newLogs = new List<CacheLogRec>();
             OracleCommand cmd = null;
             OracleDataReader rdr = null;
             OracleTransaction tran = null;
@@ -127,13 +127,13 @@ namespace cs {
                         bool found = false;
                         foreach (int id in oralogids) {
                             if (id == log.Logid) {
-                                oralogs1.Add(log);
+                                existingLogs.Add(log);
                                 found = true;
                                 oralogids.Remove(id);
                                 break;
                             }
                         }
-                        if (!found) oralogs2.Add(log);
+                        if (!found) newLogs.Add(log);
                     } catch {
                         ucount++;
                     }
@@ -144,11 +144,11 @@ namespace cs {
                 }
                 rdrsqlite.Close();
                 AddProt("Tabellenvergleich abgeschlossen. " + count.ToString() + " Logs gelesen, " + ucount.ToString() + " Lesefehler");
-                AddProt(oralogs1.Count.ToString() + " Einträge bereits vorhanden, " + oralogs2.Count.ToString() + " neue Logs");
+                AddProt(existingLogs.Count.ToString() + " Einträge bereits vorhanden, " + newLogs.Count.ToString() + " neue Logs");
                 AddTotalSteps();
                 if (ckDoUpdate.Checked) {
                     AddProt("Tabelle G_Logs wird beschrieben");
-                    pbEinzel.Maximum = (oralogs2.Count);
+                    pbEinzel.Maximum = newLogs.Count;
                     count = 0;
                     CloseOracle();
                     if (OpenOracle()) {
@@ -162,19 +162,18 @@ namespace cs {
                             cmd.Parameters.Add("fin", OracleType.Int32);
                             cmd.Parameters.Add("txt", OracleType.VarChar);
                             cmd.Parameters.Add("wp", OracleType.VarChar);
-                            foreach (CacheLogRec lrec in oralogs2) {
-                                log = lrec;
+                            foreach (CacheLogRec lrec in newLogs) {
                                 try {
-                                    cmd.Parameters[0].Value = log.Logid;
-                                    cmd.Parameters[1].Value = log.Date;
-                                    cmd.Parameters[2].Value = log.Logtype;
-                                    cmd.Parameters[3].Value = log.Userid;
-                                    if (log.Logtext.Length > 3900) cmd.Parameters[4].Value = log.Logtext.Substring(0, 3900); else cmd.Parameters[4].Value = log.Logtext;
-                                    cmd.Parameters[5].Value = log.Waypoint;
+                                    cmd.Parameters[0].Value = lrec.Logid;
+                                    cmd.Parameters[1].Value = lrec.Date;
+                                    cmd.Parameters[2].Value = lrec.Logtype;
+                                    cmd.Parameters[3].Value = lrec.Userid;
+                                    if (lrec.Logtext.Length > 3900) cmd.Parameters[4].Value = lrec.Logtext.Substring(0, 3900); else cmd.Parameters[4].Value = lrec.Logtext;
+                                    cmd.Parameters[5].Value = lrec.Waypoint;
                                     count += cmd.ExecuteNonQuery();
                                 } catch (Exception e) {
                                     int longi = cmd.Parameters[4].Value.ToString().Length;
-                                    AddProt("LogID:" + log.Logid.ToString() + " - " + e.Message);
+                                    AddProt("LogID:" + lrec.Logid.ToString() + " - " + e.Message);
                                 }
                                 if (count % 100 == 0) {
                                     pbEinzel.Value = count;
@@ -191,7 +190,7 @@ namespace cs {
                         if (ckUpdLogs.Checked) {
                             CloseOracle();
                             if (OpenOracle()) {
-                                pbEinzel.Maximum = (oralogs1.Count);
+                                pbEinzel.Maximum = existingLogs.Count;
                                 count = 0;
                                 tran = OraConn.BeginTransaction();
                                 AddProt("Schreibe Log-Updates nach Oracle");
@@ -203,18 +202,17 @@ namespace cs {
                                     cmd.Parameters.Add("fin", OracleType.Int32);
                                     cmd.Parameters.Add("txt", OracleType.VarChar);
                                     cmd.Parameters.Add("wp", OracleType.VarChar);
-                                    foreach (CacheLogRec lrec in oralogs1) {
-                                        log = lrec;
+                                    foreach (CacheLogRec lrec in existingLogs) {
                                         try {
-                                            cmd.Parameters[0].Value = log.Logid;
-                                            cmd.Parameters[1].Value = log.Date;
-                                            cmd.Parameters[2].Value = log.Logtype;
-                                            cmd.Parameters[3].Value = log.Userid;
-                                            if (log.Logtext.Length > 3900) cmd.Parameters[4].Value = log.Logtext.Substring(0, 3900); else cmd.Parameters[4].Value = log.Logtext;
-                                            cmd.Parameters[5].Value = log.Waypoint;
+                                            cmd.Parameters[0].Value = lrec.Logid;
+                                            cmd.Parameters[1].Value = lrec.Date;
+                                            cmd.Parameters[2].Value = lrec.Logtype;
+                                            cmd.Parameters[3].Value = lrec.Userid;
+                                            if (lrec.Logtext.Length > 3900) cmd.Parameters[4].Value = lrec.Logtext.Substring(0, 3900); else cmd.Parameters[4].Value = lrec.Logtext;
+                                            cmd.Parameters[5].Value = lrec.Waypoint;
                                             count += cmd.ExecuteNonQuery();
                                         } catch (Exception e) {
-                                            AddProt("LogID:" + log.Logid.ToString() + " - " + e.Message);
+                                            AddProt("LogID:" + lrec.Logid.ToString() + " - " + e.Message);
                                         }
                                         if (count % 100 == 0) {
                                             pbEinzel.Value = count;
@@ -311,7 +309,7 @@ namespace cs {
 
             tbProt.Text += "Tabellenvergleich wird durchgeführt... ";
             if (count > 0) {
-                pbEinzel.Maximum = (count);
+                pbEinzel.Maximum = count;
                 count = 0;
                 try {
                     cmdsqlite = new SQLiteCommand("SELECT ID_Persons, Name FROM Persons", Global.DBCONN);
@@ -355,7 +353,7 @@ namespace cs {
                     foreach (string s in protup) tbProt.Text += s + "\r\n";
                     Application.DoEvents();
                     if (ckDoUpdate.Checked) {
-                        pbEinzel.Maximum = (lup.Count + lin.Count);
+                        pbEinzel.Maximum = lup.Count + lin.Count;
                         count = 0;
                         CloseOracle();
                         if (OpenOracle()) {
@@ -366,10 +364,9 @@ namespace cs {
                                 cmd.Parameters.Add("id", OracleType.Int32);
                                 cmd.Parameters.Add("nam", OracleType.VarChar);
                                 foreach (NameIdRecord nrec in lin) {
-                                    ni = nrec;
-                                    cmd.Parameters[0].Value = ni.IDList;
-                                    cmd.Parameters[1].Value = ni.ListName;
-                                    if (ni.IDList >= 1 && ni.ListName != null && ni.ListName != "")
+                                    cmd.Parameters[0].Value = nrec.IDList;
+                                    cmd.Parameters[1].Value = nrec.ListName;
+                                    if (nrec.IDList >= 1 && nrec.ListName != null && nrec.ListName != "")
                                         count += cmd.ExecuteNonQuery();
                                     if (count % 100 == 0) {
                                         pbEinzel.Value = count;
@@ -393,9 +390,8 @@ namespace cs {
                                 cmd.Parameters.Add("id", OracleType.Int32);
                                 cmd.Parameters.Add("nam", OracleType.VarChar);
                                 foreach (NameIdRecord nrec in lup) {
-                                    ni = nrec;
-                                    cmd.Parameters[0].Value = ni.IDList;
-                                    cmd.Parameters[1].Value = ni.ListName;
+                                    cmd.Parameters[0].Value = nrec.IDList;
+                                    cmd.Parameters[1].Value = nrec.ListName;
                                     count += cmd.ExecuteNonQuery();
                                     if (count % 100 == 0) {
                                         pbEinzel.Value = count;
@@ -504,7 +500,6 @@ namespace cs {
             int csame = 0;
             int cwrite = 0;
             bool found = false;
-            string msg;
 
             OracleCommand cmd = null;
             OracleDataReader rdr = null;
@@ -552,7 +547,7 @@ namespace cs {
 
             tbProt.Text += "Tabellenvergleich wird durchgeführt... ";
             if (count > 0) {
-                pbEinzel.Maximum = (count);
+                pbEinzel.Maximum = count;
                 count = 0;
                 csame = 0;
                 cerrs = 0;
@@ -625,7 +620,7 @@ namespace cs {
                     AddProt("Vergleich abgeschlossen. " + count.ToString() + " Caches erfolgreich verglichen, " + cerrs.ToString() + " Fehler.");
                     AddProt(csame.ToString() + " Caches gleich, " + li.Count.ToString() + " neue Caches, " + lu.Count.ToString() + " unterschiedliche Caches.");
                     if ((lu.Count + li.Count > 0) && ckDoUpdate.Checked) {
-                        pbEinzel.Maximum = (lu.Count + li.Count);
+                        pbEinzel.Maximum = lu.Count + li.Count;
                         count = 0;
 
                         pbEinzel.Value = 0;
@@ -634,8 +629,7 @@ namespace cs {
                         cmd = OraCacheCommand("UPDATE G_Caches SET Waypoint=:wp, Lat=:lat, Lon=:lon, Name=:nam, NameAndOwner=:nao, PlacedBy=:plb, DateHidden=:dhi, FK_Owner=:own, FK_Type=:typ, FK_Size=:siz, FK_Country=:cou, FK_State=:sta, Difficulty=:dif, Terrain=:ter, ShortDesc=:sde, ShortDescIsHTML=:sdh, LongDesc=:lde, LongDescIsHTML=:ldh, Hints=:hin, Status=:stu, Created=:cre, LastUpdated=:lup, LatKorr=:lak, LonKorr=:lok WHERE ID_Caches=:id", tran);
                         cwrite = 0;
                         foreach (LongCacheInfo lrec in lu) {
-                            l = lrec;
-                            cwrite += OraWriteCache(cmd, l);
+                            cwrite += OraWriteCache(cmd, lrec);
                             count++;
                             if (count % 100 == 0) {
                                 pbEinzel.Value = count;
@@ -648,8 +642,7 @@ namespace cs {
                         cmd = OraCacheCommand("INSERT INTO G_Caches (ID_Caches, Waypoint, Lat, Lon, Name, NameAndOwner, PlacedBy, DateHidden, FK_Owner, FK_Type, FK_Size, FK_Country, FK_State, Difficulty, Terrain, ShortDesc, ShortDescIsHTML, LongDesc, LongDescIsHTML, Hints, Status, Created, LastUpdated, LatKorr, LonKorr) VALUES (:id, :wp, :lat, :lon, :nam, :nao, :plb, :dhi, :own, :typ, :siz, :cou, :sta, :dif, :ter, :sde, :sdh, :lde, :ldh, :hin, :stu, :cre, :lup, :lak, :lok)", tran);
                         cwrite = 0;
                         foreach (LongCacheInfo lrec in li) {
-                            l = lrec;
-                            cwrite += OraWriteCache(cmd, l);
+                            cwrite += OraWriteCache(cmd, lrec);
                             count++;
                             if (count % 100 == 0) {
                                 pbEinzel.Value = count;
@@ -677,7 +670,7 @@ namespace cs {
 
         private void btnStart_Click(object sender, EventArgs e) {
             pbGesamt.Value = 0;
-            pbGesamt.Maximum = (9);
+            pbGesamt.Maximum = 9;
             totalSteps = 0;
 
             lblAction.Text = "Zählen der Datensätze";
