@@ -572,13 +572,13 @@ namespace cs
 
             // Logs ( optional )
 
-            int Count = 999999;
+            int MaxLogs = 999999;
             if (tbAnzLogs.Text != "")
-                Int32.TryParse( tbAnzLogs.Text, out Count);
+                Int32.TryParse( tbAnzLogs.Text, out MaxLogs);
 
-            if (Count > 0)
+            if (MaxLogs > 0)
             {
-               LoadLogs( cacheList, Count);
+               LoadLogs( cacheList, MaxLogs);
             }
 
             // jetzt die Finds und Ignores ermitteln
@@ -687,7 +687,7 @@ namespace cs
             Application.DoEvents();
             dbcmd.CommandText = "SELECT Waypoint, Note FROM PersonalNotes";
             reader = null;
-            List<NameNameRecord> NameList = new List<NameNameRecord>();
+            List<NameNameRecord> NotesList = new List<NameNameRecord>();
             try
             {
                 reader = dbcmd.ExecuteReader();
@@ -695,7 +695,7 @@ namespace cs
                 {
                     wp = reader.GetValue(0).ToString();
                     if (WPList.Contains(wp))
-                        NameList.Add(new NameNameRecord(wp, reader.GetValue(1).ToString()));
+                        NotesList.Add(new NameNameRecord(wp, reader.GetValue(1).ToString()));
                 }
             }
             finally
@@ -704,8 +704,8 @@ namespace cs
                     reader.Close();
             }
 
-            WriteNotesToMobileDB(NameList, ckDeleteExisting.Checked);
-            NameList.Clear();
+            WriteNotesToMobileDB(NotesList, ckDeleteExisting.Checked);
+            NotesList.Clear();
 
             // haben wir die vorhandenen kopiert ?
             if (ckCopyExistingDescr.Checked)
@@ -981,17 +981,14 @@ namespace cs
 
             try
             {
-                NameNameRecord nnr;
-
                 if (overwrite)
                 {
                     dbcmd.CommandText = "DELETE FROM PersInfo WHERE Waypoint=:wp";
                     dbcmd.Parameters.Clear();
                     dbcmd.Parameters.Add("wp", DbType.String);
 
-                    foreach ( NameNameRecord n in NotesList )
+                    foreach ( NameNameRecord nnr in NotesList )
                     {   
-                        nnr = n;
                         dbcmd.Parameters[0].Value = nnr.Name1;
                         dbcmd.ExecuteNonQuery();
                     }
@@ -1001,9 +998,8 @@ namespace cs
                     dbcmd.Parameters.Add("wp", DbType.String);
                     dbcmd.Parameters.Add("info", DbType.String);
 
-                    foreach (NameNameRecord n in NotesList)
+                    foreach (NameNameRecord nnr in NotesList)
                     {
-                        nnr = n;
                         dbcmd.Parameters[0].Value = nnr.Name1;
                         dbcmd.Parameters[1].Value = nnr.Name2;
                         Count = Count + dbcmd.ExecuteNonQuery();
@@ -1016,9 +1012,8 @@ namespace cs
                     dbcmd.Parameters.Add("wp", DbType.String);
                     dbcmd.Parameters.Add("info", DbType.String);
 
-                    foreach (NameNameRecord n in NotesList)
+                    foreach (NameNameRecord nnr in NotesList)
                     {
-                        nnr = n;
                         dbcmd.Parameters[0].Value = nnr.Name1;
                         dbcmd.Parameters[1].Value = nnr.Name2;
                         Count = Count + dbcmd.ExecuteNonQuery();
@@ -1069,12 +1064,12 @@ namespace cs
 
                 foreach (string s in Recommendations)
                 {
-                    string st2 = s.Replace(" ","");
+                    string entry = s.Replace(" ","");
 
-                    if (st2.Contains(","))
-                        tokens = st2.Split(',');
+                    if (entry.Contains(","))
+                        tokens = entry.Split(',');
                     else
-                        tokens = st2.Split(';');
+                        tokens = entry.Split(';');
 
                     if (tokens.Length == 1 || tokens.Length == 2 )
                     {
@@ -1164,15 +1159,15 @@ namespace cs
         #region CreateMissingDescriptionsFromGPX
         private void CreateMissingDescriptionsFromGPX(List<string> Waypoints)
         {
-            string ret = "";
+            string errMsg = "";
             string template = "";
 
             if (tbTemplate.Text == "")
-                ret = "Kein Template gewählt.";
+                errMsg = "Kein Template gewählt.";
             else
             {
                 if (!File.Exists(tbTemplate.Text))
-                    ret = "Das Template wurde nicht gefunden.";
+                    errMsg = "Das Template wurde nicht gefunden.";
                 else
                 {
                     StreamReader sr = null; 
@@ -1185,7 +1180,7 @@ namespace cs
                     }
                     catch (Exception ex)
                     {
-                        ret = "Fehler beim Laden des Templates\r\n" + ex.Message;
+                        errMsg = "Fehler beim Laden des Templates\r\n" + ex.Message;
                     }
                     finally
                     {
@@ -1195,16 +1190,16 @@ namespace cs
                 }
             }
 
-            int Count = 999999;
+            int MaxLogs = 999999;
             if (tbAnzLogs.Text != "")
             {
-                if (!Int32.TryParse(tbAnzLogs.Text, out Count))
-                    ret = "Die Anzahl gewünschter Logs ist ungültig.";
+                if (!Int32.TryParse(tbAnzLogs.Text, out MaxLogs))
+                    errMsg = "Die Anzahl gewünschter Logs ist ungültig.";
             }
 
-            if ( ret != "" )
+            if ( errMsg != "" )
             {
-                Global.ErrorMessage( ret + "\r\n\r\nEs konnten keine Beschreibungen aus der Datenbank erzeugt werden.");
+                Global.ErrorMessage( errMsg + "\r\n\r\nEs konnten keine Beschreibungen aus der Datenbank erzeugt werden.");
                 return;
             }
 
@@ -1219,7 +1214,7 @@ namespace cs
                 if (wp != "")
                 {
                     TemplateReplacer tr = new TemplateReplacer(wp, DescrSources.FromDatabase);
-                    tr.MaxLogs = Count;
+                    tr.MaxLogs = MaxLogs;
                     tr.Template = template;
                     tr.GetSourceDateFromCache();
                     tr.SelectedHome = Center;
