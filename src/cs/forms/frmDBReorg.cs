@@ -11,11 +11,9 @@ namespace cs
 
         private void frmDBReorg_Shown(object sender, System.EventArgs e)
         {
-            string smLine;
             foreach (Coord.NamedCoord ah in Global.ALL_HOMES)
             {
-                smLine = ah.Name + ": " + ah.RadSearchDist.ToString("F1") + " km";
-                lbHomeZones.Items.Add(smLine);
+                lbHomeZones.Items.Add(ah.Name + ": " + ah.RadSearchDist.ToString("F1") + " km");
             }
             ckRemoveLogs_CheckedChanged(sender, e);
         }
@@ -53,7 +51,7 @@ namespace cs
             VacuumDatabase();
 
             Cursor = System.Windows.Forms.Cursors.Default;
-            long secs = (System.DateTime.Now.Ticks - dtStart.Ticks) / 10000000;
+            long secs = (System.DateTime.Now.Ticks - dtStart.Ticks) / System.TimeSpan.TicksPerSecond;
             resText += "Dauer der Operation: " + secs.ToString() + " Sekunden.\r\n";
             resText += "\r\nGröße der Datenbank: vorher " + dbSize.ToString() +
                 " MB, nachher " + GetDBSize().ToString() + " MB.\r\n";
@@ -174,14 +172,14 @@ namespace cs
             System.Data.SQLite.SQLiteDataReader sqlReader = null;
             System.Data.SQLite.SQLiteCommand sqlSelect = new System.Data.SQLite.SQLiteCommand(
                 "SELECT Waypoint, Lat, Lon FROM Caches", Global.DBCONN);
-            System.Data.SQLite.SQLiteCommand sqlUpdate = new System.Data.SQLite.SQLiteCommand(
+            System.Data.SQLite.SQLiteCommand sqlDelete = new System.Data.SQLite.SQLiteCommand(
                 "DELETE FROM Logs WHERE Waypoint=:wp", Global.DBCONN);
             if (rbDelLog1.Checked)  // Only Found/Attended, Note/Will attend and DNF
-                sqlUpdate.CommandText += " AND FK_Logtypes >= 1 AND FK_Logtypes <= 5";
+                sqlDelete.CommandText += " AND FK_Logtypes >= 1 AND FK_Logtypes <= 5";
             else if (rbDelLog2.Checked) // All except "Published"
-                sqlUpdate.CommandText += " AND FK_Logtypes != 11";
-            sqlUpdate.Parameters.Add("wp", System.Data.DbType.String);
-            int numUpdated = 0;
+                sqlDelete.CommandText += " AND FK_Logtypes != 11";
+            sqlDelete.Parameters.Add("wp", System.Data.DbType.String);
+            int numDeleted = 0;
             int counter = 0;
             progBar.Maximum = NumberOfCachesInDB;
             try
@@ -197,8 +195,8 @@ namespace cs
                     }
                     if (!IsInHomeZone(sqlReader.GetDouble(1), sqlReader.GetDouble(2)))
                     {
-                        sqlUpdate.Parameters[0].Value = sqlReader.GetString(0);
-                        numUpdated += sqlUpdate.ExecuteNonQuery();
+                        sqlDelete.Parameters[0].Value = sqlReader.GetString(0);
+                        numDeleted += sqlDelete.ExecuteNonQuery();
                     }
                 }
                 SetAction("Änderungen werden festgeschrieben");
@@ -208,7 +206,7 @@ namespace cs
             catch (System.Exception ex)
             {
                 txUpdate.Rollback();
-                numUpdated = 0;
+                numDeleted = 0;
                 Global.ErrorMessage("Fehler: " + ex.Message);
             }
             finally
@@ -217,7 +215,7 @@ namespace cs
                     sqlReader.Close();
             }
             SetAction("");
-            return numUpdated;
+            return numDeleted;
         }
     }
 }
