@@ -120,12 +120,12 @@ namespace cs
 
         void client_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
-            long byteswritten = e.BytesReceived;
-            long byteswaitingtowrite = e.TotalBytesToReceive;
-            if (byteswaitingtowrite > 0 && byteswritten <= byteswaitingtowrite)
+            long bytesReceived = e.BytesReceived;
+            long totalBytes = e.TotalBytesToReceive;
+            if (totalBytes > 0 && bytesReceived <= totalBytes)
             {
-                progBar.Maximum = (int)byteswaitingtowrite;
-                progBar.Value = (int)byteswritten;
+                progBar.Maximum = (int)totalBytes;
+                progBar.Value = (int)bytesReceived;
             }
         }
 

@@ -97,8 +97,6 @@ namespace cs
                 if (!tbPath.Text.EndsWith("/")) tbPath.Text += "/";
             string fileName = "";
 
-            IdxEntry ide;
-
             if (rb1.Checked || rb3.Checked)
             {
                 fileName = Path.Combine(outputPath, "index_w.html");
@@ -113,9 +111,8 @@ namespace cs
                 }
                 WriteHeader("Index nach Waypoint");
                 IndexList.Sort(CompareByWaypoint);
-                foreach (IdxEntry ide2 in IndexList)
+                foreach (IdxEntry ide in IndexList)
                 {
-                    ide = ide2;
                     WriteEntry(ide);
                 }
                 WriteFooter();
@@ -135,9 +132,8 @@ namespace cs
                 }
                 WriteHeader("Index nach Name");
                 IndexList.Sort(CompareByName);
-                foreach (IdxEntry ide2 in IndexList)
+                foreach (IdxEntry ide in IndexList)
                 {
-                    ide = ide2;
                     WriteEntry(ide);
                 }
                 WriteFooter();

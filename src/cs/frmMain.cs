@@ -123,15 +123,15 @@ namespace cs
 		/// <summary>
 		/// Damit können Dateien (Kommandozeilenargumente und Drag&drop) als Klassenfunktion ausgeführt werden
 		/// </summary>
-		/// <param name="a"></param>
-		public void OpenFiles(Array a)
+		/// <param name="files"></param>
+		public void OpenFiles(Array files)
 		{
 			#region Falsche Dateiformate testen
 
 			string strError = "";
-			for (int i = 0; i < a.Length; i++)
+			for (int i = 0; i < files.Length; i++)
 			{
-				string filename = a.GetValue(i).ToString();
+				string filename = files.GetValue(i).ToString();
 				FileInfo fi = new FileInfo(filename);
 				if (!fi.Exists)
 					strError += "\r\nDatei nicht gefunden: " + filename;

@@ -10,7 +10,7 @@ namespace cs
     {
         private Form parent;
 
-        private delegate void OpenFilesDelegate(Array a);
+        private delegate void OpenFilesDelegate(Array files);
 
         public Form Parent
         {
@@ -33,11 +33,11 @@ namespace cs
 
         private void OnDragDrop(object sender, DragEventArgs e)
         {
-            Array a = e.Data.GetData(DataFormats.FileDrop) as Array;
-            if (a == null)
+            Array files = e.Data.GetData(DataFormats.FileDrop) as Array;
+            if (files == null)
                 return;
             // Verarbeitung erst nach dem Drop, damit die Quelle (Dateimanager) nicht wartet
-            parent.BeginInvoke(new OpenFilesDelegate(((IDropFileTarget)parent).OpenFiles), new object[] { a });
+            parent.BeginInvoke(new OpenFilesDelegate(((IDropFileTarget)parent).OpenFiles), new object[] { files });
             parent.Activate();
         }
     }

@@ -7,6 +7,6 @@ namespace cs
     /// </summary>
     public interface IDropFileTarget
     {
-        void OpenFiles(Array a);
+        void OpenFiles(Array files);
     }
 }
