@@ -1472,7 +1472,7 @@ namespace cs
       }
     }
 
-    private void MessUpAfterLoad()
+    private void CleanUpAfterLoad()
     {
       btnClose.Enabled = true;
       btnAbortLoad.Enabled = false;
@@ -1491,7 +1491,7 @@ namespace cs
         tmrLoad.Stop();
         SetTimerStatus();
         progBar.PerformStep();
-        MessUpAfterLoad();
+        CleanUpAfterLoad();
         return;
       }
       else if (LoadInProgress)
@@ -1507,7 +1507,7 @@ namespace cs
           tmrLoad.Stop();
           SetTimerStatus();
           tbProt.AppendText("\r\nLadevorgang unvollständig (Abbruch durch Benutzer).\r\n");
-          MessUpAfterLoad();
+          CleanUpAfterLoad();
           return;
         }
         ObjectToLoad objLoad = ObjToLoad[ObjToLoad.Count - 1];

@@ -114,8 +114,7 @@ namespace cs
 				char[] ch = new char[n];
 				sr.Read(ch, 0, n);
 				sr.Close();
-				String s = new string(ch);
-				src = s;
+				src = new string(ch);
 				b = true;
 				lastError = "";
 			}
@@ -171,8 +170,7 @@ namespace cs
 					return "";
 				else
 				{
-					string s = source.Substring(n + left.Length, m - n - left.Length);
-					return s;
+					return source.Substring(n + left.Length, m - n - left.Length);
 				}
 			}
 		}
@@ -189,8 +187,7 @@ namespace cs
 					return "";
 				else
 				{
-					string s = source.Substring(n + left.Length, m - n - left.Length);
-					return s;
+					return source.Substring(n + left.Length, m - n - left.Length);
 				}
 			}
 		}
@@ -210,8 +207,7 @@ namespace cs
 
 			if (start < end)
 			{
-				string s = src.Substring(start + 1, end - start - 1);
-				return s;
+				return src.Substring(start + 1, end - start - 1);
 			}
 			else
 				return "";
@@ -230,10 +226,10 @@ namespace cs
 			return src.Substring(start+1, end-start-1);
 		}
 
-		private string GetDivContent(string spanname)
+		private string GetDivContent(string divname)
 		{
-			int start = lsrc.IndexOf("id=\"" + spanname);
-			if (start < 0) start = lsrc.IndexOf("id='" + spanname);
+			int start = lsrc.IndexOf("id=\"" + divname);
+			if (start < 0) start = lsrc.IndexOf("id='" + divname);
 			if (start < 1) return "";
 
 			int end = lsrc.IndexOf("</div>", start);
@@ -309,8 +305,7 @@ namespace cs
 		private string ExtractUrlFromImageTag(string tag)
 		{
 			tag = tag.Replace('"', '\'').Replace("\r", "").Replace("\n", "");
-			string url = FindBetweenCaseInsensitive(tag, "src='", "'");
-			return url;
+			return FindBetweenCaseInsensitive(tag, "src='", "'");
 		}
 
 		//extract all images of the cache
@@ -1043,7 +1038,6 @@ namespace cs
 			SQLiteCommand cmd = new SQLiteCommand(Global.DBCONN);
 			SQLiteTransaction transaction = null;
 			int n = 0;
-			Exception e;
 
 			if (objectList.Count > 0)
 			{
@@ -1055,8 +1049,7 @@ namespace cs
 				}
 				catch (Exception ex)
 				{
-					e = ex;
-					lastError = e.Message;
+					lastError = ex.Message;
 					return false;
 				}
 
@@ -1085,9 +1078,8 @@ namespace cs
 				}
 				catch (Exception ex)
 				{
-					e = ex;
 					transaction.Rollback();
-					lastError = e.Message;
+					lastError = ex.Message;
 					return false;
 				}
 			}
@@ -1124,9 +1116,8 @@ namespace cs
 				}
 				catch(Exception ex)
 				{
-					e = ex;
 					transaction.Rollback();
-					lastError = e.Message;
+					lastError = ex.Message;
 					return false;	
 				}
 			}
