@@ -27,12 +27,12 @@ namespace cs
 
 		private string GetAttribString(ArrayList attribs, string attribName, string defaultvalue)
 		{
-		    string[] s1;
-            foreach (string s0 in attribs) {
-                s1 = s0.Split('=');
-                if (s1.Length == 2) {
-                    if (s1[0] == attribName) {
-                        return s1[1];
+		    string[] nameValue;
+            foreach (string attrib in attribs) {
+                nameValue = attrib.Split('=');
+                if (nameValue.Length == 2) {
+                    if (nameValue[0] == attribName) {
+                        return nameValue[1];
                     }
                 }
             }
@@ -90,8 +90,7 @@ namespace cs
 			XmlReader reader = XmlReader.Create(filename);
 			ArrayList attribs = new ArrayList();
 
-            XmlNodeType nType;
-			String S = "";
+			String elementName = "";
 			String text = "";
 			GPXposition position = GPXposition.None;
 			GPXLog aLog = null;
@@ -99,8 +98,7 @@ namespace cs
 
             while (reader.Read()) {
                 reader.MoveToContent();
-                nType = reader.NodeType;
-                if (reader.Name != "") S = reader.Name;
+                if (reader.Name != "") elementName = reader.Name;
 
 				if (reader.NodeType == XmlNodeType.Element) {
 					attribs.Clear();
@@ -116,7 +114,7 @@ namespace cs
 					// wpt > groundspeak:cache > Waypoint
 					switch (position) {
 						case GPXposition.None:
-							if (S == "wpt") {
+							if (elementName == "wpt") {
 								position = GPXposition.InWpt;
 								aWpt = new GPXWpt();
 								aWpt.Lat = GetAttribDouble(attribs, "lat", -1000);
@@ -124,7 +122,7 @@ namespace cs
 							}
 							break;
 						case GPXposition.InWpt:
-							if (S == "groundspeak:cache") {
+							if (elementName == "groundspeak:cache") {
 								position = GPXposition.InCache;
 								aWpt.Cache = new GPXCache();
 								aWpt.Cache.Available = GetAttribBool(attribs, "available", false);
@@ -132,22 +130,22 @@ namespace cs
 							}
 							break;
 						case GPXposition.InCache:
-							if (S == "groundspeak:logs") {
+							if (elementName == "groundspeak:logs") {
 								position = GPXposition.InLogs;
 							}
-							else if (S == "groundspeak:travelbugs") {
+							else if (elementName == "groundspeak:travelbugs") {
 								position = GPXposition.InTB;
 							}
 							break;
 						case GPXposition.InLogs:
-							if (S == "groundspeak:log") {
+							if (elementName == "groundspeak:log") {
 								position = GPXposition.InLog;
 								aLog = new GPXLog();
 								aLog.Id = GetAttribInt(attribs, "id", 0);
 							}
 							break;
 						case GPXposition.InLog:
-							if (S == "groundspeak:log") {
+							if (elementName == "groundspeak:log") {
 							}					
 							break;
 					}
@@ -159,7 +157,7 @@ namespace cs
 				    
 				    switch (position) {
 						case GPXposition.InWpt:
-							switch (S) {
+							switch (elementName) {
 								case "time":
                                     aWpt.Time = Global.GetDateFromXmlDate(text);
 									break;
@@ -181,7 +179,7 @@ namespace cs
 							}
 							break;
 						case GPXposition.InCache:
-							switch (S) {
+							switch (elementName) {
 								case "groundspeak:name":
                                     aWpt.Cache.Name = text;
 									break;
@@ -226,7 +224,7 @@ namespace cs
 							}
 							break;
 						case GPXposition.InLog:
-							switch (S) {
+							switch (elementName) {
 								case "groundspeak:date":
                                     aLog.LogDate = Global.GetDateFromXmlDate(text);
 									break;

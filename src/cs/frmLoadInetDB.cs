@@ -72,7 +72,7 @@ namespace cs {
          string result = "";
          try {
             fz.ExtractZip(zipFilename, Global.GetTempDir(), "");
-            tbProtocol.Text += "Entpackt: " + Path.Combine(Global.GetTempDir(), entryNames[0].ToString()) + "\r\n";
+            tbProtocol.Text += "Entpackt: " + Path.Combine(Global.GetTempDir(), entryNames[0]) + "\r\n";
             result = Path.Combine(Global.GetTempDir(), entryNames[0]);
             Application.DoEvents();
          } catch(Exception ex) {
@@ -190,10 +190,10 @@ namespace cs {
             ok = false;
          }
          if(ok) {
-            string[] o = cache.NameAndOwner.Split(new string[] { " by " }, StringSplitOptions.RemoveEmptyEntries);
-            if(o.Length == 2) {
-               cache.Name = o[0];
-               cache.Owner = o[1];
+            string[] nameOwner = cache.NameAndOwner.Split(new string[] { " by " }, StringSplitOptions.RemoveEmptyEntries);
+            if(nameOwner.Length == 2) {
+               cache.Name = nameOwner[0];
+               cache.Owner = nameOwner[1];
                cache.PlacedBy = cache.Owner;
                int fk = 0;
                foreach(PersonRec pr in AvailablePersons) {

@@ -466,7 +466,7 @@ namespace cs
 
 			// Calculate the time required
 			long dauer = DateTime.Now.Ticks - start_time.Ticks;
-			dauer /= 10000000; // ticks to sec
+			dauer /= TimeSpan.TicksPerSecond; // ticks to sec
 			tbProt.Text+=anzWpt.ToString()+" Definitionen im XML-File\r\n"+
 				nrInserted.ToString()+" caches inserted, "+
 				nrUpdated.ToString()+" caches updated.\r\n"+
@@ -602,7 +602,7 @@ namespace cs
                             tagname=xmlr.Name.ToLower();
                             xmlr.Read();
                             tagvalue=xmlr.Value;
-                            switch(tagname.ToLower())
+                            switch(tagname)
                             {
                                 case "name":
                                     wpt.Waypoint=tagvalue;

@@ -170,7 +170,7 @@ namespace CSnet.Tests
                 Params.Set("ExportLogs", true); // höchstens 3 je Cache, die neuesten
                 frmExport frm = new frmExport(new List<string>());
                 Assert.Equal("GPX-Datei (Groundspeak)", Get<ComboBox>(frm, "cbTemplate").Text);
-                Get<ComboBox>(frm, "cbHomes").SelectedIndex = 0; // Arbeitsliste
+                Get<ComboBox>(frm, "cbWPLists").SelectedIndex = 0; // Arbeitsliste
                 string file = Path.Combine(db.Dir, "export.gpx");
                 dlg.FileName = file;
                 frm.Show();
@@ -202,7 +202,7 @@ namespace CSnet.Tests
                 Seed(db);
                 File.Copy(Path.Combine(TestDb.BinDir, "gpx.xtp"), Path.Combine(db.WorkDir, "gpx.xtp"));
                 frmExport frm = new frmExport(new List<string>());
-                Get<ComboBox>(frm, "cbHomes").SelectedIndex = 2; // Ignoreliste, leer
+                Get<ComboBox>(frm, "cbWPLists").SelectedIndex = 2; // Ignoreliste, leer
                 Click(frm, "btnStart_Click");
                 Assert.Equal("Die gewählte Liste enthält keine Caches.", dlg.Texts.Single());
                 // ganz ohne Waypoint-Listen

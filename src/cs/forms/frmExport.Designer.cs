@@ -28,7 +28,7 @@ namespace cs
       this.rbFormat2 = new System.Windows.Forms.RadioButton();
       this.rbFormat1 = new System.Windows.Forms.RadioButton();
       this.gbWhat = new System.Windows.Forms.GroupBox();
-      this.cbHomes = new System.Windows.Forms.ComboBox();
+      this.cbWPLists = new System.Windows.Forms.ComboBox();
       this.rbExportDir = new System.Windows.Forms.RadioButton();
       this.rbExportList = new System.Windows.Forms.RadioButton();
       this.saveDlg = new System.Windows.Forms.SaveFileDialog();
@@ -207,7 +207,7 @@ namespace cs
       // 
       // gbWhat
       // 
-      this.gbWhat.Controls.Add(this.cbHomes);
+      this.gbWhat.Controls.Add(this.cbWPLists);
       this.gbWhat.Controls.Add(this.rbExportDir);
       this.gbWhat.Controls.Add(this.rbExportList);
       this.gbWhat.Dock = System.Windows.Forms.DockStyle.Top;
@@ -218,15 +218,15 @@ namespace cs
       this.gbWhat.TabStop = false;
       this.gbWhat.Text = "Quelle für Export";
       // 
-      // cbHomes
+      // cbWPLists
       // 
-      this.cbHomes.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-      this.cbHomes.FormattingEnabled = true;
-      this.cbHomes.Location = new System.Drawing.Point(169, 18);
-      this.cbHomes.Name = "cbHomes";
-      this.cbHomes.Size = new System.Drawing.Size(228, 21);
-      this.cbHomes.TabIndex = 1;
-      this.cbHomes.SelectedIndexChanged += new System.EventHandler(this.cbHomes_SelectedIndexChanged);
+      this.cbWPLists.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+      this.cbWPLists.FormattingEnabled = true;
+      this.cbWPLists.Location = new System.Drawing.Point(169, 18);
+      this.cbWPLists.Name = "cbWPLists";
+      this.cbWPLists.Size = new System.Drawing.Size(228, 21);
+      this.cbWPLists.TabIndex = 1;
+      this.cbWPLists.SelectedIndexChanged += new System.EventHandler(this.cbWPLists_SelectedIndexChanged);
       // 
       // rbExportDir
       // 
@@ -356,7 +356,7 @@ namespace cs
     private System.Windows.Forms.GroupBox gbWhat;
     private System.Windows.Forms.RadioButton rbExportDir;
     private System.Windows.Forms.RadioButton rbExportList;
-    private System.Windows.Forms.ComboBox cbHomes;
+    private System.Windows.Forms.ComboBox cbWPLists;
     private System.Windows.Forms.RadioButton rbFormat7;
     private System.Windows.Forms.RadioButton rbFormat6;
     private System.Windows.Forms.RadioButton rbFormat5;

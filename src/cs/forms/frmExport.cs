@@ -35,7 +35,7 @@ namespace cs
       workingDir = Params.GetString("WorkingDir",
                                     FileFunctions.GetExeDir());
 
-      ReadAllHomes();
+      ReadAllWPLists();
       ReadAllTemplates();
       rbFormat8.Checked = true;
       outputDirWaypoints = WaypointsInActiveOutputDir;
@@ -51,8 +51,8 @@ namespace cs
     void LoadOptions()
     {
       int index = Params.GetInt("ExportHomeSelector", 0);
-      if (index >= 0 && index < cbHomes.Items.Count)
-        cbHomes.SelectedIndex = index;
+      if (index >= 0 && index < cbWPLists.Items.Count)
+        cbWPLists.SelectedIndex = index;
       index = Params.GetInt("ExportSource", 0);
       if (index == 0) rbExportList.Checked = true;
       else rbExportDir.Checked = true;
@@ -69,10 +69,10 @@ namespace cs
 
     void SaveOptions()
     {
-      Params.Set("ExportHomeSelector", cbHomes.SelectedIndex);
-      int tmp = 0; // list
-      if (rbExportDir.Checked) tmp = 1;
-      Params.Set("ExportSource", tmp);
+      Params.Set("ExportHomeSelector", cbWPLists.SelectedIndex);
+      int source = 0; // list
+      if (rbExportDir.Checked) source = 1;
+      Params.Set("ExportSource", source);
       Params.Set("ExportLogs", ckExpLogs.Checked);
       Params.Set("ExportNumberOfLogs", cbLoganz.SelectedIndex);
       Params.Set("ExportChosenTemplate", cbTemplate.SelectedIndex);
@@ -80,28 +80,26 @@ namespace cs
       Params.Set("ExportTranslateType", ckTranslate.Checked);
     } // SaveOptions()
 
-    void ReadAllHomes()
+    void ReadAllWPLists()
     {
       if (!Global.OpenDB()) return;
       WPListen = new List<NameIdRecord>();
-      NameIdRecord tmp;
 
       SQLiteCommand cmd = new SQLiteCommand(Global.DBCONN);
       cmd.CommandText = "SELECT ID_WPListNames, ListName FROM WPListNames ORDER BY 1";
-      SQLiteDataReader RdBackup = cmd.ExecuteReader();
-      while (RdBackup.Read())
+      SQLiteDataReader RdListNames = cmd.ExecuteReader();
+      while (RdListNames.Read())
       {
-        tmp = new NameIdRecord(RdBackup.GetInt32(0), RdBackup.GetString(1));
-        WPListen.Add(tmp);
+        WPListen.Add(new NameIdRecord(RdListNames.GetInt32(0), RdListNames.GetString(1)));
       }
-      RdBackup.Close();
+      RdListNames.Close();
 
-      cbHomes.Items.Clear();
+      cbWPLists.Items.Clear();
       foreach (NameIdRecord listname in WPListen)
-        cbHomes.Items.Add(listname.ListName);
-      if (cbHomes.Items.Count > 0)
-        cbHomes.SelectedIndex = 0;
-    } // ReadAllHomes()
+        cbWPLists.Items.Add(listname.ListName);
+      if (cbWPLists.Items.Count > 0)
+        cbWPLists.SelectedIndex = 0;
+    } // ReadAllWPLists()
 
     void ReadAllTemplates()
     {
@@ -129,12 +127,12 @@ namespace cs
       return -1;
     } // GetListNamePK()
 
-    private void cbHomes_SelectedIndexChanged(object sender, EventArgs e)
+    private void cbWPLists_SelectedIndexChanged(object sender, EventArgs e)
     {
       if (!Global.OpenDB()) return;
 
       rbExportList.Checked = true; // richtiges Objekt für Export wählen
-      int pk = GetListNamePK(cbHomes.Items[cbHomes.SelectedIndex].ToString());
+      int pk = GetListNamePK(cbWPLists.Items[cbWPLists.SelectedIndex].ToString());
       if (pk < 0) return;
 
       ChosenList = new List<string>();
@@ -150,7 +148,7 @@ namespace cs
       catch { }
       gbWhat.Text = "Quelle für Export (momentane Auswahl enthält " + 
                     ChosenList.Count.ToString() + " Caches)";
-    } // cbHomes_SelectedIndexChanged()
+    } // cbWPLists_SelectedIndexChanged()
 
     private void btnClose_Click(object sender, EventArgs e)
     {
@@ -221,10 +219,8 @@ namespace cs
       // Create Header for file
       DBFunc.GetBounds(ChosenList, out MinLat, out MinLon, out MaxLat, out MaxLon);
       StringBuilder hdr = new StringBuilder();
-      string line;
-      foreach (string footer_line in template.Header)
+      foreach (string line in template.Header)
       {
-        line = footer_line;
         hdr.AppendLine(line);
       }
       hdr = hdr.Replace("#MINLAT#", MinLat.ToString("F5").Replace(',', '.'))
@@ -246,9 +242,8 @@ namespace cs
         if (template != null)
           ExportCachePerTemplate(cache, template, sw, lfdNr);
       }
-      foreach (string footer_line in template.Footer)
+      foreach (string line in template.Footer)
       {
-        line = footer_line;
         sw.WriteLine(line);
       }
       sw.Close();
@@ -303,11 +298,9 @@ namespace cs
     private void ExportCachePerTemplate(CacheRec c, Template tpl, StreamWriter sw, int lfdNr)
     {
       StringBuilder sb = new StringBuilder();
-      string band;
       foreach (string line in tpl.Waypoints)
       {
-        band = line;
-        sb.AppendLine(band);
+        sb.AppendLine(line);
       }
 
       // maintain wildcards
