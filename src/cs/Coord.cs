@@ -296,23 +296,23 @@ namespace cs
             lat = lon = 0;
             krdString = krdString.ToUpper();
             krdString = krdString.Replace("  ", " ").Replace("N ", "N").Replace("S ", "S").Replace("E ", "E").Replace("W ", "W").Replace("°", "").Replace("'", "").Replace(",", ".");
-            string[] array = krdString.Split();
-            if (array.Length != 4) return false;
+            string[] parts = krdString.Split();
+            if (parts.Length != 4) return false;
 
             double sign = 1;
             try
             {
-                if (array[0].Substring(0, 1) == "N") sign = 1; else sign = -1;
-                array[0] = array[0].Substring(1);
-                double deg = double.Parse(array[0]);
-                double min = double.Parse(array[1], CultureInfo.InvariantCulture);
+                if (parts[0].Substring(0, 1) == "N") sign = 1; else sign = -1;
+                parts[0] = parts[0].Substring(1);
+                double deg = double.Parse(parts[0]);
+                double min = double.Parse(parts[1], CultureInfo.InvariantCulture);
 
                 lat = sign * (deg + min / 60);
 
-                if (array[2].Substring(0, 1) == "E") sign = 1; else sign = -1;
-                array[2] = array[2].Substring(1);
-                deg = double.Parse(array[2]);
-                min = double.Parse(array[3], CultureInfo.InvariantCulture);
+                if (parts[2].Substring(0, 1) == "E") sign = 1; else sign = -1;
+                parts[2] = parts[2].Substring(1);
+                deg = double.Parse(parts[2]);
+                min = double.Parse(parts[3], CultureInfo.InvariantCulture);
 
                 lon = sign * (deg + min / 60);
                 return true;
