@@ -271,6 +271,7 @@ namespace cs
 			finally
 			{
 				if (rdr!=null) rdr.Close();
+				sql.Dispose();
 			}
 		
 		}// LoadFromDatabase

@@ -122,7 +122,7 @@ namespace cs
 			string [] parts=XmlDate.Split(new char[]{'-'});
 			try
 			{
-				date=new DateTime(int.Parse(parts[0]),int.Parse(parts[1]),int.Parse(parts[2]));
+				date=new DateTime(int.Parse(parts[0]),int.Parse(parts[1]),int.Parse(parts[2].Substring(0,2)));
 			}
 			catch {}
 				
@@ -137,13 +137,17 @@ namespace cs
 			try
 			{
 				object o=sql.ExecuteScalar();
-				if (null!=o)
-					if (o.ToString()!="") logtype=int.Parse(o.ToString());
+				if (null==o || o.ToString()=="") return false;
+				logtype=int.Parse(o.ToString());
 			}
 			catch
 			{
 				logtype=0;
 				return false;
+			}
+			finally
+			{
+				sql.Dispose();
 			}
 			return true;
 		}

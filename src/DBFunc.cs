@@ -32,7 +32,7 @@ namespace cs
             {
                 cmd.ExecuteNonQuery();
             }
-            catch { ; }
+            catch { return false; }
             return true;
         }
 
@@ -265,6 +265,7 @@ namespace cs
                 SQLiteDataReader dr = cmdWps.ExecuteReader();
                 while (dr.Read())
                     wpDb.Add(dr.GetString(0));
+                dr.Close();
             }
             catch (Exception e)
             {
@@ -963,6 +964,8 @@ namespace cs
             {
                 // Suche ein ID von einer negativen ID-Nummer, die noch nicht genutzt worden ist.
                 pid = GetIntFromSelect("SELECT MIN(ID_Persons) FROM Persons", 0);
+                if (pid > 0)
+                    pid = 0;
                 pid--;
                 cmd = new SQLiteCommand("INSERT INTO Persons (ID_Persons, Name, IsBuddy) VALUES (:id, :name, 0)", Global.DBCONN);
                 cmd.Parameters.AddWithValue("id", pid);

@@ -923,11 +923,11 @@ namespace cs {
 				stmt.Append("LatKorr=:latkorr, ");
 				stmt.Append("LonKorr=:lonkorr, ");
 
-				if (timeneeded < 0.0)
+				if (timeneeded <= 0.0)
 					stmt.Append("TimeNeeded=null, ");
 				else
 					stmt.Append("TimeNeeded=" + timeneeded.ToString(CultureInfo.InvariantCulture) + ", ");
-				if (lengthofway < 0.0) 
+				if (lengthofway <= 0.0) 
 					stmt.Append("LengthOfWay=null ");
 				else
 					stmt.Append("LengthOfWay=" + lengthofway.ToString(CultureInfo.InvariantCulture) + " ");

@@ -59,6 +59,7 @@ namespace cs
 
             public NamedCoord(double lat, double lon)
             {
+                this.name = "";
                 this.lat = lat;
                 this.lon = lon;
                 this.radSearchDist = 0f;

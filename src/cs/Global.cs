@@ -143,6 +143,10 @@ namespace cs
 				DBERROR = ex.Message;
 				return false;
 			}
+			finally
+			{
+				sqlCmd.Dispose();
+			}
 		}
 
 
@@ -156,9 +160,9 @@ namespace cs
 
 		public static DateTime GetDateFromXmlDate(String XmlDate)
 		{
-		    string[] sa = XmlDate.Split('-');
-		    sa[2] = sa[2].Substring(0,2);
 		    try {
+		        string[] sa = XmlDate.Split('-');
+		        sa[2] = sa[2].Substring(0,2);
 		        DateTime dt = new DateTime(Int32.Parse(sa[0]), Int32.Parse(sa[1]), Int32.Parse(sa[2]));
 		        return dt;
 		    }

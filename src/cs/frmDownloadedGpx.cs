@@ -15,6 +15,7 @@ namespace cs
 		List<CacheRec> CacheList = null;
 		List<CacheLogRec> LogList = null;
 		List<AddWaypoint> WaypointList = null;
+		List<PersonRec> PersonList = null;	// Personen erst beim Speichern schreiben
 
 		public frmDownloadedGpx(string FileName)
 		{
@@ -23,6 +24,7 @@ namespace cs
 			CacheList = new List<CacheRec>();
 			LogList = new List<CacheLogRec>();
 			WaypointList = new List<AddWaypoint>();
+			PersonList = new List<PersonRec>();
 		}
 
 		private string GetAttribString(ArrayList attribs, string attribName, string defaultvalue)
@@ -87,7 +89,6 @@ namespace cs
 			// ***
 			// ****************************
 
-			XmlReader reader = XmlReader.Create(filename);
 			ArrayList attribs = new ArrayList();
 
 			String elementName = "";
@@ -96,6 +97,7 @@ namespace cs
 			GPXLog aLog = null;
 			GPXWpt aWpt = null;
 
+            using (XmlReader reader = XmlReader.Create(filename))
             while (reader.Read()) {
                 reader.MoveToContent();
                 if (reader.Name != "") elementName = reader.Name;
@@ -151,7 +153,7 @@ namespace cs
 					}
 				}
 				
-				if (reader.NodeType == XmlNodeType.Text) {
+				if (reader.NodeType == XmlNodeType.Text || reader.NodeType == XmlNodeType.CDATA) {
 				    text = reader.Value;
 				    double dbl;
 				    
@@ -278,8 +280,6 @@ namespace cs
 				}
 			}    // end while    
 
-			reader.Close();
-
 		}
 
 		private void WriteLogToList(GPXLog aLog, string Cachewaypoint)
@@ -292,7 +292,7 @@ namespace cs
 			clr.SetTypeIdFromString(aLog.Type);
 			clr.Userid = aLog.FinderID;
 			LogList.Add(clr);
-            DBFunc.WritePerson(aLog.FinderID.ToString(), aLog.Finder);
+            PersonList.Add(new PersonRec(aLog.FinderID, aLog.Finder));
 		}
 
 		private void WriteEntryToList(GPXWpt aWpt)
@@ -383,7 +383,7 @@ namespace cs
 					aCache.FKOwner = aWpt.Cache.OwnerID;
 					aCache.FillOwnerFromFK();
 				}
-				DBFunc.WritePerson(aWpt.Cache.OwnerID.ToString(), aWpt.Cache.Owner);
+				PersonList.Add(new PersonRec(aWpt.Cache.OwnerID, aWpt.Cache.Owner));
 
                 CacheList.Add(aCache);
 			}
@@ -404,6 +404,8 @@ namespace cs
 			int cntUeberschr = 0;
 			int cntFehler = 0;
             string info = "Daten wurden geschrieben.\r\n";
+			foreach (PersonRec p in PersonList)
+				DBFunc.WritePerson(p.PersonID, p.PersonName);
 			
 			if (CacheList.Count > 0) {
 			    foreach (CacheRec cr in CacheList) {

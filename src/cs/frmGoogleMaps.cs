@@ -104,7 +104,14 @@ namespace cs
             }
             else if (gpxFileName != "")
             {
-                ProcessGPXFile();
+                try
+                {
+                    ProcessGPXFile();
+                }
+                catch (Exception ex)
+                {
+                    Global.ErrorMessage(@"Fehler beim Lesen der Datei " + gpxFileName + ":\r\n\r\n" + ex.Message);
+                }
             }
             DialogResult = DialogResult.OK;
         }
@@ -232,8 +239,6 @@ namespace cs
 
         private void ProcessGPXFile()
         {
-            XmlReader reader = XmlReader.Create(gpxFileName);
-
             XmlNodeType nType;
             string element;
             bool inwpt = false;
@@ -244,6 +249,7 @@ namespace cs
             MapEntry wp = null;
             ArrayList al = new ArrayList();
             StringBuilder sb = new StringBuilder();
+            using (XmlReader reader = XmlReader.Create(gpxFileName))
             while (reader.Read())
             {
                 reader.MoveToContent();
@@ -281,7 +287,7 @@ namespace cs
                         if (!reader.IsEmptyElement)
                         {
                             reader.Read();
-                            while (reader.NodeType != XmlNodeType.Text && reader.NodeType != XmlNodeType.EndElement)
+                            while (reader.NodeType != XmlNodeType.Text && reader.NodeType != XmlNodeType.CDATA && reader.NodeType != XmlNodeType.EndElement)
                                 reader.Read();
                             content = reader.Value;
                         }
@@ -321,7 +327,6 @@ namespace cs
                     }
                 }
             }
-            reader.Close();
             if (anzahl > 0) CreateHTMLFileForGPX(sb.ToString(), anzahl);
         }
 

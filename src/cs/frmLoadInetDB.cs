@@ -63,6 +63,9 @@ namespace cs {
          } catch(Exception ex) {
             Global.ErrorMessage("Fehler beim Öffnen des Zip-Archivs " + zipFilename + ":\r\n" + ex.Message);
             return "";
+         } finally {
+            if(z != null)
+               z.Close();
          }
          if(entryNames.Count != 1) {
             Global.ErrorMessage("Falsche Anzahl an Dateien im Zip-Archiv " + zipFilename);
@@ -79,7 +82,7 @@ namespace cs {
             Global.ErrorMessage("Fehler beim Entpacken des Zip-Archivs '" + zipFilename + "':\r\n" + ex.Message);
          }
          if(CountryID >= 0) {
-            CountryID = DBFunc.GetIntFromSelect("SELECT ID_Country FROM Countries WHERE DBFileName='" + Path.GetFileName(zipFilename).Replace("'", "''") + "'", 0);
+            CountryID = DBFunc.GetIntFromSelect("SELECT ID_Country FROM Countries WHERE Upper(DBFileName)='" + Path.GetFileName(zipFilename).ToUpper().Replace("'", "''") + "'", 0);
             if(CountryID == 0) {
                Global.ErrorMessage("Zugehöriges Land konnte nicht ermittelt werden.");
                result = "";

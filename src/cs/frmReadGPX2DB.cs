@@ -278,7 +278,7 @@ namespace cs
 								if(!xmlr.IsEmptyElement)
 								{
 									xmlr.Read();
-									while(xmlr.NodeType!=XmlNodeType.Text && xmlr.NodeType!=XmlNodeType.EndElement)
+									while(xmlr.NodeType!=XmlNodeType.Text && xmlr.NodeType!=XmlNodeType.CDATA && xmlr.NodeType!=XmlNodeType.EndElement)
 										xmlr.Read();
 									tagvalue=xmlr.Value;
 								}
@@ -566,6 +566,7 @@ namespace cs
                 cmd.Parameters[0].Value=cachelist[i] as string;
                 cmd.ExecuteNonQuery();
             }
+            cmd.Dispose();
         }
         /// <summary>
         /// Laden einer gpx-Datei mit Zusatzwegpunkten

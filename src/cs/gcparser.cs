@@ -112,9 +112,9 @@ namespace cs
 
 				System.IO.StreamReader sr = new System.IO.StreamReader(filename, encoding);
 				char[] ch = new char[n];
-				sr.Read(ch, 0, n);
+				n = sr.Read(ch, 0, n);
 				sr.Close();
-				src = new string(ch);
+				src = new string(ch, 0, n);
 				b = true;
 				lastError = "";
 			}
@@ -557,6 +557,10 @@ namespace cs
 			{
 				return 0;
 			}
+			finally
+			{
+				cmd.Dispose();
+			}
 		}
 
 		private void ExtractLogs()
@@ -750,11 +754,11 @@ namespace cs
 			lsrc = src.ToLower(CultureInfo.CurrentCulture);
 
 			//get cachename, cachetype and fk_coachtype
+			s = FindBetweenCaseInsensitive(src, "<title>", "</title>").Trim();
 			if (theCache != null && theCache.Waypoint != "")
 				waypoint = theCache.Waypoint;
 			else
 			{
-				s = FindBetweenCaseInsensitive(src, "<title>", "</title>").Trim();
 				n = s.IndexOf(" ");
 				if (n > 0)
 				{
@@ -764,8 +768,12 @@ namespace cs
 				else return -2;
 			}
 
-			if (theCache != null && theCache.Owner != "")
+			if (theCache != null && !string.IsNullOrEmpty(theCache.Owner))
+			{
 				cacheowner = theCache.Owner;
+				n = s.IndexOf(" created by ");
+				if (n > 0) s = s.Remove(n);
+			}
 			else
 			{
 				n = s.IndexOf(" created by ");
@@ -778,7 +786,7 @@ namespace cs
 					return -3;
 			}
 
-			if (theCache != null && theCache.Country != "")
+			if (theCache != null && !string.IsNullOrEmpty(theCache.Country))
 			{
 				fkState = theCache.FKState;
 				if (fkState < 1 && theCache.State != "")

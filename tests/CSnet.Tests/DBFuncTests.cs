@@ -26,6 +26,8 @@ namespace CSnet.Tests
                 DBFunc.WritePersonToCache(new PersonRec(8, "Bernd"));
                 Assert.Equal(2, DBFunc.WritePersonCacheToDB(null));
                 Assert.Equal(8, DBFunc.GetPersonID("Bernd"));
+                // neue Person: negative ID, auch wenn es nur positive gibt
+                Assert.Equal(-1, DBFunc.GetPersonID("Carla"));
 
                 DBFunc.WriteLogToCache(new CacheLogRec(100, new DateTime(2011, 5, 1), 7, 2, "Gefunden", "GC1"));
                 Assert.Equal(1, DBFunc.WriteLogCacheToDB(null));

@@ -326,6 +326,7 @@ namespace CSnet.Tests
             AddCache("GC1A2B3", "Alter Name", 0, null, 1);
             AddToList("GC1A2B3", 1);
             DownloadPage("GC1A2B3");
+            db.Scalar("DELETE FROM Persons WHERE ID_Persons=7");   // Owner nicht in der Datenbank: aus dem Seitentitel
             using (frmCreateDescr f = NewCreateDescr())
             {
                 Get<CheckBox>(f, "ckImages").Checked = true;
@@ -340,7 +341,7 @@ namespace CSnet.Tests
             Assert.Contains("1 momentaner Traveller: <a href=\"http://www.geocaching.com/track/details.aspx?guid=5001\">Reisender Frosch</a>", html);
             Assert.Contains("icon_sad.gif\" alt=\"\" /> Didn't find it <b>Dirk</b>", html);
             Assert.Contains("Quelle: geladene Beschreibung", html);
-            Assert.Equal("Mühlenblick", db.Scalar("SELECT Name FROM Caches WHERE Waypoint='GC1A2B3'"));
+            Assert.Equal("Mühlenblick by Anna", db.Scalar("SELECT NameAndOwner FROM Caches WHERE Waypoint='GC1A2B3'"));
             Assert.Contains("Rote Mühle", (string)db.Scalar("SELECT LongDesc FROM Caches WHERE Waypoint='GC1A2B3'"));
             Assert.Equal("Unter dem Stein", db.Scalar("SELECT Hints FROM Caches WHERE Waypoint='GC1A2B3'"));
         }

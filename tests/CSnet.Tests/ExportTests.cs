@@ -282,6 +282,7 @@ namespace CSnet.Tests
         public void GoogleMaps_GpxDatei()
         {
             using (TestDb db = new TestDb())
+            using (Dialogs dlg = new Dialogs())
             {
                 Params.Set("UseBrowser", 2);
                 Params.Set("UserDefinedBrowser", "/bin/true");
@@ -289,7 +290,7 @@ namespace CSnet.Tests
                 string gpx = Path.Combine(db.Dir, "wp.gpx");
                 File.WriteAllText(gpx, "<?xml version=\"1.0\" encoding=\"utf-8\"?><gpx>" +
                     "<wpt lat=\"50.5\" lon=\"8.25\"><name>WP1</name><cmt>Brücke \"alt\"</cmt><desc>Schöner Blick</desc><sym>Parking Area</sym></wpt>" +
-                    "<wpt lat=\"50.6\" lon=\"8.35\"><name>WP2</name><cmt/><desc>d</desc><sym>Unbekannt</sym></wpt></gpx>", Encoding.UTF8);
+                    "<wpt lat=\"50.6\" lon=\"8.35\"><name>WP2</name><cmt/><desc><![CDATA[d]]></desc><sym>Unbekannt</sym></wpt></gpx>", Encoding.UTF8);
                 frmGoogleMaps frm = new frmGoogleMaps(null);
                 frm.GpxFileName = gpx;
                 Click(frm, "btnOK_Click");
@@ -298,6 +299,10 @@ namespace CSnet.Tests
                 Assert.Contains("new MapObject(50.50000, 8.25000, \"WP1\", \"Schöner Blick\", \"WP1\", \"Brücke \\u0027alt\\u0027\", 78);", html);
                 Assert.Contains("new MapObject(50.60000, 8.35000, \"WP2\", \"d\", \"WP2\", \"\", 40);", html);
                 Assert.Contains("50.550000, 8.300000", html);
+                // Wegpunkt ohne Koordinaten: Meldung statt Absturz
+                File.WriteAllText(gpx, "<gpx><wpt><name>WP3</name></wpt></gpx>");
+                Click(frm, "btnOK_Click");
+                Assert.StartsWith("Fehler beim Lesen der Datei " + gpx, dlg.All);
             }
         }
 

@@ -143,7 +143,7 @@ namespace CSnet.Tests
         }
 
         [Fact]
-        public void PocketQueryEmptyElementLeavesTheNextOne()
+        public void PocketQueryEmptyElementCdataAndShortDate()
         {
             using (TestDb db = new TestDb())
             using (Dialogs dlg = new Dialogs())
@@ -152,12 +152,15 @@ namespace CSnet.Tests
                 f.GpxFilename = Copy(db, "4401001.gpx");
                 File.WriteAllText(f.GpxFilename, File.ReadAllText(f.GpxFilename).Replace(
                     "<groundspeak:short_description html=\"False\">Ein kleiner Cache am Turm.</groundspeak:short_description>",
-                    "<groundspeak:short_description html=\"False\" />"));
+                    "<groundspeak:short_description html=\"False\" />").Replace(
+                    "&lt;p&gt;Der Wasserturm steht seit 1877.&lt;/p&gt;", "<![CDATA[<p>Der Wasserturm steht seit 1877.</p>]]>").Replace(
+                    "<time>2009-07-11T00:00:00</time>", "<time>2009</time>"));
                 ShowAndWait(f);
                 Click(f, "btnStart_Click");
                 f.Close();
                 Assert.Equal("|<p>Der Wasserturm steht seit 1877.</p>|Am Zaun",
                     db.Scalar("SELECT ShortDesc||'|'||LongDesc||'|'||Hints FROM Caches WHERE Waypoint='GC4A001'"));
+                Assert.Equal(3L, db.Scalar("SELECT COUNT(*) FROM Caches"));
             }
         }
 
@@ -183,7 +186,13 @@ namespace CSnet.Tests
             using (TestDb db = new TestDb())
             using (Dialogs dlg = new Dialogs())
             {
+                // Abbrechen schreibt nichts, auch keine Personen
                 frmDownloadedGpx f = new frmDownloadedGpx(Copy(db, "GC4A005.gpx"));
+                ShowAndWait(f);
+                Click(f, "btnCancel_Click");
+                Assert.Equal(0L, db.Scalar("SELECT COUNT(*) FROM Persons"));
+
+                f = new frmDownloadedGpx(Copy(db, "GC4A005.gpx"));
                 ShowAndWait(f);
                 Assert.Equal("1 Cache (Tor zur Stadt)", ((Label)Get<object>(f, "lblCaches")).Text);
                 Assert.Equal("1 Log", ((Label)Get<object>(f, "lblLogs")).Text);
@@ -205,6 +214,8 @@ namespace CSnet.Tests
                 ShowAndWait(f);
                 Click(f, "btnSave_Click");
                 Assert.Equal("52.5163|13.3777", db.Scalar("SELECT Lat||'|'||Lon FROM Caches WHERE Waypoint='GC4A005'"));
+                // unbekannte Zeit und Weglänge bleiben auch beim Überschreiben leer
+                Assert.Equal(1L, db.Scalar("SELECT COUNT(*) FROM Caches WHERE TimeNeeded IS NULL AND LengthOfWay IS NULL"));
             }
         }
 
@@ -272,7 +283,8 @@ namespace CSnet.Tests
                 string src = Path.Combine(db.Dir, "src");
                 Directory.CreateDirectory(src);
                 File.Copy(TestDb.Data("germany.txt"), Path.Combine(src, "germany.txt"));
-                dlg.FileName = Path.Combine(db.WorkDir, "germany.zip");
+                // Dateiname in anderer Schreibweise als Countries.DBFileName
+                dlg.FileName = Path.Combine(db.WorkDir, "Germany.zip");
                 new FastZip().CreateZip(dlg.FileName, src, false, "");
                 frmLoadInetDB f = OpenInetDB("http://127.0.0.1:1/db/");
                 Click(f, "btnProcessFileLocal_Click");

@@ -78,6 +78,8 @@ namespace cs
             {
                 LoadError = ex.Message;
                 LoadResult = 4;
+                client.Dispose();
+                client = null;
                 Close();
             }
         }
