@@ -371,6 +371,37 @@ namespace CSnet.Tests
         }
 
         [Fact]
+        public void MobileDB_LesefehlerWerdenGemeldet()
+        {
+            using (TestDb db = new TestDb())
+            using (Dialogs dlg = new Dialogs())
+            {
+                Seed(db);
+                db.Scalar("INSERT INTO WPList (Waypoint, FK_WPListNames, Timestamp) VALUES ('GC1AAA', 2, 'gestern')");
+                db.Scalar("INSERT INTO Logs (ID_Logs, Logdate, FK_Logtypes, FK_Finder, Logtext, Waypoint) VALUES (6, 'gestern', 2, 7, 'TFTC', 'GC1BBB')");
+                db.Scalar("INSERT INTO PersonalNotes (Waypoint, Note) VALUES ('GC1AAA', 'zweite Notiz')");
+                frmMobileDB frm = NewMobileForm(db);
+                foreach (string f in new string[] { "mobile.db", "descr.db" })
+                    File.Copy(Path.Combine(FileFunctions.GetExeDir(), f), Path.Combine(db.WorkDir, "mobile", f), true);
+                Get<RadioButton>(frm, "rbKopf0").Checked = true;
+                Get<TextBox>(frm, "tbDistance").Text = "10";
+                Get<RadioButton>(frm, "rbZiel1").Checked = true;
+                Get<CheckBox>(frm, "ckDeleteExisting").Checked = true;
+                Get<CheckBox>(frm, "ckCopyExistingDescr").Checked = false;
+                Get<CheckBox>(frm, "ckCreateMissingFromGPX").Checked = true;
+                Get<TextBox>(frm, "tbTemplate").Text = Path.Combine(TestDb.BinDir, "template.html");
+                Get<TextBox>(frm, "tbAnzLogs").Text = "";
+                Get<CheckBox>(frm, "ckRecommend").Checked = false;
+                Click(frm, "btnStart_Click");
+                Assert.Contains("Fehler beim Selektieren der Logs von GC1BBB", dlg.All);
+                Assert.Contains("Fehler beim Lesen der Finds und Ignores bei GC1AAA", dlg.All);
+                Assert.Contains("Fehler beim Schreiben der Tabelle PersInfo", dlg.All);
+                Assert.Contains("Fehler beim Lesen der Logs von GC1BBB", dlg.All);
+                Assert.Contains("0 persönliche Notizen in MobileDB geschrieben", dlg.Texts.Last());
+            }
+        }
+
+        [Fact]
         public void MobileDB_ListeErweitertGanzeDB()
         {
             using (TestDb db = new TestDb())

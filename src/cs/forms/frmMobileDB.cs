@@ -331,6 +331,7 @@ namespace cs
             if (tbTemplate.Text == "" && ckCreateMissingFromGPX.Checked)
             {
                 Global.ErrorMessage("Kein Template gewählt.");
+                CloseMobileDB();
                 return;
             }
  
@@ -473,6 +474,10 @@ namespace cs
                                         "</b> by <b>" + logAuthor + "</b><br />" + logText + "<br /><br />";
                     }
                 }
+                catch (Exception ex)
+                {
+                    Global.ErrorMessage("Fehler beim Selektieren der Logs von " + cr.Waypoint + ":\r\n" + ex.Message);
+                }
                 finally
                 {
                     if (reader != null)
@@ -614,8 +619,9 @@ namespace cs
                             }
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        Global.ErrorMessage("Fehler beim Lesen der Finds und Ignores bei " + wp + ":\r\n" + ex.Message);
                     }
                 }
             }
@@ -1024,6 +1030,7 @@ namespace cs
             catch (Exception ex)
             {
                 dbtx.Rollback();
+                Count = 0;
                 Global.ErrorMessage("Fehler beim Schreiben der Tabelle PersInfo:\r\n" + ex.Message + "\r\n");
             }
 
@@ -1287,8 +1294,10 @@ namespace cs
                        ret.Add(l);
                     }
                 }
-                catch
-                { }
+                catch (Exception ex)
+                {
+                    Global.ErrorMessage("Fehler beim Lesen der Logs von " + waypoint + ":\r\n" + ex.Message);
+                }
                 finally
                 {
                     if (reader != null)
