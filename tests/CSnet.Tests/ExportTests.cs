@@ -402,6 +402,23 @@ namespace CSnet.Tests
         }
 
         [Fact]
+        public void MobileDB_OhneAusgabeverzeichnisBleibenEinstellungen()
+        {
+            using (TestDb db = new TestDb())
+            using (Dialogs dlg = new Dialogs())
+            {
+                Params.Set("MobileDbDistance", "25");
+                Global.ReadAllHomes();
+                File.WriteAllText(Path.Combine(db.WorkDir, "mobile"), "");
+                frmMobileDB frm = new frmMobileDB();
+                frm.Show();
+                Dialogs.WaitFor(() => frm.IsDisposed);
+                Assert.StartsWith("Konnte Verzeichnis", dlg.Texts.Single());
+                Assert.Equal("25", Params.GetString("MobileDbDistance", ""));
+            }
+        }
+
+        [Fact]
         public void MobileDB_ListeErweitertGanzeDB()
         {
             using (TestDb db = new TestDb())

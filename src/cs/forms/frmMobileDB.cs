@@ -58,6 +58,7 @@ namespace cs
         private string MobileDBError = "";
         private string MobileCacheOutputDir = "";  
         private string Protocol = "";
+        private bool OptionsLoaded = false;
         #endregion
 
         /// General - Funcions #######################################################################
@@ -119,6 +120,7 @@ namespace cs
 
             tbRecommendationFile.Text = Params.GetString("MobileDbRecommendationFile", "");     
             ckRecommend.Checked = Params.GetBool("MobileDbRecommend", false);
+            OptionsLoaded = true;
         }
         #endregion
 
@@ -1320,7 +1322,8 @@ namespace cs
 
         private void frmMobileDB_FormClosing(object sender, FormClosingEventArgs e)
         {
-            SaveOptions();
+            if (OptionsLoaded)
+                SaveOptions();
         }
 
         private void ckRecommend_CheckedChanged(object sender, EventArgs e)
