@@ -1334,7 +1334,7 @@ namespace cs
         }
         step = 9;
         if (ckLoadRemoteImages.Checked && tbExcludeURL.Text != "")
-          ExcludeRemotePicURLs = tbExcludeURL.Text.Split(' ');
+          ExcludeRemotePicURLs = tbExcludeURL.Text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         else
           ExcludeRemotePicURLs = null;
         step = 10;

@@ -92,6 +92,7 @@ namespace CSnet.Tests
                 f.Show();
                 Get<CheckBox>(f, "ckLoadImages").Checked = true;
                 Get<CheckBox>(f, "ckLoadRemoteImages").Checked = true;
+                Get<TextBox>(f, "tbExcludeURL").Text = "nirgendwo.invalid  keinbild ";
                 Get<CheckBox>(f, "ckLoadMap").Checked = true;
                 Get<ComboBox>(f, "cbMapsize").SelectedIndex = 1;
                 Click(f, "btnLoad_Click");
