@@ -1268,7 +1268,10 @@ namespace cs
             Listennamen.Add(wpln);
           }
         }
-        catch { }
+        catch (Exception ex)
+        {
+          Global.ErrorMessage("Fehler beim Lesen der Listennamen:\r\n" + ex.Message);
+        }
         finally { if (rdr != null) rdr.Close(); }
         clbLists.Items.Clear();
         foreach (NameIdRecord wpln in Listennamen)

@@ -165,6 +165,21 @@ namespace CSnet.Tests
             }
         }
 
+        [Fact]
+        public void LoadDescr_ListNameError_ShowsMessage()
+        {
+            AddCache("GC1A2B3", "Mühlenblick", 0, null, 1);
+            AddToList("GC1A2B3", 1);
+            db.Scalar("INSERT INTO WPListNames (ListName) VALUES (NULL)");
+            using (Dialogs dlg = new Dialogs())
+            using (frmLoadDescr f = new frmLoadDescr())
+            {
+                f.Show();
+                Assert.StartsWith("Fehler beim Lesen der Listennamen", dlg.All);
+                f.Close();
+            }
+        }
+
         // frmCreateDescr, wie das Menü es anlegt, mit dem ausgelieferten Template
         private frmCreateDescr NewCreateDescr()
         {
