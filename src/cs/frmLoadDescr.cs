@@ -1426,7 +1426,7 @@ namespace cs
             { days = 0; }
             step = "6.2";
             DateTime now = DateTime.Now;
-            DateTime last = Files[0].CreationTime;
+            DateTime last = Files[0].LastWriteTime;
             step = "6.3";
             last = last.AddDays(days);
             step = "6.4";
