@@ -288,15 +288,20 @@ namespace cs
             }
             // kein zweiter Start, solange die Liste abgearbeitet wird (DoEvents)
             this.btnStart.Enabled = false;
+            int failed = 0;
             foreach (string wp in this.Arbeitsliste)
             {
                 this.progBar.PerformStep();
                 Application.DoEvents();
-                this.HandleCache(wp);
+                if (this.HandleCache(wp) == 4)
+                    ++failed;
             }
             this.btnStart.Enabled = true;
             this.progBar.Value = 0;
-            Global.InfoIfWanted(Global.SingularPlural(this.Arbeitsliste.Count, "Beschreibung", "Beschreibungen") + " konvertiert.");
+            if (failed > 0)
+                MessageBox.Show("Fehler beim Schreiben von " + Global.SingularPlural(failed, "Beschreibung", "Beschreibungen") + " in das Verzeichnis '" + this.outputDir + "'.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            else
+                Global.InfoIfWanted(Global.SingularPlural(this.Arbeitsliste.Count, "Beschreibung", "Beschreibungen") + " konvertiert.");
             this.DialogResult = DialogResult.OK;
         }
 
@@ -471,8 +476,9 @@ namespace cs
                         }
                         sqLiteDataReader.Close();
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        MessageBox.Show("Fehler beim Lesen der Logs von " + wp + ": " + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
                 }
             }

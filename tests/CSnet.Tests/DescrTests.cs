@@ -261,6 +261,24 @@ namespace CSnet.Tests
         }
 
         [Fact]
+        public void CreateDescr_ReadAndWriteErrors_ShowMessages()
+        {
+            AddCache("GC1A2B3", "Mühlenblick", 0, "Text", 1);
+            AddToList("GC1A2B3", 1);
+            AddLog(1, "GC1A2B3", "gestern", 2, "Emil", "Erster!");
+            using (Dialogs dlg = new Dialogs())
+            {
+                using (frmCreateDescr f = NewCreateDescr())
+                    Click(f, "btnStart_Click");
+                Assert.StartsWith("Fehler beim Lesen der Logs von GC1A2B3", dlg.All);
+                Params.Set("OutputDir", Path.Combine(db.Dir, "fehlt"));
+                using (frmCreateDescr f = NewCreateDescr())
+                    Click(f, "btnStart_Click");
+                Assert.StartsWith("Fehler beim Schreiben von 1 Beschreibung", dlg.Texts[dlg.Texts.Count - 1]);
+            }
+        }
+
+        [Fact]
         public void CreateDescr_HtmlReformatOptions()
         {
             AddCache("GC1A2B3", "Mühlenblick", 0, LongDescr, 1);
