@@ -338,9 +338,9 @@ namespace cs
                 }
                 else
                 {
-                    source = fileInfo.CreationTime <= cacheRec.LastUpdated ? DescrSources.FromDatabase : DescrSources.FromFile;
+                    source = fileInfo.LastWriteTime <= cacheRec.LastUpdated ? DescrSources.FromDatabase : DescrSources.FromFile;
                 }
-                sourceDate = source != DescrSources.FromDatabase ? fileInfo.CreationTime : cacheRec.LastUpdated;
+                sourceDate = source != DescrSources.FromDatabase ? fileInfo.LastWriteTime : cacheRec.LastUpdated;
             }
             else if (hasDbDescription)
             {
@@ -351,7 +351,7 @@ namespace cs
             {
                 source = DescrSources.FromFile;
                 FileInfo fileInfo = new FileInfo(Path.Combine(this.outputDir, wp + ".html"));
-                sourceDate = fileInfo.CreationTime;
+                sourceDate = fileInfo.LastWriteTime;
             }
             else
                 return 3;
