@@ -74,6 +74,15 @@ namespace CSnet.Tests
                 Assert.Equal(0, lb.Items.Count);
                 Assert.Equal(0L, db.Scalar("SELECT COUNT(*) FROM Buddies"));
                 Assert.Equal(0L, Convert.ToInt64(db.Scalar("SELECT IsBuddy FROM Persons WHERE ID_Persons=7")));
+
+                // leerer Name wird nicht eingetragen
+                using (Dialogs dlg = new Dialogs())
+                {
+                    Get<TextBox>(f, "tbName").Text = "  ";
+                    Click(f, "btnAdd_Click");
+                    Assert.Equal("Bitte einen Namen eingeben.", dlg.All);
+                }
+                Assert.Equal(0L, db.Scalar("SELECT COUNT(*) FROM Buddies"));
             }
         }
 
