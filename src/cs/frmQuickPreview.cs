@@ -71,12 +71,12 @@ namespace cs
                 if (theCache.ShortDescription == "")
                     document += "\r\n<h3>(Keine Kurzbeschreibung hinterlegt)</h3>";
                 else
-                    document += "\r\n<h3>Kurzbeschreibung:</h3><p>" + theCache.ShortDescription.Replace(nl, br) + "</p>";
+                    document += "\r\n<h3>Kurzbeschreibung:</h3><p>" + System.Net.WebUtility.HtmlEncode(theCache.ShortDescription).Replace(nl, br) + "</p>";
 
                 if (theCache.LongDescription == "")
                     document += "\r\n<h3>(Keine Langbeschreibung hinterlegt)</h3>";
                 else
-                    document += "\r\n<h3>Langbeschreibung:</h3><p>" + theCache.LongDescription.Replace(nl, br) + "</p>";
+                    document += "\r\n<h3>Langbeschreibung:</h3><p>" + System.Net.WebUtility.HtmlEncode(theCache.LongDescription).Replace(nl, br) + "</p>";
             }
             document += "\r\n</body></html>";
             wbDescr.DocumentText = document;
@@ -111,7 +111,10 @@ namespace cs
                     CacheLogs += type + " by " + finder + ":<br />" + log + "<br /><br />";
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                CacheLogs += ex.Message;
+            }
             finally
             {
                 if (rd != null)

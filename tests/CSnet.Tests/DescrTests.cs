@@ -180,6 +180,20 @@ namespace CSnet.Tests
             }
         }
 
+        [Fact]
+        public void QuickPreview_EncodesTextAndReportsLogErrors()
+        {
+            AddCache("GC2C4D5", "Waldweg", 0, "Weg <3 km> & Bach", 0);
+            AddLog(1, "GC2C4D5", "gestern", 2, "Emil", "TFTC");
+            using (frmQuickPreview f = new frmQuickPreview(new CacheRec("GC2C4D5", true)))
+            {
+                Call(f, "frmQuickPreview_Shown", f, EventArgs.Empty);
+                Assert.Contains("<p>Weg &lt;3 km&gt; &amp; Bach</p>", Get<string>(f, "document"));
+                Call(f, "GetLogs");
+                Assert.NotEqual("", Get<string>(f, "CacheLogs"));
+            }
+        }
+
         // frmCreateDescr, wie das Menü es anlegt, mit dem ausgelieferten Template
         private frmCreateDescr NewCreateDescr()
         {
