@@ -1236,13 +1236,15 @@ namespace cs
 				{
 					if (!IsFileOfWaypoint(fi.Name, waypoint))
 						continue;
-					fileCount++;
 					try
 					{
 						File.Delete(fi.FullName);
+						fileCount++;
 					}
-					catch
-					{ }
+					catch (Exception exc)
+					{
+						Global.ErrorMessage("Fehler beim Löschen der Datei " + fi.FullName + ":\r\n" + exc.Message);
+					}
 				}
 			}
 			fillListView();
