@@ -778,11 +778,11 @@ namespace cs
 				if (waypointRec.Length == 2)
 				{
 					q.Parameters[1].Value = waypointRec[1];
-					cntInArchive++;
 					// Archiviert
 					if (waypointRec[0] == "A")
 					{
 						q.Parameters[0].Value = 2;
+						cntInArchive++;
 						cntArchived += q.ExecuteNonQuery();
 					}
 					// Temporär nicht verfügbar
