@@ -522,9 +522,10 @@ namespace cs
 					// 1 Eintrag:Cache aus GrundWaypoint aufmachen
 					// mehrere Einträge:Liste aufmachen,danach aufmachen
 				}
-				catch
+				catch (Exception exc)
 				{
-					wpt = "";
+					Global.ErrorMessage("Fehler bei der Suche nach '" + tbQInfo.Text + "':\r\n" + exc.Message);
+					return;
 				}
 				finally
 				{
