@@ -194,9 +194,9 @@ namespace cs
 		{
 			try
 			{
-				string[] subDirs = Directory.GetDirectories(directoryValue);
 				try
 				{
+					string[] subDirs = Directory.GetDirectories(directoryValue);
 					if (subDirs.Length != 0)
 					{
 						foreach (string subDir in subDirs)
