@@ -31,6 +31,9 @@ namespace cs
 		// Attribute für ListViewColumn-Sortierung
 		private ListViewColumnSorter lvwColumnSorter;
 
+		// Schrift der nicht verfügbaren Caches in der Liste, eine für alle Einträge
+		private static readonly Font StrikeoutFont = new Font(DefaultFont, FontStyle.Strikeout);
+
 		#endregion
 
 		/// <summary>
@@ -346,7 +349,7 @@ namespace cs
 					lvi = new ListViewItem(wp, cachetype);
 					if (cr.Status > 0)
 					{
-						lvi.Font = new Font(DefaultFont, FontStyle.Strikeout);
+						lvi.Font = StrikeoutFont;
 						if (cr.Status == 2)
 							lvi.ForeColor = Color.Red;
 						else if (cr.Status == 3)
@@ -456,7 +459,7 @@ namespace cs
 					}
 					else
 					{
-						lvi.Font = new Font(DefaultFont, FontStyle.Strikeout);
+						lvi.Font = StrikeoutFont;
 						switch (cr.Status)
 						{
 							case 1: lvi.ForeColor = Color.Black; break;
