@@ -145,7 +145,11 @@ namespace cs
           if (!RdList.IsDBNull(0)) ChosenList.Add(RdList.GetString(0));
         RdList.Close();
       }
-      catch { }
+      catch (Exception exc)
+      {
+        ChosenList.Clear();
+        Global.ErrorMessage("Fehler beim Lesen der Waypointliste:\r\n" + exc.Message);
+      }
       gbWhat.Text = "Quelle für Export (momentane Auswahl enthält " + 
                     ChosenList.Count.ToString() + " Caches)";
     } // cbWPLists_SelectedIndexChanged()
@@ -178,7 +182,7 @@ namespace cs
 
       if (saveDlg.ShowDialog() != DialogResult.OK) return;
       
-      ExportChosenList(saveDlg.FileName, tpl);
+      if (!ExportChosenList(saveDlg.FileName, tpl)) return;
       Global.InfoIfWanted(ChosenList.Count.ToString() + " Datensätze exportiert.");
       if (ckExecute.Checked)
       {
@@ -196,7 +200,7 @@ namespace cs
       this.Close();
     } // btnStart_Click()
 
-    private void ExportChosenList(string filename, Template template)
+    private bool ExportChosenList(string filename, Template template)
     {
       CacheRec cache = null;
       StreamWriter sw = null;
@@ -213,7 +217,7 @@ namespace cs
         MessageBox.Show("Fehler beim Öffnen der Datei '" + filename + "': " + e.Message,
                         Application.ProductName, MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
-        return;
+        return false;
       }
 
       // Create Header for file
@@ -248,6 +252,7 @@ namespace cs
       }
       sw.Close();
       frm.Close();
+      return true;
     } // ExportChosenList()
 
     private string CompressName(string orig)
