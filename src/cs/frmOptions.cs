@@ -171,7 +171,7 @@ public class frmOptions : Form
 		// Clear the checkbox list
 		clbCountries.Items.Clear();
 		
-		if(countrylist.Count == 0) return;  // no countries, nothing to show
+		if(countrylist.Count == 0) { cmd.Dispose(); return; }  // no countries, nothing to show
 		
 		// Read settings which countries should be loaded from DB
 		cmd.CommandText = "SELECT ParamValue FROM Params WHERE ParamName LIKE 'InetDatabaseLoadCountry%'";
@@ -192,6 +192,7 @@ public class frmOptions : Form
 		finally {
 			if (reader != null) reader.Close();
 			reader = null;
+			cmd.Dispose();
 		}
 		
 		// now make a checklist using the list of countries
@@ -568,6 +569,7 @@ public class frmOptions : Form
 			Global.ALL_HOMES[CoordIndexToChange] = fce.Coords;
 			lblKoords.Text = Coord.CoordString(fce.Coords.Lat, fce.Coords.Lon);
 		}
+		fce.Dispose();
 	}
 	
 	
