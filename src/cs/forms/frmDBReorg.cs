@@ -157,6 +157,9 @@ namespace cs
             {
                 if (sqlReader != null)
                     sqlReader.Close();
+                sqlSelect.Dispose();
+                sqlUpdate.Dispose();
+                txUpdate.Dispose();
             }
             SetAction("");
             return numUpdated;
@@ -213,6 +216,9 @@ namespace cs
             {
                 if (sqlReader != null)
                     sqlReader.Close();
+                sqlSelect.Dispose();
+                sqlDelete.Dispose();
+                txUpdate.Dispose();
             }
             SetAction("");
             return numDeleted;
