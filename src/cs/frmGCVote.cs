@@ -102,6 +102,8 @@ namespace cs
                 return;
             }
             WebProxy proxy = GetProxyObject();
+            if (client != null)
+                client.Dispose();
             client = new WebClient();
             if (proxy != null)
                 client.Proxy = proxy;
@@ -151,6 +153,9 @@ namespace cs
         protected override void Dispose( bool disposing ) { 
          if( disposing && ( components != null ) ) { 
             components.Dispose(); 
+         } 
+         if( disposing && ( client != null ) ) { 
+            client.Dispose(); 
          } 
          base.Dispose( disposing ); 
       } 
