@@ -213,6 +213,31 @@ namespace CSnet.Tests
         }
 
         [Fact]
+        public void Export_DateiNichtZuOeffnenMeldetKeinenErfolg()
+        {
+            using (TestDb db = new TestDb())
+            using (Dialogs dlg = new Dialogs())
+            {
+                Seed(db);
+                File.Copy(Path.Combine(TestDb.BinDir, "gpx.xtp"), Path.Combine(db.WorkDir, "gpx.xtp"));
+                Global.SHOW_DIALOGS = true;
+                frmExport frm = new frmExport(new List<string>());
+                Get<ComboBox>(frm, "cbWPLists").SelectedIndex = 0;
+                Get<CheckBox>(frm, "ckExecute").Checked = true;
+                string dir = Path.Combine(db.Dir, "gesperrt");
+                Directory.CreateDirectory(dir);
+                dlg.FileName = Path.Combine(dir, "export.gpx");
+                frm.Show();
+                TestDb.Lock(dir, true);
+                try { Click(frm, "btnStart_Click"); }
+                finally { TestDb.Lock(dir, false); }
+                Assert.StartsWith("Fehler beim Öffnen der Datei '" + dlg.FileName + "'", dlg.Texts.Single());
+                Assert.True(frm.Visible);
+                frm.Close();
+            }
+        }
+
+        [Fact]
         public void Export_AusgabeverzeichnisOhneLogs()
         {
             using (TestDb db = new TestDb())

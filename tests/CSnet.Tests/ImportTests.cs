@@ -328,6 +328,7 @@ namespace CSnet.Tests
 
                 Assert.Equal("0|1|2|0", db.Scalar("SELECT group_concat(Status, '|') FROM (SELECT Status FROM Caches ORDER BY Waypoint)"));
                 Assert.True(File.Exists(Path.Combine(db.WorkDir, "temp", "archived.wp")));
+                Assert.Contains("Die Archiv-Datenbank enthielt 1 temporär nicht verfügbare und 1 archivierte Caches.", dlg.All);
                 Assert.Contains("In der Cachedatenbank wurden 1 Caches als nicht verfügbar und 1 als archiviert markiert.", dlg.All);
             }
         }

@@ -461,10 +461,15 @@ namespace CSnet.Tests
             Select("GC1AAA");
             Click(fm, "mnuCL_DeleteCaches_Click");
             Assert.Equal(4, List.Items.Count);
-            Click(fm, "mnuCL_DeleteCaches_Click");
+            // eine gesperrte Datei bleibt und wird gemeldet
+            string map = Path.Combine(db.OutDir, "GC1AAA_map.png");
+            TestDb.Lock(map, true);
+            try { Click(fm, "mnuCL_DeleteCaches_Click"); }
+            finally { TestDb.Lock(map, false); }
             string[] left = Array.ConvertAll(Directory.GetFiles(db.OutDir), Path.GetFileName);
             Array.Sort(left);
-            Assert.Equal(new[] { "GC1AAAB_converted.html", "GC1BBB_converted.html", "GC1CCC_converted.html" }, left);
+            Assert.Equal(new[] { "GC1AAA_map.png", "GC1AAAB_converted.html", "GC1BBB_converted.html", "GC1CCC_converted.html" }, left);
+            Assert.StartsWith("Fehler beim Löschen der Datei " + map, dlg.Texts[3]);
             Assert.Equal(3, List.Items.Count);
             Assert.Equal(1L, db.Scalar("SELECT COUNT(*) FROM Caches WHERE Waypoint='GC1AAA'"));
             Assert.Contains("Kein Cache markiert", dlg.Texts[0]);

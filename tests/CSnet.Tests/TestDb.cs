@@ -48,6 +48,12 @@ namespace CSnet.Tests
             Global.SHOW_DIALOGS = false;
         }
 
+        // Gesperrte Datei oder gesperrtes Verzeichnis (chattr +i): auch root kann sie nicht ändern oder löschen
+        public static void Lock(string path, bool locked)
+        {
+            System.Diagnostics.Process.Start("chattr", (locked ? "+i \"" : "-i \"") + path + "\"").WaitForExit();
+        }
+
         public static string Data(string name)
         {
             return Path.Combine(BinDir, "data", name);
