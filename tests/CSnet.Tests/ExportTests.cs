@@ -257,6 +257,17 @@ namespace CSnet.Tests
                 Assert.Contains("available=\"False\" archived=\"False\"", gpx);
                 Assert.DoesNotContain("groundspeak:log ", gpx);
                 Assert.DoesNotContain("GC1AAA", gpx);
+
+                // zurück zur Liste: exportiert wieder deren Caches
+                frm = new frmExport(new List<string> { "GC1BBB" });
+                Get<RadioButton>(frm, "rbExportDir").Checked = true;
+                Get<RadioButton>(frm, "rbExportList").Checked = true;
+                dlg.FileName = file = Path.Combine(db.Dir, "liste.gpx");
+                frm.Show();
+                Click(frm, "btnStart_Click");
+                gpx = File.ReadAllText(file, Encoding.UTF8);
+                Assert.Contains("<name>GC1AAA</name>", gpx);
+                Assert.DoesNotContain("GC1BBB", gpx);
             }
         }
 

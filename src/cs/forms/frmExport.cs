@@ -493,6 +493,8 @@ namespace cs
         gbWhat.Text = "Quelle für Export (momentane Auswahl enthält " + 
                       ChosenList.Count.ToString() + " Caches)";
       }
+      else if (cbWPLists.SelectedIndex >= 0)
+        cbWPLists_SelectedIndexChanged(sender, e); // wieder die Caches der gewählten Liste
     } // rbExportDir_CheckedChanged()
 
   }
