@@ -355,7 +355,7 @@ namespace cs
 						else if (cr.Status == 3)
 							lvi.ForeColor = Color.Violet;
 					}
-					if (fi.CreationTime.AddDays(Params.GetDouble("ColorAge", 0.04)) > DateTime.Now)
+					if (fi.LastWriteTime.AddDays(Params.GetDouble("ColorAge", 0.04)) > DateTime.Now)
 						lvi.BackColor = Global.HighlightColor;
 					lvi.SubItems.Add(cr.Name);
 					lvi.SubItems.Add(GetDistanceFromMyPlace(cr.Lat, cr.Lon));

@@ -224,13 +224,11 @@ namespace CSnet.Tests
                 frmExport frm = new frmExport(new List<string>());
                 Get<ComboBox>(frm, "cbWPLists").SelectedIndex = 0;
                 Get<CheckBox>(frm, "ckExecute").Checked = true;
-                string dir = Path.Combine(db.Dir, "gesperrt");
-                Directory.CreateDirectory(dir);
+                string dir = Path.Combine(db.Dir, "keinVerzeichnis");
+                File.WriteAllText(dir, "");   // eine Datei, wo das Verzeichnis stehen müsste
                 dlg.FileName = Path.Combine(dir, "export.gpx");
                 frm.Show();
-                TestDb.Lock(dir, true);
-                try { Click(frm, "btnStart_Click"); }
-                finally { TestDb.Lock(dir, false); }
+                Click(frm, "btnStart_Click");
                 Assert.StartsWith("Fehler beim Öffnen der Datei '" + dlg.FileName + "'", dlg.Texts.Single());
                 Assert.True(frm.Visible);
                 frm.Close();
