@@ -194,7 +194,7 @@ namespace CSnet.Tests
         }
 
         [Fact]
-        public void Export_LeereListeMeldetSich()
+        public void Export_LeereListeUndNichtZuOeffnendeDateiMeldenSich()
         {
             using (TestDb db = new TestDb())
             using (Dialogs dlg = new Dialogs())
@@ -205,23 +205,9 @@ namespace CSnet.Tests
                 Get<ComboBox>(frm, "cbWPLists").SelectedIndex = 2; // Ignoreliste, leer
                 Click(frm, "btnStart_Click");
                 Assert.Equal("Die gewählte Liste enthält keine Caches.", dlg.Texts.Single());
-                // ganz ohne Waypoint-Listen
-                db.Scalar("DELETE FROM WPList; DELETE FROM WPListNames");
-                Click(new frmExport(new List<string>()), "btnStart_Click");
-                Assert.Equal("Die gewählte Liste enthält keine Caches.", dlg.Texts[1]);
-            }
-        }
-
-        [Fact]
-        public void Export_DateiNichtZuOeffnenMeldetKeinenErfolg()
-        {
-            using (TestDb db = new TestDb())
-            using (Dialogs dlg = new Dialogs())
-            {
-                Seed(db);
-                File.Copy(Path.Combine(TestDb.BinDir, "gpx.xtp"), Path.Combine(db.WorkDir, "gpx.xtp"));
+                // Ausgabedatei nicht zu öffnen: kein Erfolg gemeldet, nichts gestartet, das Fenster bleibt offen
                 Global.SHOW_DIALOGS = true;
-                frmExport frm = new frmExport(new List<string>());
+                frm = new frmExport(new List<string>());
                 Get<ComboBox>(frm, "cbWPLists").SelectedIndex = 0;
                 Get<CheckBox>(frm, "ckExecute").Checked = true;
                 string dir = Path.Combine(db.Dir, "keinVerzeichnis");
@@ -229,9 +215,14 @@ namespace CSnet.Tests
                 dlg.FileName = Path.Combine(dir, "export.gpx");
                 frm.Show();
                 Click(frm, "btnStart_Click");
-                Assert.StartsWith("Fehler beim Öffnen der Datei '" + dlg.FileName + "'", dlg.Texts.Single());
+                Assert.Equal(2, dlg.Texts.Count);
+                Assert.StartsWith("Fehler beim Öffnen der Datei '" + dlg.FileName + "'", dlg.Texts[1]);
                 Assert.True(frm.Visible);
                 frm.Close();
+                // ganz ohne Waypoint-Listen
+                db.Scalar("DELETE FROM WPList; DELETE FROM WPListNames");
+                Click(new frmExport(new List<string>()), "btnStart_Click");
+                Assert.Equal("Die gewählte Liste enthält keine Caches.", dlg.Texts[2]);
             }
         }
 
